@@ -1,0 +1,12 @@
+namespace Controllers.World.Airplanes
+{
+    /// <summary>
+    /// The local Euler axis that a MovingPartController turns.
+    /// </summary>
+    public enum MoveOnAxis
+    {
+        X,
+        Y,
+        Z
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Base of the tests: each starts with an empty engine and plays the scene's part by creating its objects.
+    /// </summary>
+    public abstract class SceneTest : IDisposable
+    {
+        protected SceneTest()
+        {
+            EngineLoop.Reset();
+        }
+
+        public void Dispose()
+        {
+            EngineLoop.Reset();
+        }
+
+        /// <summary>
+        /// Steps the frame loop for the given time at the given frame length.
+        /// </summary>
+        protected static void Run(float seconds, float frame = 1f / 30f)
+        {
+            for (float t = 0f; t < seconds - 1e-4f; t += frame)
+            {
+                EngineLoop.Step(frame);
+            }
+        }
+
+        protected static T Add<T>(string name, Component parent = null) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent == null ? null : parent.transform, false);
+            return go.AddComponent<T>();
+        }
+
+        protected static void AssertNear(Vector3 expected, Vector3 actual)
+        {
+            Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", got " + actual);
+        }
+
+        /// <summary>
+        /// Sets a serialized field as the scene file would.
+        /// </summary>
+        protected static void SetField(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .SetValue(target, value);
+        }
+    }
+}
