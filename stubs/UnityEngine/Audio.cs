@@ -13,7 +13,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         private float _volume = 1f;
-        private bool _paused;
+        private bool _playing;
+        private float _startTime;
 
         public AudioClip clip { get; set; }
         public float volume { get => _volume; set => _volume = Math.Clamp(value, 0f, 1f); }
@@ -23,47 +24,21 @@ namespace UnityEngine
         public bool playOnAwake { get; set; } = true;
         public float spatialBlend { get; set; }
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
-        public bool isPlaying { get; private set; }
-        public float time { get; set; }
+
+        /// <summary>
+        /// A clip that is not looped plays for its length; a blank placeholder clip is silent and ends at once.
+        /// </summary>
+        public bool isPlaying => _playing && clip != null && (loop || Time.time - _startTime < clip.length);
 
         public void Play()
         {
-            isPlaying = true;
-            _paused = false;
-            time = 0f;
+            _playing = true;
+            _startTime = Time.time;
         }
 
         public void Stop()
         {
-            isPlaying = false;
-            _paused = false;
-            time = 0f;
-        }
-
-        public void Pause()
-        {
-            if (isPlaying)
-            {
-                isPlaying = false;
-                _paused = true;
-            }
-        }
-
-        public void UnPause()
-        {
-            if (_paused)
-            {
-                isPlaying = true;
-                _paused = false;
-            }
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
+            _playing = false;
         }
     }
 }
