@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -12,14 +13,42 @@ namespace Game.Tests
     /// </summary>
     public abstract class SceneTest : IDisposable
     {
+        /// <summary>
+        /// Each test keeps its save and settings in a folder of its own.
+        /// </summary>
+        protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
+
         protected SceneTest()
         {
+            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
             EngineLoop.Reset();
         }
 
         public void Dispose()
         {
             EngineLoop.Reset();
+            if (Directory.Exists(DataPath))
+            {
+                Directory.Delete(DataPath, true);
+            }
+        }
+
+        /// <summary>
+        /// Starts the game as the host does: the boot scene's one object.
+        /// </summary>
+        protected static Controllers.GameManager StartGame()
+        {
+            return new GameObject("GameManager").AddComponent<Controllers.GameManager>();
+        }
+
+        /// <summary>
+        /// Starts the game and plays it for the 3 s wait and the scene load, into the local level.
+        /// </summary>
+        protected static Controllers.GameManager StartGameInLevel()
+        {
+            var game = StartGame();
+            Run(3.5f);
+            return game;
         }
 
         /// <summary>

@@ -17,8 +17,6 @@ namespace DG.Tweening
 
         public static int Kill(object target, bool complete = false) => KillWhere(target, true, complete);
 
-        public static int KillAll(bool complete = false) => KillWhere(null, false, complete);
-
         internal static void Add(Tween tween)
         {
             if (updater == null)

@@ -15,9 +15,8 @@ namespace DG.Tweening
         InBack, OutBack, InOutBack
     }
 
-    // Incremental behaves as Restart here.
     public enum LoopType
     {
-        Restart, Yoyo, Incremental
+        Restart, Yoyo
     }
 }

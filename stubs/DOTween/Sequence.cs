@@ -22,12 +22,6 @@ namespace DG.Tweening
 
         public Sequence Join(Tween tween) => Insert(lastStart, tween);
 
-        public Sequence AppendInterval(float interval)
-        {
-            duration += interval;
-            return this;
-        }
-
         public Sequence Insert(float atPosition, Tween tween)
         {
             DOTween.Remove(tween);

@@ -3,9 +3,6 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// Each shortcut targets its transform or rigidbody, so DOTween.Kill(target) finds it.
-    /// </summary>
     public static class ShortcutExtensions
     {
         public static Tweener DOMove(this Transform t, Vector3 endValue, float duration) =>
@@ -30,12 +27,6 @@ namespace DG.Tweening
 
         public static Tweener DOLocalRotateQuaternion(this Transform t, Quaternion endValue, float duration) =>
             new Tweener(t, () => t.localRotation, q => t.localRotation = q, endValue, duration);
-
-        public static Tweener DOScale(this Transform t, Vector3 endValue, float duration) =>
-            new Tweener(t, () => t.localScale, v => t.localScale = v, endValue, duration);
-
-        public static Tweener DOScale(this Transform t, float endValue, float duration) =>
-            t.DOScale(new Vector3(endValue, endValue, endValue), duration);
 
         public static Tweener DOMove(this Rigidbody rb, Vector3 endValue, float duration) =>
             new Tweener(rb, () => rb.position, rb.MovePosition, endValue, duration);

@@ -36,8 +36,6 @@ namespace DG.Tweening
 
         public bool IsActive() => active;
 
-        public bool IsPlaying() => active && !completed;
-
         public void Kill(bool complete = false)
         {
             if (!active)

@@ -1,9 +1,6 @@
 // Stand-in for DOTween: the chainable Set*/On* settings that return the tween they change.
 namespace DG.Tweening
 {
-    /// <summary>
-    /// Settings are meant to be chained right after creating a tween, before it starts.
-    /// </summary>
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween

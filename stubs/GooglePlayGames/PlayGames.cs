@@ -7,21 +7,16 @@ namespace GooglePlayGames.BasicApi
 {
     public class PlayGamesClientConfiguration
     {
-        public bool EnableSavedGames { get; private set; }
-
         public class Builder
         {
-            private bool _enableSavedGames;
-
             public Builder EnableSavedGames()
             {
-                _enableSavedGames = true;
                 return this;
             }
 
             public PlayGamesClientConfiguration Build()
             {
-                return new PlayGamesClientConfiguration { EnableSavedGames = _enableSavedGames };
+                return new PlayGamesClientConfiguration();
             }
         }
     }
@@ -31,13 +26,11 @@ namespace GooglePlayGames
 {
     public class PlayGamesPlatform : ISocialPlatform
     {
-        public static PlayGamesClientConfiguration Configuration { get; private set; }
         public static PlayGamesPlatform Instance { get; private set; }
         public ILocalUser localUser { get; } = new LocalUserNotSignedIn();
 
         public static void InitializeInstance(PlayGamesClientConfiguration configuration)
         {
-            Configuration = configuration;
         }
 
         public static PlayGamesPlatform Activate()

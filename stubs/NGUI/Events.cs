@@ -22,17 +22,6 @@ public class EventDelegate
         mCallback = call;
     }
 
-    public EventDelegate(MonoBehaviour target, string methodName)
-    {
-        this.target = target;
-        this.methodName = methodName;
-    }
-
-    public bool isValid
-    {
-        get { return mCallback != null || (target != null && !string.IsNullOrEmpty(methodName)); }
-    }
-
     public bool Execute()
     {
         if (mCallback != null)
@@ -71,63 +60,22 @@ public class EventDelegate
             }
         }
     }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null)
-        {
-            return null;
-        }
-        foreach (EventDelegate del in list)
-        {
-            if (del != null && del.mCallback != null && del.mCallback.Equals(callback))
-            {
-                return del;
-            }
-        }
-        EventDelegate added = new EventDelegate(callback);
-        list.Add(added);
-        return added;
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null)
-        {
-            return false;
-        }
-        return list.RemoveAll(del => del != null && del.mCallback != null && del.mCallback.Equals(callback)) > 0;
-    }
 }
 
 /// <summary>Runs its onClick delegates when its GameObject receives the OnClick message.</summary>
 public class UIButton : MonoBehaviour
 {
-    public static UIButton current;
-
     public List<EventDelegate> onClick = new List<EventDelegate>();
-    public bool isEnabled = true;
 
     private void OnClick()
     {
-        if (!enabled || !isEnabled)
-        {
-            return;
-        }
-        UIButton previous = current;
-        current = this;
-        try
+        if (enabled)
         {
             EventDelegate.Execute(onClick);
-        }
-        finally
-        {
-            current = previous;
         }
     }
 }
 
-/// <summary>Per-GameObject click hook: UIEventListener.Get(go).onClick = handler.</summary>
 public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);

@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Places its children on a grid of cellWidth x cellHeight cells, row by row or column by column.</summary>
 public class UIGrid : MonoBehaviour
 {
     public enum Arrangement
@@ -11,15 +10,12 @@ public class UIGrid : MonoBehaviour
         Vertical,
     }
 
-    public delegate void OnReposition();
-
     public Arrangement arrangement = Arrangement.Horizontal;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
     public int maxPerLine;
     public bool hideInactive = true;
     public bool repositionNow;
-    public OnReposition onReposition;
 
     public List<Transform> GetChildList()
     {
@@ -49,10 +45,6 @@ public class UIGrid : MonoBehaviour
             Transform t = list[i];
             t.localPosition = new Vector3(col * cellWidth, -row * cellHeight, t.localPosition.z);
         }
-        if (onReposition != null)
-        {
-            onReposition();
-        }
     }
 
     private void Update()
@@ -64,7 +56,6 @@ public class UIGrid : MonoBehaviour
     }
 }
 
-/// <summary>Scroll area; only remembers its starting position so it can be reset.</summary>
 public class UIScrollView : MonoBehaviour
 {
     private Vector3 mStartPosition;
@@ -90,13 +81,9 @@ public class UIDragScrollView : MonoBehaviour
     public UIScrollView scrollView;
 }
 
-/// <summary>Scroll bar / slider value in 0..1 that notifies onChange when it changes.</summary>
 public class UIScrollBar : MonoBehaviour
 {
-    public static UIScrollBar current;
-
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public int numberOfSteps;
     private float mValue;
 
     public float value
@@ -110,16 +97,7 @@ public class UIScrollBar : MonoBehaviour
                 return;
             }
             mValue = v;
-            UIScrollBar previous = current;
-            current = this;
-            try
-            {
-                EventDelegate.Execute(onChange);
-            }
-            finally
-            {
-                current = previous;
-            }
+            EventDelegate.Execute(onChange);
         }
     }
 }

@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Key-to-text table loaded lazily on first use; unknown keys come back unchanged.</summary>
 public static class Localization
 {
     private static Dictionary<string, string> mTable;
@@ -15,11 +14,6 @@ public static class Localization
             return text;
         }
         return key;
-    }
-
-    public static bool Exists(string key)
-    {
-        return key != null && Table.ContainsKey(key);
     }
 
     internal static void Reset()

@@ -1,13 +1,11 @@
-// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture, UIPanel, UIRoot): plain data holders with no drawing.
+// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture, UIRoot): plain data holders with no drawing.
 using UnityEngine;
 
-/// <summary>Base of everything drawn by NGUI; here it only stores colour, size and depth.</summary>
 public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
     public int width = 100;
     public int height = 100;
-    public int depth;
 
     public float alpha
     {
@@ -40,13 +38,6 @@ public class UISprite : UIWidget
 
 public class UITexture : UIWidget
 {
-    public Texture mainTexture;
-}
-
-public class UIPanel : MonoBehaviour
-{
-    public int depth;
-    public float alpha = 1f;
 }
 
 /// <summary>Fixed-size UI root: the virtual screen is manualHeight pixels tall.</summary>

@@ -12,7 +12,6 @@ namespace SimpleJSON
         private static bool _purchased;
 
         public static IAPHelper inst { get; private set; }
-        public bool IsPurchased => _purchased;
         public event Action<bool> OnIAPFlag;
 
         public static void Create()

@@ -1,11 +1,7 @@
-// Stand-in for the ad manager: no ad network is reachable here, so no ad is ever available and showing one reports false.
-using System;
-
+// Stand-in for the ad manager: no ad network is reachable here, so no ad is ever available.
 public enum eMyAdsTypes
 {
-    INTERSTITIAL,
     VIDEO,
-    BANNER,
 }
 
 public class MyAdsManager
@@ -17,10 +13,5 @@ public class MyAdsManager
     public bool IsAdsAvailable(eMyAdsTypes type)
     {
         return false;
-    }
-
-    public void ShowAd(eMyAdsTypes type, Action<bool> onFinished)
-    {
-        onFinished?.Invoke(false);
     }
 }

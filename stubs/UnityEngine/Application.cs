@@ -1,7 +1,6 @@
 // Stand-in for Unity's application services: Application, Debug, PlayerPrefs, Screen and inspector attributes.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using Newtonsoft.Json;
 
@@ -10,7 +9,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error,
-        Assert,
         Warning,
         Log,
         Exception,
@@ -23,9 +21,6 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
 
         public static string version = "1.0";
-
-        public static bool isPlaying => true;
-        public static string dataPath => AppContext.BaseDirectory;
 
         public static string persistentDataPath
         {
@@ -42,7 +37,6 @@ namespace UnityEngine
         }
 
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
-        public static void Quit() => EngineLoop.Quit();
 
         internal static void RaiseLog(string msg, LogType type, string stackTrace = "") =>
             logMessageReceived?.Invoke(msg, stackTrace, type);
@@ -51,36 +45,10 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Write(message, LogType.Log);
-        public static void Log(object message, Object context) => Write(message, LogType.Log);
         public static void LogWarning(object message) => Write(message, LogType.Warning);
-        public static void LogWarning(object message, Object context) => Write(message, LogType.Warning);
         public static void LogError(object message) => Write(message, LogType.Error);
-        public static void LogError(object message, Object context) => Write(message, LogType.Error);
-        public static void LogFormat(string format, params object[] args) => Write(Format(format, args), LogType.Log);
-        public static void LogWarningFormat(string format, params object[] args) => Write(Format(format, args), LogType.Warning);
-        public static void LogErrorFormat(string format, params object[] args) => Write(Format(format, args), LogType.Error);
-        public static void Assert(bool condition) => Assert(condition, "Assertion failed");
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition)
-            {
-                Write(message, LogType.Assert);
-            }
-        }
-
         public static void LogException(Exception exception) =>
             Write(exception.GetType().Name + ": " + exception.Message, LogType.Exception, exception.StackTrace ?? "");
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f)
-        {
-        }
-
-        static string Format(string format, object[] args) => string.Format(CultureInfo.InvariantCulture, format, args);
 
         static void Write(object message, LogType type, string stackTrace = "")
         {
@@ -116,17 +84,12 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") =>
             Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 
-        public static int GetInt(string key, int defaultValue = 0) =>
-            Values.TryGetValue(key, out object v) && (v is long || v is int) ? Convert.ToInt32(v) : defaultValue;
-
         public static float GetFloat(string key, float defaultValue = 0f) =>
             Values.TryGetValue(key, out object v) && (v is double || v is float) ? Convert.ToSingle(v) : defaultValue;
 
         public static void SetString(string key, string value) => Values[key] = value ?? "";
-        public static void SetInt(string key, int value) => Values[key] = value;
         public static void SetFloat(string key, float value) => Values[key] = value;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
         public static void DeleteAll() => Values.Clear();
         public static void Save() => File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values, Formatting.Indented));
 
@@ -152,76 +115,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class SpaceAttribute : Attribute
-    {
-        public readonly float height;
-
-        public SpaceAttribute(float height = 8f)
-        {
-            this.height = height;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class HeaderAttribute : Attribute
-    {
-        public readonly string header;
-
-        public HeaderAttribute(string header)
-        {
-            this.header = header;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TooltipAttribute : Attribute
-    {
-        public readonly string tooltip;
-
-        public TooltipAttribute(string tooltip)
-        {
-            this.tooltip = tooltip;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute
-    {
-        public readonly float min;
-        public readonly float max;
-
-        public RangeAttribute(float min, float max)
-        {
-            this.min = min;
-            this.max = max;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TextAreaAttribute : Attribute
-    {
-        public readonly int minLines;
-        public readonly int maxLines;
-
-        public TextAreaAttribute(int minLines = 3, int maxLines = 3)
-        {
-            this.minLines = minLines;
-            this.maxLines = maxLines;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public readonly Type m_Type0;
-
-        public RequireComponent(Type requiredComponent)
-        {
-            m_Type0 = requiredComponent;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute
     {
     }
 }

@@ -20,14 +20,10 @@ namespace UnityEngine
         public float volume { get => _volume; set => _volume = Math.Clamp(value, 0f, 1f); }
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public float spatialBlend { get; set; }
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
 
-        /// <summary>
-        /// A clip that is not looped plays for its length; a blank placeholder clip is silent and ends at once.
-        /// </summary>
+        // A clip that is not looped plays for its length; a blank placeholder clip is silent and ends at once.
         public bool isPlaying => _playing && clip != null && (loop || Time.time - _startTime < clip.length);
 
         public void Play()

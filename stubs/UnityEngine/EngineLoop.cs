@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// The stand-in's own API. Step runs one frame: Start for new behaviours, Update, coroutines, the scene load,
-    /// LateUpdate, end of frame and the destroys.
+    /// LateUpdate, end of frame and the destroys. Reset drops everything without any message.
     /// </summary>
     public static class EngineLoop
     {
@@ -64,9 +64,6 @@ namespace UnityEngine
 
         public static void Pause(bool paused) => Broadcast("OnApplicationPause", paused);
 
-        /// <summary>
-        /// Sends OnApplicationQuit, then destroys every object as the player does on exit.
-        /// </summary>
         public static void Quit()
         {
             Broadcast("OnApplicationQuit", null);
@@ -76,9 +73,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Drops every object, the time, the input and the loaded assets without any message, so each test starts clean.
-        /// </summary>
         public static void Reset()
         {
             foreach (var go in SceneObjects)
@@ -116,10 +110,7 @@ namespace UnityEngine
         private static bool IsRunning(MonoBehaviour behaviour) =>
             !behaviour._destroyed && behaviour._enabled && behaviour._awoken && behaviour.gameObject.activeInHierarchy;
 
-        /// <summary>
-        /// Calls a message method by reflection, private ones and those of base classes too. An exception is logged,
-        /// as Unity logs it, and the loop goes on.
-        /// </summary>
+        // Private methods and those of base classes too; an exception is logged, as Unity logs it.
         internal static void Send(MonoBehaviour target, string name, object value = null)
         {
             int arity = value == null ? 0 : 1;
@@ -172,10 +163,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// After an object was activated, deactivated or moved: wakes what became active, disables what became
-        /// inactive and stops its coroutines.
-        /// </summary>
         internal static void HierarchyChanged(GameObject go, bool wasActive)
         {
             bool isActive = go.activeInHierarchy;
@@ -205,9 +192,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Disables, sends OnDestroy to what was awake, detaches and marks destroyed.
-        /// </summary>
         internal static void DestroyNow(Object target)
         {
             if (ReferenceEquals(target, null) || target._destroyed || target is Transform)
@@ -256,9 +240,7 @@ namespace UnityEngine
             component._destroyed = true;
         }
 
-        /// <summary>
-        /// Runs the routine at once up to its first yield, as Unity does. An inactive object cannot start one.
-        /// </summary>
+        // Runs the routine at once up to its first yield, as Unity does.
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner.gameObject.activeInHierarchy)
@@ -394,9 +376,6 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>
-    /// A running routine: a stack of nested enumerators and what it waits for.
-    /// </summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour _owner;
@@ -412,34 +391,28 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
-            unscaledTime += dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
         }
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = 0f;
+            deltaTime = time = 0f;
             timeScale = 1f;
             frameCount = 0;
         }
     }
 
     /// <summary>
-    /// Makes copies of objects as Instantiate does: the whole hierarchy with the serialized fields, references
-    /// inside the copied hierarchy pointing at the copies. Messages wait until the copy is complete.
+    /// Copies the whole hierarchy as Instantiate does: game scripts keep their serialized fields, the engine's own
+    /// components all their state; references inside the copy point at the copies. Messages wait until it is done.
     /// </summary>
     internal static class Cloner
     {
@@ -478,7 +451,7 @@ namespace UnityEngine
         {
             bool asset = EngineLoop.BuildingAsset;
             EngineLoop.BuildingAsset = false;
-            var copy = new GameObject(source.name) { _active = source._active, layer = source.layer, tag = source.tag };
+            var copy = new GameObject(source.name) { _active = source._active, layer = source.layer };
             EngineLoop.BuildingAsset = asset;
             map[source] = copy;
             map[source.transform] = copy.transform;
@@ -497,10 +470,6 @@ namespace UnityEngine
             return copy;
         }
 
-        /// <summary>
-        /// Game scripts keep their serialized fields (public or [SerializeField]); the engine's own components keep
-        /// all their state.
-        /// </summary>
         internal static void CopyFields(object source, object target, bool allFields, Dictionary<Object, Object> map)
         {
             for (var type = source.GetType(); type != null && type != typeof(Component) && type != typeof(object); type = type.BaseType)

@@ -7,9 +7,7 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Base of everything the engine owns. A destroyed object compares equal to null and is false as a bool.
-    /// </summary>
+    /// <summary>A destroyed object compares equal to null and is false as a bool.</summary>
     public class Object
     {
         internal bool _destroyed;
@@ -39,8 +37,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f) => EngineLoop.ScheduleDestroy(obj, t);
 
-        public static void DestroyImmediate(Object obj) => EngineLoop.DestroyNow(obj);
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -57,20 +53,8 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
             (T)Cloner.Clone(original, parent, worldPositionStays);
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            var copy = (T)Cloner.Clone(original, null, true);
-            Transform t = (copy as GameObject)?.transform ?? (copy as Component)?.transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
-        }
-
         public static T FindObjectOfType<T>() where T : class => FindObjectsOfType<T>().FirstOrDefault();
 
-        /// <summary>
-        /// Components (or game objects) of live scene objects that are active in the hierarchy. T may be an interface.
-        /// </summary>
         public static T[] FindObjectsOfType<T>() where T : class
         {
             var found = new List<T>();
@@ -90,12 +74,6 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
-    }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> _components = new List<Component>();
@@ -104,15 +82,10 @@ namespace UnityEngine
         internal bool _keepOnLoad;
 
         public int layer;
-        public string tag = "Untagged";
 
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform { _gameObject = this };
@@ -121,10 +94,6 @@ namespace UnityEngine
             if (!_asset)
             {
                 EngineLoop.SceneObjects.Add(this);
-            }
-            foreach (var type in components)
-            {
-                AddComponent(type);
             }
         }
 
@@ -148,9 +117,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
-        /// <summary>
-        /// The new behaviour gets Awake and OnEnable at once when the object is active, as in Unity.
-        /// </summary>
+        /// <summary>The new behaviour gets Awake and OnEnable at once when the object is active, as in Unity.</summary>
         public Component AddComponent(Type type)
         {
             var component = (Component)Activator.CreateInstance(type, true);
@@ -191,25 +158,7 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-            {
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null)
-                {
-                    return c;
-                }
-            }
-            return default;
-        }
-
-        public bool CompareTag(string value) => tag == value;
-
-        /// <summary>
-        /// Calls the named method on every behaviour of an active object, as NGUI's click and Unity's SendMessage do.
-        /// </summary>
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, object value = null)
         {
             if (!activeInHierarchy)
             {
@@ -223,8 +172,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
     }
 
     public class Component : Object
@@ -237,23 +184,11 @@ namespace UnityEngine
 
         public override string name { get => _gameObject.name; set => _gameObject.name = value; }
 
-        public string tag { get => _gameObject.tag; set => _gameObject.tag = value; }
-
         public T GetComponent<T>() => _gameObject.GetComponent<T>();
-
-        public Component GetComponent(Type type) => _gameObject.GetComponent(type);
-
-        public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentInChildren<T>(includeInactive);
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
-
-        public T GetComponentInParent<T>() => _gameObject.GetComponentInParent<T>();
-
-        public bool CompareTag(string value) => _gameObject.CompareTag(value);
-
-        public void SendMessage(string methodName, object value = null) => _gameObject.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -275,13 +210,9 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
     }
 
-    /// <summary>
-    /// Script base. The frame loop sends Awake, OnEnable, Start, Update and the other messages by reflection.
-    /// </summary>
+    /// <summary>The frame loop sends Awake, OnEnable, Start, Update and the other messages by reflection.</summary>
     public class MonoBehaviour : Behaviour
     {
         internal bool _awoken;
@@ -291,23 +222,11 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine);
 
         public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(this, r => r == routine);
-
-        public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(this, r => r._stack.Contains(routine));
-
-        public void StopAllCoroutines() => EngineLoop.StopCoroutines(this, r => true);
-
-        public static void print(object message) => Debug.Log(message);
-    }
-
-    public enum Space
-    {
-        World,
-        Self
     }
 
     /// <summary>
-    /// Position, rotation and scale relative to the parent. The local Euler angles set are kept as given (in
-    /// 0..360), as Unity keeps its Euler hint, so one axis can be changed without disturbing the others.
+    /// The local Euler angles set are kept as given (in 0..360), as Unity keeps its Euler hint, so one axis can be
+    /// changed without disturbing the others.
     /// </summary>
     public class Transform : Component, IEnumerable
     {
@@ -372,12 +291,6 @@ namespace UnityEngine
 
         public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
 
-        public Vector3 forward => rotation * Vector3.forward;
-
-        public Vector3 right => rotation * Vector3.right;
-
-        public Vector3 up => rotation * Vector3.up;
-
         public Transform parent { get => _parent; set => SetParent(value, true); }
 
         public Transform root => _parent == null ? this : _parent.root;
@@ -385,17 +298,6 @@ namespace UnityEngine
         public int childCount => _children.Count;
 
         public Transform GetChild(int index) => _children[index];
-
-        public int GetSiblingIndex() => _parent == null ? 0 : _parent._children.IndexOf(this);
-
-        public void SetAsLastSibling()
-        {
-            if (_parent != null)
-            {
-                _parent._children.Remove(this);
-                _parent._children.Add(this);
-            }
-        }
 
         public void SetParent(Transform newParent) => SetParent(newParent, true);
 
@@ -438,35 +340,6 @@ namespace UnityEngine
             Vector3 local = Quaternion.Inverse(rotation) * (point - position);
             Vector3 scale = lossyScale;
             return new Vector3(local.x / scale.x, local.y / scale.y, local.z / scale.z);
-        }
-
-        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-
-        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            Quaternion turn = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = _localRotation * turn;
-            }
-            else
-            {
-                rotation = turn * rotation;
-            }
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 direction = worldPosition - position;
-            if (direction.sqrMagnitude > 0f)
-            {
-                rotation = Quaternion.LookRotation(direction);
-            }
         }
 
         public IEnumerator GetEnumerator() => _children.ToArray().GetEnumerator();

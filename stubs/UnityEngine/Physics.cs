@@ -8,8 +8,6 @@ namespace UnityEngine
     public enum CollisionFlags
     {
         None = 0,
-        Sides = 1,
-        Above = 2,
         Below = 4,
     }
 
@@ -17,7 +15,6 @@ namespace UnityEngine
     {
         UseGlobal,
         Ignore,
-        Collide,
     }
 
     /// <summary>
@@ -28,9 +25,8 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
 
-        // The point of this collider's world shape closest to p (p itself when inside), or null without a shape.
+        // p itself when inside.
         internal virtual Vector3? ClosestShapePoint(Vector3 p) => null;
 
         internal static float MaxAbs(Vector3 v) => Math.Max(Math.Abs(v.x), Math.Max(Math.Abs(v.y), Math.Abs(v.z)));
@@ -93,9 +89,6 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public bool isGrounded { get; private set; }
-        public Vector3 velocity { get; private set; }
-        public float stepOffset { get; set; } = 0.3f;
-        public float slopeLimit { get; set; } = 45f;
 
         public CollisionFlags Move(Vector3 motion)
         {
@@ -107,10 +100,6 @@ namespace UnityEngine
                 p = new Vector3(p.x, p.y - feet, p.z);
             }
             transform.position = p;
-            if (Time.deltaTime > 0f)
-            {
-                velocity = motion / Time.deltaTime;
-            }
             return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
 
@@ -121,12 +110,6 @@ namespace UnityEngine
     {
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-        public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
 
         public void MovePosition(Vector3 position)
         {
@@ -137,32 +120,12 @@ namespace UnityEngine
         {
             this.rotation = rotation;
         }
-
-        public void AddForce(Vector3 force)
-        {
-            velocity += force / mass;
-        }
-    }
-
-    public struct Ray
-    {
-        private Vector3 _direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            _direction = direction.normalized;
-        }
-
-        public Vector3 origin { get; set; }
-        public Vector3 direction { get => _direction; set => _direction = value.normalized; }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; set; }
         public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
         public float distance { get; set; }
@@ -176,11 +139,6 @@ namespace UnityEngine
     {
         private const float MaxCastDistance = 100000f;
         private const float Tolerance = 1e-4f;
-
-        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = float.PositiveInfinity, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return SphereCastAll(ray.origin, radius, ray.direction, maxDistance, layerMask, queryTriggerInteraction);
-        }
 
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
@@ -241,21 +199,6 @@ namespace UnityEngine
                 hits.Add(new RaycastHit { collider = collider, point = point, normal = normal, distance = hit });
             }
             return hits.ToArray();
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
-        {
-            hitInfo = default;
-            bool found = false;
-            foreach (RaycastHit hit in SphereCastAll(origin, 0f, direction, maxDistance))
-            {
-                if (!found || hit.distance < hitInfo.distance)
-                {
-                    hitInfo = hit;
-                    found = true;
-                }
-            }
-            return found;
         }
     }
 }

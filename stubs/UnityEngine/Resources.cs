@@ -22,8 +22,6 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
-        public static Object Load(string path) => Load(path, typeof(GameObject)) ?? Load(path, typeof(TextAsset));
-
         public static Object Load(string path, Type type)
         {
             if (!_loaded.TryGetValue((path, type), out var asset) || asset == null)
@@ -68,9 +66,7 @@ namespace UnityEngine
             return type;
         }
 
-        /// <summary>
-        /// Builds the asset's objects first, then sets the fields, so that a field can name any object of the prefab.
-        /// </summary>
+        // Objects first, then the fields, so that a field can name any object of the prefab.
         private static GameObject BuildPrefab(JObject json)
         {
             var fields = new List<(object component, JObject values)>();
@@ -144,10 +140,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// A path from the root ("" is the root, "A/B", "A/B:TypeName") names an object of the prefab; "@path"
-        /// loads an asset; arrays give lists, arrays, vectors and colours; objects give plain classes.
-        /// </summary>
         private static object Convert(JToken token, Type type, GameObject root)
         {
             if (token.Type == JTokenType.Null)

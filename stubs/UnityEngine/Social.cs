@@ -7,8 +7,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         bool authenticated { get; }
-        string userName { get; }
-        string id { get; }
         void Authenticate(Action<bool> callback);
     }
 
@@ -17,14 +15,9 @@ namespace UnityEngine.SocialPlatforms
         ILocalUser localUser { get; }
     }
 
-    /// <summary>
-    /// A local user that never signs in: Authenticate answers false at once.
-    /// </summary>
     public class LocalUserNotSignedIn : ILocalUser
     {
         public bool authenticated => false;
-        public string userName => string.Empty;
-        public string id => string.Empty;
 
         public void Authenticate(Action<bool> callback)
         {

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Linq;
+using UI.LoadingUi;
+using UI.UiBaseControllers;
+using UnityEngine;
+
+namespace Controllers
+{
+    /// <summary>
+    /// The NGUI root and the views under it. A view is opened by its reference name: its prefab is added
+    /// under the root and shown with its ShowParams.
+    /// </summary>
+    public class DisplayManager : MonoBehaviour
+    {
+        public static DisplayManager Instance { get; private set; }
+
+        public UIRoot UIRoot { get; private set; }
+
+        public UiBaseScreenView CurrentScreen { get; private set; }
+
+        private readonly List<UiBaseView> _openViews = new List<UiBaseView>();
+
+        public void Initialize()
+        {
+            Instance = this;
+            UIRoot = AssetResourcesManager.CreateEmptyGameObject("UI Root", transform).AddComponent<UIRoot>();
+        }
+
+        public UiBaseDialogView ShowDialogView(string name, Dictionary<string, object> showParams)
+        {
+            return (UiBaseDialogView)ShowView(name, showParams);
+        }
+
+        /// <summary>
+        /// With single, a panel of that name that is already open is given back instead of a second one.
+        /// </summary>
+        public UiBasePanelView ShowPanelView(string name, Dictionary<string, object> showParams, bool single = false)
+        {
+            UiBaseView open = _openViews.FirstOrDefault(v => v.name == name);
+            return single && open != null ? (UiBasePanelView)open : (UiBasePanelView)ShowView(name, showParams);
+        }
+
+        /// <summary>
+        /// The previous screen is closed.
+        /// </summary>
+        public UiBaseScreenView ShowScreenView(string name, Dictionary<string, object> showParams)
+        {
+            if (CurrentScreen != null)
+            {
+                CurrentScreen.Close();
+            }
+            CurrentScreen = (UiBaseScreenView)ShowView(name, showParams);
+            return CurrentScreen;
+        }
+
+        /// <summary>
+        /// Shows the loader screen if it is not open, with the progress and the localized text.
+        /// </summary>
+        public void SetLoaderContents(float progress, string textKey)
+        {
+            var loader = (LoaderScreen)ShowPanelView("LoaderScreen", null, true);
+            loader.SetProgressBarFillAmount(progress, Localization.Get(textKey));
+        }
+
+        public void InitializeGameMenu()
+        {
+            ShowScreenView("GameScreen", null);
+        }
+
+        public void HideCurrentScreenView()
+        {
+            if (CurrentScreen != null)
+            {
+                CurrentScreen.Hide();
+            }
+        }
+
+        public void OnViewClosed(UiBaseView view)
+        {
+            _openViews.Remove(view);
+        }
+
+        private UiBaseView ShowView(string name, Dictionary<string, object> showParams)
+        {
+            GameObject go = AssetResourcesManager.AddChildFromReference(UIRoot.gameObject, name);
+            go.name = name;
+            var view = go.GetComponent<UiBaseView>();
+            _openViews.Add(view);
+            view.Show(showParams);
+            return view;
+        }
+    }
+}

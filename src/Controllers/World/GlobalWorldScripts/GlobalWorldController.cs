@@ -1,0 +1,65 @@
+using System.Linq;
+using Controllers.GameScenesManagement;
+using Controllers.GlobalMapViewScripts;
+using Controllers.Map;
+using Controllers.MainManagers.ModelsManager;
+using Models.SaveModels;
+using UnityEngine;
+
+namespace Controllers.World.GlobalWorldScripts
+{
+    /// <summary>
+    /// The global world: the global player and where the player is, saved in the same file as the levels.
+    /// </summary>
+    public class GlobalWorldController : MonoBehaviour
+    {
+        public PlayerController PlayerController { get; private set; }
+
+        public GlobalMapView GlobalMapView { get; private set; }
+
+        private string _playerSceneName;
+
+        public void Initialize()
+        {
+            PlayerController = new PlayerController();
+            GlobalMapView = gameObject.AddComponent<GlobalMapView>();
+        }
+
+        /// <summary>
+        /// Restores the global world from the save, then loads the scene the player is in.
+        /// </summary>
+        public void LoadWorldState(SaveModel saveModel)
+        {
+            _playerSceneName = saveModel.GlobalWorld.PlayerSceneName;
+            PlayerController.PlayerStatsController.IsInsideVehicle = saveModel.GlobalWorld.IsInsideVehicle;
+            GameManager.Instance.DataManager.MainGameLogic.LoadCurrentPlayerScene();
+        }
+
+        /// <summary>
+        /// The saved scene, or the first game level for a new game.
+        /// </summary>
+        public GameSceneData GetPlayerPlaceOnGlobalMap()
+        {
+            return _playerSceneName != null && ModelsData.ScenesData.ContainsKey(_playerSceneName)
+                ? ModelsData.ScenesData[_playerSceneName]
+                : ModelsData.ScenesData.Values.First(scene => scene.SceneType == GameSceneType.GameLevel);
+        }
+
+        /// <summary>
+        /// The player is where the last scene was loaded, unless that was the loading scene.
+        /// </summary>
+        public GlobalWorldSaveModel GetModel()
+        {
+            GameSceneData currentScene = GameManager.Instance.DataManager.MainGameLogic.GameScenesManager.CurrentSceneData;
+            if (currentScene.SceneType != GameSceneType.Loading)
+            {
+                _playerSceneName = currentScene.SceneName;
+            }
+            return new GlobalWorldSaveModel
+            {
+                PlayerSceneName = _playerSceneName,
+                IsInsideVehicle = PlayerController.PlayerStatsController.IsInsideVehicle
+            };
+        }
+    }
+}

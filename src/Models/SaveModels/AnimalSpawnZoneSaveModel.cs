@@ -1,0 +1,10 @@
+namespace Models.SaveModels
+{
+    /// <summary>
+    /// An animal spawn zone of the level.
+    /// </summary>
+    public class AnimalSpawnZoneSaveModel
+    {
+        public string ZoneId;
+    }
+}

@@ -1,0 +1,10 @@
+namespace Models.SaveModels
+{
+    /// <summary>
+    /// A resource spawn zone of the level.
+    /// </summary>
+    public class ResourceSpawnZoneSaveModel
+    {
+        public string ZoneId;
+    }
+}
