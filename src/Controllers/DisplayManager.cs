@@ -20,10 +20,14 @@ namespace Controllers
 
         private readonly List<UiBaseView> _openViews = new List<UiBaseView>();
 
+        /// <summary>
+        /// The loading screen's pause layer is the current screen while the game loads.
+        /// </summary>
         public void Initialize()
         {
             Instance = this;
             UIRoot = AssetResourcesManager.CreateEmptyGameObject("UI Root", transform).AddComponent<UIRoot>();
+            ShowScreenView("MainLoadingPauseDialog", null);
         }
 
         public UiBaseDialogView ShowDialogView(string name, Dictionary<string, object> showParams)

@@ -34,6 +34,7 @@ namespace Controllers
             SoundManager.Initialize();
 
             gameObject.AddComponent<TimeAnalyticsController>().Initialize(DataManager.NetworkPart.Analytics);
+            gameObject.AddComponent<SocialManager>().Initialize();
             DataManager.MainGameLogic.Initialize();
         }
     }

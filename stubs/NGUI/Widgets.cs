@@ -1,4 +1,4 @@
-// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture, UIRoot): plain data holders with no drawing.
+// Stand-in for NGUI's widgets (UIWidget, UILabel, UISprite, UITexture, UIPanel, UIRoot): plain data holders with no drawing.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -49,4 +49,9 @@ public class UIRoot : MonoBehaviour
     {
         get { return Screen.height > 0 ? (float)manualHeight / Screen.height : 1f; }
     }
+}
+
+public class UIPanel : MonoBehaviour
+{
+    public int depth;
 }

@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.IO;
+using Controllers;
+using GooglePlayGames;
+using UI.GameUi.GameDialogs;
+using UI.MainMenuUi.MainMenuDialogs;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LoadingDialogsTests : SceneTest
+    {
+        private static void Click(GameObject button) => button.SendMessage("OnClick");
+
+        private string SavedPref(string key) =>
+            (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(DataPath, "PlayerPrefs.json")))[key];
+
+        private static UiMainLoadingPauseDialogView PauseScreen(Controllers.GameManager game) =>
+            (UiMainLoadingPauseDialogView)game.DisplayManager.CurrentScreen;
+
+        [Fact]
+        public void ClickOnTheLoadingScreenPausesOnlyBeforeLoadingBegins()
+        {
+            var pause = PauseScreen(StartGame());
+            Run(1f);
+            Assert.False(pause.ButtonsRoot.activeSelf);
+            Click(pause.Root);
+            Assert.True(pause.ButtonsRoot.activeSelf);
+            Run(5f);
+            Assert.Equal("Boot", SceneManager.GetActiveScene().name);
+
+            EngineLoop.Reset();
+            pause = PauseScreen(StartGame());
+            Run(3.04f);
+            Click(pause.Root);
+            Assert.False(pause.ButtonsRoot.activeSelf);
+        }
+
+        [Fact]
+        public void ContinueGoesOnLoadingAndHidesTheButtons()
+        {
+            var pause = PauseScreen(StartGame());
+            Click(pause.Root);
+            Click(pause.ContinueLoadingButton);
+            Assert.False(pause.ButtonsRoot.activeSelf);
+            Run(0.5f);
+            Assert.Equal("Forest", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void NewGameAsksFirstAndYesClearsTheSave()
+        {
+            var game = StartGame();
+            var pause = PauseScreen(game);
+            string save = Path.Combine(DataPath, "save.json");
+            Directory.CreateDirectory(DataPath);
+            File.WriteAllText(save, "{}");
+            Click(pause.Root);
+
+            Click(pause.NewGameButton);
+            var confirm = Object.FindObjectOfType<UiConfirmDialogView>();
+            Assert.Equal(Localization.Get("ui-warning"), confirm.TitleLabel.text);
+            Assert.Equal(Localization.Get("ui-confirm_delete_progress"), confirm.TextLabel.text);
+            Assert.Equal(5002, confirm.Panel.depth);
+            Click(confirm.CloseButton);
+            EngineLoop.Step(0.1f);
+            Assert.Null(Object.FindObjectOfType<UiConfirmDialogView>());
+            Assert.True(File.Exists(save) && pause.ButtonsRoot.activeSelf);
+
+            Click(pause.NewGameButton);
+            Click(Object.FindObjectOfType<UiConfirmDialogView>().YesButton);
+            Assert.False(File.Exists(save));
+            Assert.False(pause.ButtonsRoot.activeSelf);
+            EngineLoop.Step(0.1f);
+            Assert.Null(Object.FindObjectOfType<UiConfirmDialogView>());
+        }
+
+        [Fact]
+        public void ResetSettingsStoresTheLowPresetAndGoesOnLoading()
+        {
+            var pause = PauseScreen(StartGame());
+            Click(pause.Root);
+            Click(pause.ResetSettingsButton);
+            Assert.Equal("Low", SavedPref("GraphicsPreset"));
+            Run(0.5f);
+            Assert.Equal("Forest", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void PrivacyPolicyOkStoresTheAcceptanceAndStartsTheDelayedLoading()
+        {
+            var log = new List<string>();
+            Application.logMessageReceived += (message, stack, type) => log.Add(message);
+            var game = StartGame();
+            game.DataManager.MainGameLogic.StopLoading();
+            var dialog = (UiAcceptPrivacyPolicyDialog)game.DisplayManager.ShowDialogView("AcceptPrivacyPolicyDialog", null);
+
+            Click(dialog.OpenPrivacyPolicyButton);
+            Click(dialog.OpenTermsAndConditionsButton);
+            Assert.Equal(2, log.FindAll(line => line.Contains("OpenURL: http://www.game-maker.example")).Count);
+            PlayerPrefs.DeleteAll();
+            Click(dialog.OkButton);
+            Assert.Equal("1.0", SavedPref("AcceptedPrivacyPolicy"));
+            Run(2.9f);
+            Assert.Null(Object.FindObjectOfType<UiAcceptPrivacyPolicyDialog>());
+            Assert.Equal("Boot", SceneManager.GetActiveScene().name);
+            Run(0.5f);
+            Assert.Equal("Forest", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void SignInActivatesThePlatformButNeverSignsIn()
+        {
+            StartGame();
+            var social = Object.FindObjectOfType<SocialManager>();
+            Assert.NotNull(social.RatingsController);
+            Assert.NotNull(social.AchievementsController);
+            Assert.Same(PlayGamesPlatform.Instance, Social.Active);
+            Assert.False(social.IsInitialized);
+        }
+    }
+}
