@@ -85,8 +85,16 @@ namespace Game.Tests
                 SceneName = "Forest",
                 PlayerConstructions = { new PlayerConstructionSaveModel { ConstructionName = "wall", Position = new[] { 1f, 0f, 2f } } },
                 PrePlacedBuildings = { new PrePlacedBuildingSaveModel { BuildingId = "barn", IsDestroyed = true } },
-                ResourceSpawnZoneSaveModels = { new ResourceSpawnZoneSaveModel { ZoneId = "trees" } },
-                AnimalSpawnZoneSaveModels = { new AnimalSpawnZoneSaveModel { ZoneId = "deer" } },
+                ResourceSpawnZoneSaveModels =
+                {
+                    new ResourceSpawnZoneSaveModel { ZoneId = "pines", RespawnTimers = { 0f, 50f } },
+                    new ResourceSpawnZoneSaveModel { ZoneId = "rocks", RespawnTimers = { 0f } }
+                },
+                AnimalSpawnZoneSaveModels =
+                {
+                    new AnimalSpawnZoneSaveModel { ZoneId = "wolves", RespawnTimers = { 0f } },
+                    new AnimalSpawnZoneSaveModel { ZoneId = "deer", RespawnTimers = { 100f } }
+                },
                 UnderfootResourcesSpawnSaveModel = new UnderfootResourcesSpawnSaveModel { TimeToNextSpawn = 7f },
                 EnvironmentDirectorSaveModel = new EnvironmentDirectorSaveModel { DayTime = 1000f },
                 LocationSaveModels = { new LocationSaveModel { LocationId = "lake", IsVisited = true } }

@@ -76,6 +76,10 @@ namespace Game.Tests
 
         private class Body : MonoBehaviour, IHitable
         {
+            public void Hit(HitMessage message)
+            {
+            }
+
             public bool IsAlive() => true;
         }
 

@@ -1,12 +1,17 @@
 using Controllers.Characters.PlayerControllers;
+using Controllers.InventoryData;
 
 namespace Controllers.Map
 {
     /// <summary>
-    /// The global player: what stays with the player from scene to scene.
+    /// The global player: what stays with the player from scene to scene, saved with the global world.
     /// </summary>
     public class PlayerController
     {
         public PlayerStatsController PlayerStatsController { get; } = new PlayerStatsController();
+
+        public Inventory Inventory { get; } = new Inventory(20);
+
+        public InboxController InboxController { get; } = new InboxController();
     }
 }

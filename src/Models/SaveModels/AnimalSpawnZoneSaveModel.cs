@@ -3,8 +3,7 @@ namespace Models.SaveModels
     /// <summary>
     /// An animal spawn zone of the level.
     /// </summary>
-    public class AnimalSpawnZoneSaveModel
+    public class AnimalSpawnZoneSaveModel : SpawnZoneSaveModel
     {
-        public string ZoneId;
     }
 }

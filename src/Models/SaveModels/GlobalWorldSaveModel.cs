@@ -1,11 +1,16 @@
+using System.Collections.Generic;
+
 namespace Models.SaveModels
 {
     /// <summary>
-    /// The global world: the scene the player is in and whether the player sits in a vehicle there.
+    /// The global world: the scene the player is in, whether the player sits in a vehicle there, and the player's
+    /// inventory and inbox.
     /// </summary>
     public class GlobalWorldSaveModel
     {
         public string PlayerSceneName;
         public bool IsInsideVehicle;
+        public List<ItemHolderSaveModel> Inventory = new List<ItemHolderSaveModel>();
+        public List<ItemHolderSaveModel> Inbox = new List<ItemHolderSaveModel>();
     }
 }

@@ -3,8 +3,7 @@ namespace Models.SaveModels
     /// <summary>
     /// A resource spawn zone of the level.
     /// </summary>
-    public class ResourceSpawnZoneSaveModel
+    public class ResourceSpawnZoneSaveModel : SpawnZoneSaveModel
     {
-        public string ZoneId;
     }
 }

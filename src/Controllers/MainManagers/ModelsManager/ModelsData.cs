@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using Controllers.GameScenesManagement;
+using Models.Items;
 using Newtonsoft.Json;
 using UnityEngine;
 
@@ -11,11 +13,18 @@ namespace Controllers.MainManagers.ModelsManager
     public static class ModelsData
     {
         private static Dictionary<string, GameSceneData> _scenesData;
+        private static Dictionary<string, ItemBase> _allItems;
 
         /// <summary>
         /// Every scene by its name.
         /// </summary>
         public static Dictionary<string, GameSceneData> ScenesData => _scenesData ??= Read<Dictionary<string, GameSceneData>>("Scenes");
+
+        /// <summary>
+        /// Every item kind under each of its names.
+        /// </summary>
+        public static Dictionary<string, ItemBase> AllItems => _allItems ??=
+            Read<List<ItemBase>>("Items").SelectMany(item => item.Names.Select(name => (name, item))).ToDictionary(p => p.name, p => p.item);
 
         public static T Read<T>(string dataName)
         {

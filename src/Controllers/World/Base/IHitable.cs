@@ -5,6 +5,8 @@ namespace Controllers.World.Base
     /// </summary>
     public interface IHitable
     {
+        void Hit(HitMessage message);
+
         bool IsAlive();
     }
 }

@@ -32,6 +32,8 @@ namespace Controllers.World.GlobalWorldScripts
         {
             _playerSceneName = saveModel.GlobalWorld.PlayerSceneName;
             PlayerController.PlayerStatsController.IsInsideVehicle = saveModel.GlobalWorld.IsInsideVehicle;
+            PlayerController.Inventory.SetModel(saveModel.GlobalWorld.Inventory);
+            PlayerController.InboxController.Inventory.SetModel(saveModel.GlobalWorld.Inbox);
             GameManager.Instance.DataManager.MainGameLogic.LoadCurrentPlayerScene();
         }
 
@@ -58,7 +60,9 @@ namespace Controllers.World.GlobalWorldScripts
             return new GlobalWorldSaveModel
             {
                 PlayerSceneName = _playerSceneName,
-                IsInsideVehicle = PlayerController.PlayerStatsController.IsInsideVehicle
+                IsInsideVehicle = PlayerController.PlayerStatsController.IsInsideVehicle,
+                Inventory = PlayerController.Inventory.GetModel(),
+                Inbox = PlayerController.InboxController.Inventory.GetModel()
             };
         }
     }

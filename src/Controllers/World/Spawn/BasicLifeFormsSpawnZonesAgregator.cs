@@ -1,23 +1,11 @@
-using System.Collections.Generic;
 using Models.SaveModels;
 
 namespace Controllers.World.Spawn
 {
     /// <summary>
-    /// The level's animal spawn zones and their save sections.
+    /// The level's animal spawn zones.
     /// </summary>
-    public class BasicLifeFormsSpawnZonesAgregator
+    public class BasicLifeFormsSpawnZonesAgregator : SpawnZonesAgregator<AnimalSpawnZoneSaveModel>
     {
-        private List<AnimalSpawnZoneSaveModel> _saveModels = new List<AnimalSpawnZoneSaveModel>();
-
-        public List<AnimalSpawnZoneSaveModel> GetSaveModels()
-        {
-            return _saveModels;
-        }
-
-        public void SetSaveModels(List<AnimalSpawnZoneSaveModel> saveModels)
-        {
-            _saveModels = saveModels;
-        }
     }
 }

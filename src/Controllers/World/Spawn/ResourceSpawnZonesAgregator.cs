@@ -1,23 +1,11 @@
-using System.Collections.Generic;
 using Models.SaveModels;
 
 namespace Controllers.World.Spawn
 {
     /// <summary>
-    /// The level's resource spawn zones and their save sections.
+    /// The level's resource spawn zones.
     /// </summary>
-    public class ResourceSpawnZonesAgregator
+    public class ResourceSpawnZonesAgregator : SpawnZonesAgregator<ResourceSpawnZoneSaveModel>
     {
-        private List<ResourceSpawnZoneSaveModel> _saveModels = new List<ResourceSpawnZoneSaveModel>();
-
-        public List<ResourceSpawnZoneSaveModel> GetSaveModels()
-        {
-            return _saveModels;
-        }
-
-        public void SetSaveModels(List<ResourceSpawnZoneSaveModel> saveModels)
-        {
-            _saveModels = saveModels;
-        }
     }
 }

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Linq;
+using Controllers.World.Base;
+using Models;
+using Models.Items;
+using Models.SaveModels;
+
+namespace Controllers.InventoryData
+{
+    /// <summary>
+    /// A number of item slots. Items added fill the stacks of the same item up to MaxInSlot before empty slots.
+    /// </summary>
+    public class Inventory
+    {
+        public List<ItemHolderSlot> Slots { get; }
+
+        public Inventory(int size)
+        {
+            Slots = Enumerable.Range(0, size).Select(i => new ItemHolderSlot()).ToList();
+        }
+
+        /// <summary>
+        /// Returns the amount that found no room.
+        /// </summary>
+        public int AddItem(ItemBase item, int amount)
+        {
+            foreach (var slot in Slots.Where(s => s.ItemHolder.Item == item).Concat(Slots.Where(s => s.ItemHolder.Item == ItemBase.ItemBaseNull)))
+            {
+                int added = System.Math.Min(amount, slot.ItemHolder.GetFreeItemCapacity(item));
+                if (added > 0 && slot.ItemHolder.Item == item)
+                {
+                    slot.ChangeAmount(added);
+                }
+                else if (added > 0)
+                {
+                    slot.SetItemHolder(CreateHolder(item, added));
+                }
+                amount -= added;
+            }
+            return amount;
+        }
+
+        public int HasItemAmount(string itemName)
+        {
+            return Slots.Sum(slot => slot.HasItemAmount(itemName));
+        }
+
+        /// <summary>
+        /// Takes the amount from the stacks of the item, or nothing when there is not enough.
+        /// </summary>
+        public bool RemoveItem(string itemName, int amount)
+        {
+            if (HasItemAmount(itemName) < amount)
+            {
+                return false;
+            }
+            foreach (var slot in Slots)
+            {
+                int taken = System.Math.Min(amount, slot.HasItemAmount(itemName));
+                if (taken > 0)
+                {
+                    slot.ChangeAmount(-taken);
+                    amount -= taken;
+                }
+            }
+            return true;
+        }
+
+        public List<ItemHolderSaveModel> GetModel()
+        {
+            return Slots.Select(slot => slot.ItemHolder.GetModel()).ToList();
+        }
+
+        /// <summary>
+        /// A fire weapon comes back with its loaded ammo; an empty slot's "ItemBaseNull", or a slot the save does
+        /// not have, is empty.
+        /// </summary>
+        public void SetModel(List<ItemHolderSaveModel> saveModels)
+        {
+            for (int i = 0; i < Slots.Count; i++)
+            {
+                ItemBase item = FactoryManager.ItemBasePool.GetItem(i < saveModels.Count ? saveModels[i].ItemName : null);
+                Slots[i].SetItemHolder(item == ItemBase.ItemBaseNull ? ItemHolder.ItemHolderNull
+                    : item.WeaponProperties?.MagazineSize > 0 ? new FireWeaponItemHolder(saveModels[i]) : new ItemHolder(saveModels[i]));
+            }
+        }
+
+        private static ItemHolder CreateHolder(ItemBase item, int amount)
+        {
+            return item.WeaponProperties?.MagazineSize > 0 ? new FireWeaponItemHolder(item, amount, 0) : new ItemHolder(item, amount);
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Controllers.World.Base;
+using Models;
+using Models.Items;
+using UnityEngine;
+
+namespace Controllers.World.Spawn
+{
+    /// <summary>
+    /// A tree, a stone or an animal's body in a spawn zone. Hits take its hit points; with none left it drops its
+    /// products on the ground and tells its zone, which gives it back to the pool.
+    /// </summary>
+    public class SpawnedHitableProducer : HitableProducer
+    {
+        public float MaxHp = 100f;
+        public MaterialType Material;
+        public List<string> ProductNames = new List<string>();
+        public List<int> ProductAmounts = new List<int>();
+
+        public Action OnDepleted;
+
+        private float _currentHp;
+
+        public override List<KeyValuePair<ItemBase, int>> Products { get; set; }
+
+        public override int ProductSize { get; set; } = 1;
+
+        private void Awake()
+        {
+            Products = ProductNames.Select((name, i) => new KeyValuePair<ItemBase, int>(FactoryManager.ItemBasePool.GetItem(name), ProductAmounts[i])).ToList();
+            _currentHp = MaxHp;
+        }
+
+        /// <summary>
+        /// The item's damage times DamageCoeff; a hit with no weapon does 1.
+        /// </summary>
+        public override void Hit(HitMessage message)
+        {
+            if (!IsAlive())
+            {
+                return;
+            }
+            _currentHp -= (message.Item.WeaponProperties?.Damage ?? 1f) * message.DamageCoeff;
+            if (!IsAlive())
+            {
+                var items = Products.Select((product, i) => Produce(product, i, product.Value * ProductSize)).ToList();
+                GameManager.Instance.DataManager.MainGameLogic.LevelManager.ItemCreationManager.DropItems(items, transform.position);
+                OnDepleted?.Invoke();
+            }
+        }
+
+        public override ItemHolder Produce(KeyValuePair<ItemBase, int> item, int idx, int count)
+        {
+            return new ItemHolder(item.Key, count);
+        }
+
+        public override MaterialType GetMaterialType() => Material;
+
+        public override float GetMaxHp() => MaxHp;
+
+        public override float GetCurrentHp() => _currentHp;
+
+        public override bool IsAlive() => _currentHp > 0f;
+
+        public override void OnObjectPulled()
+        {
+            OnDepleted = null;
+        }
+
+        public override void OnObjectGetFromPull()
+        {
+            _currentHp = MaxHp;
+        }
+
+        public override Transform GetCachedTransform() => transform;
+    }
+}
