@@ -30,7 +30,7 @@ namespace Controllers
             ShowScreenView("MainLoadingPauseDialog", null);
         }
 
-        public UiBaseDialogView ShowDialogView(string name, Dictionary<string, object> showParams)
+        public UiBaseDialogView ShowDialogView(string name, Dictionary<string, object> showParams = null)
         {
             return (UiBaseDialogView)ShowView(name, showParams);
         }
@@ -38,7 +38,7 @@ namespace Controllers
         /// <summary>
         /// With single, a panel of that name that is already open is given back instead of a second one.
         /// </summary>
-        public UiBasePanelView ShowPanelView(string name, Dictionary<string, object> showParams, bool single = false)
+        public UiBasePanelView ShowPanelView(string name, Dictionary<string, object> showParams = null, bool single = false)
         {
             UiBaseView open = _openViews.FirstOrDefault(v => v.name == name);
             return single && open != null ? (UiBasePanelView)open : (UiBasePanelView)ShowView(name, showParams);

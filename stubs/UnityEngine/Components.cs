@@ -8,8 +8,11 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
+        public bool isPlaying { get; private set; }
+
         public void Play()
         {
+            isPlaying = true;
         }
     }
 

@@ -291,6 +291,8 @@ namespace UnityEngine
 
         public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
 
+        public Vector3 forward => rotation * Vector3.forward;
+
         public Transform parent { get => _parent; set => SetParent(value, true); }
 
         public Transform root => _parent == null ? this : _parent.root;

@@ -79,10 +79,18 @@ namespace Controllers.InventoryData
         {
             for (int i = 0; i < Slots.Count; i++)
             {
-                ItemBase item = FactoryManager.ItemBasePool.GetItem(i < saveModels.Count ? saveModels[i].ItemName : null);
-                Slots[i].SetItemHolder(item == ItemBase.ItemBaseNull ? ItemHolder.ItemHolderNull
-                    : item.WeaponProperties?.MagazineSize > 0 ? new FireWeaponItemHolder(saveModels[i]) : new ItemHolder(saveModels[i]));
+                Slots[i].SetItemHolder(i < saveModels.Count ? LoadHolder(saveModels[i]) ?? ItemHolder.ItemHolderNull : ItemHolder.ItemHolderNull);
             }
+        }
+
+        /// <summary>
+        /// Null for "ItemBaseNull"; a fire weapon keeps its ammo.
+        /// </summary>
+        public static ItemHolder LoadHolder(ItemHolderSaveModel saveModel)
+        {
+            ItemBase item = FactoryManager.ItemBasePool.GetItem(saveModel?.ItemName);
+            return item == ItemBase.ItemBaseNull ? null
+                : item.WeaponProperties?.MagazineSize > 0 ? new FireWeaponItemHolder(saveModel) : new ItemHolder(saveModel);
         }
 
         private static ItemHolder CreateHolder(ItemBase item, int amount)

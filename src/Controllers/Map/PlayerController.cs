@@ -1,5 +1,6 @@
 using Controllers.Characters.PlayerControllers;
 using Controllers.InventoryData;
+using Controllers.World.Base;
 
 namespace Controllers.Map
 {
@@ -13,5 +14,7 @@ namespace Controllers.Map
         public Inventory Inventory { get; } = new Inventory(20);
 
         public InboxController InboxController { get; } = new InboxController();
+
+        public ItemHolder EquippedWeapon { get; set; }
     }
 }

@@ -4,7 +4,7 @@ namespace Models.SaveModels
 {
     /// <summary>
     /// The global world: the scene the player is in, whether the player sits in a vehicle there, and the player's
-    /// inventory and inbox.
+    /// inventory, inbox, equipped weapon and the backpacks left in scenes.
     /// </summary>
     public class GlobalWorldSaveModel
     {
@@ -12,5 +12,7 @@ namespace Models.SaveModels
         public bool IsInsideVehicle;
         public List<ItemHolderSaveModel> Inventory = new List<ItemHolderSaveModel>();
         public List<ItemHolderSaveModel> Inbox = new List<ItemHolderSaveModel>();
+        public ItemHolderSaveModel EquippedWeapon;
+        public List<BackpackSaveModel> Backpacks = new List<BackpackSaveModel>();
     }
 }

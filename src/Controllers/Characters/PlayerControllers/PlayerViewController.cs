@@ -1,10 +1,11 @@
 using Controllers.Map;
+using Controllers.PlayerControls;
 using UnityEngine;
 
 namespace Controllers.Characters.PlayerControllers
 {
     /// <summary>
-    /// The player in a level, the view of the global player.
+    /// The player in a level, the view of the global player, with its controllers on the same object.
     /// </summary>
     public class PlayerViewController : MonoBehaviour
     {
@@ -12,8 +13,26 @@ namespace Controllers.Characters.PlayerControllers
 
         public PlayerController GlobalPlayer { get; private set; }
 
+        public PlayerMovementController PlayerMovementController { get; private set; }
+
+        public PlayerWorldInteractionController WorldInteractionController { get; private set; }
+
+        public PlayerEquipmentController PlayerEquipmentController { get; private set; }
+
+        public PlayerUiController PlayerUiController { get; private set; }
+
+        public PlayerCameraFxController PlayerCameraFxController { get; private set; }
+
+        public InputController InputController { get; private set; }
+
         /// <summary>
-        /// The player appears at the respawn position of the scene being loaded.
+        /// Set while an attack or a reload runs.
+        /// </summary>
+        public PlayerAction? CurrentPlayerAction { get; set; }
+
+        /// <summary>
+        /// The player appears at the respawn position of the scene being loaded. The input comes last: its
+        /// commands read the level's Player, which is set by then.
         /// </summary>
         public void Initialize()
         {
@@ -21,6 +40,19 @@ namespace Controllers.Characters.PlayerControllers
             CachedTransform = transform;
             GlobalPlayer = gameLogic.GlobalWorldController.PlayerController;
             CachedTransform.position = gameLogic.GameScenesManager.CurrentSceneData.RespawnPosition;
+
+            PlayerMovementController = GetComponent<PlayerMovementController>();
+            WorldInteractionController = GetComponent<PlayerWorldInteractionController>();
+            PlayerEquipmentController = GetComponent<PlayerEquipmentController>();
+            PlayerUiController = GetComponent<PlayerUiController>();
+            PlayerCameraFxController = GetComponent<PlayerCameraFxController>();
+            PlayerEquipmentController.Initialize(this);
+            InputController = new InputController();
+        }
+
+        private void Update()
+        {
+            InputController?.ManualUpdate(Time.deltaTime);
         }
 
         public void ManualDestroy()

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Controllers.GameScenesManagement;
+using Models;
 using Models.Items;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -14,6 +15,7 @@ namespace Controllers.MainManagers.ModelsManager
     {
         private static Dictionary<string, GameSceneData> _scenesData;
         private static Dictionary<string, ItemBase> _allItems;
+        private static Dictionary<string, CustomPanelView> _customPanelViews;
 
         /// <summary>
         /// Every scene by its name.
@@ -25,6 +27,8 @@ namespace Controllers.MainManagers.ModelsManager
         /// </summary>
         public static Dictionary<string, ItemBase> AllItems => _allItems ??=
             Read<List<ItemBase>>("Items").SelectMany(item => item.Names.Select(name => (name, item))).ToDictionary(p => p.name, p => p.item);
+
+        public static Dictionary<string, CustomPanelView> CustomPanelViews => _customPanelViews ??= Read<Dictionary<string, CustomPanelView>>("CustomPanelViews");
 
         public static T Read<T>(string dataName)
         {

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using Controllers.InventoryData;
 using Controllers.GameScenesManagement;
 using Controllers.GlobalMapViewScripts;
 using Controllers.Map;
@@ -17,6 +19,8 @@ namespace Controllers.World.GlobalWorldScripts
 
         public GlobalMapView GlobalMapView { get; private set; }
 
+        public List<GlobalBackpackController> Backpacks { get; private set; } = new List<GlobalBackpackController>();
+
         private string _playerSceneName;
 
         public void Initialize()
@@ -34,6 +38,8 @@ namespace Controllers.World.GlobalWorldScripts
             PlayerController.PlayerStatsController.IsInsideVehicle = saveModel.GlobalWorld.IsInsideVehicle;
             PlayerController.Inventory.SetModel(saveModel.GlobalWorld.Inventory);
             PlayerController.InboxController.Inventory.SetModel(saveModel.GlobalWorld.Inbox);
+            PlayerController.EquippedWeapon = Inventory.LoadHolder(saveModel.GlobalWorld.EquippedWeapon);
+            Backpacks = saveModel.GlobalWorld.Backpacks.Select(model => new GlobalBackpackController(model)).ToList();
             GameManager.Instance.DataManager.MainGameLogic.LoadCurrentPlayerScene();
         }
 
@@ -62,7 +68,9 @@ namespace Controllers.World.GlobalWorldScripts
                 PlayerSceneName = _playerSceneName,
                 IsInsideVehicle = PlayerController.PlayerStatsController.IsInsideVehicle,
                 Inventory = PlayerController.Inventory.GetModel(),
-                Inbox = PlayerController.InboxController.Inventory.GetModel()
+                Inbox = PlayerController.InboxController.Inventory.GetModel(),
+                EquippedWeapon = PlayerController.EquippedWeapon?.GetModel(),
+                Backpacks = Backpacks.Select(backpack => backpack.Model).ToList()
             };
         }
     }

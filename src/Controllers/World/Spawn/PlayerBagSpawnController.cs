@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 namespace Controllers.World.Spawn
@@ -13,8 +14,20 @@ namespace Controllers.World.Spawn
 
         public void SpawnBagViewsOnSceneLoading()
         {
+            var gameLogic = GameManager.Instance.DataManager.MainGameLogic;
+            string scene = gameLogic.LevelManager.SelectedScene.SceneName;
+            foreach (var backpack in gameLogic.GlobalWorldController.Backpacks.Where(b => b.Model.SceneName == scene))
+            {
+                var view = AssetResourcesManager.InstantiateFromReference("Backpack", gameObject, false).GetComponent<BackpackSceneView>();
+                float[] position = backpack.Model.Position;
+                view.transform.position = new Vector3(position[0], position[1], position[2]);
+                view.SetModel(backpack);
+            }
         }
 
+        /// <summary>
+        /// The views go with this object.
+        /// </summary>
         public void ManualDestroy()
         {
             Destroy(gameObject);

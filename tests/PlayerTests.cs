@@ -1,0 +1,223 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Controllers.Characters.PlayerControllers;
+using Controllers.Map;
+using Controllers.World;
+using Controllers.World.Base;
+using Controllers.World.Spawn;
+using Models;
+using Models.Items;
+using Models.SaveModels;
+using Newtonsoft.Json;
+using UI.GameUi.GameDialogs;
+using UI.GameUi.GameInventory;
+using UI.GameUi.HUD;
+using UI.UiBaseControllers;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class PlayerTests : SceneTest
+    {
+        private Controllers.GameManager _game;
+
+        private PlayerViewController Player => _game.DataManager.MainGameLogic.LevelManager.Player;
+
+        private GameScreenView Screen => (GameScreenView)_game.DisplayManager.CurrentScreen;
+
+        private Vector3 Position => Player.CachedTransform.position;
+
+        private void Start() => _game = StartGameInLevel();
+
+        private void Press(string button) => Screen.ButtonsRoot.transform.Find(button).gameObject.SendMessage("OnClick");
+
+        private static void Touch(float x, float y, TouchPhase phase, int finger = 0)
+        {
+            Input.SetTouches(new Touch { fingerId = finger, position = new Vector2(x, y), phase = phase });
+            EngineLoop.Step(1f / 30f);
+        }
+
+        private static ItemBase Item(string name) => FactoryManager.ItemBasePool.GetItem(name);
+
+        [Fact]
+        public void LeftHalfDragMovesAndRunsForwardSidewaysSlowerAndNotFromTheBottom()
+        {
+            Start();
+            Vector3 start = Position;
+            Touch(200, 400, TouchPhase.Began);
+            Touch(200, 500, TouchPhase.Moved);
+            Run(1f);
+            Assert.True(Player.PlayerMovementController.IsRunning);
+            Assert.InRange(Position.z - start.z, 7.5f, 8.5f);
+            Touch(200, 500, TouchPhase.Ended);
+            start = Position;
+            Run(0.5f);
+            AssertNear(start, Position);
+            Assert.False(Player.PlayerMovementController.IsRunning);
+
+            Touch(200, 400, TouchPhase.Began);
+            Touch(300, 400, TouchPhase.Moved);
+            Run(1f);
+            Assert.InRange(Position.x - start.x, 0.9f, 1.1f);
+            Touch(300, 400, TouchPhase.Ended);
+
+            start = Position;
+            Touch(200, 100, TouchPhase.Began);
+            Touch(200, 200, TouchPhase.Moved);
+            Run(0.5f);
+            AssertNear(start, Position);
+        }
+
+        [Fact]
+        public void RightHalfDragTurnsByTheDragOverThreeInches()
+        {
+            Start();
+            Touch(1000, 300, TouchPhase.Began, 1);
+            Touch(1096, 300, TouchPhase.Moved, 1);
+            // 96 px of 3 x 160 dpi is a fifth of a turn.
+            Assert.Equal(72f, Player.CachedTransform.eulerAngles.y, 2);
+        }
+
+        [Fact]
+        public void JumpRunAndFullLockFollowTheirRules()
+        {
+            Start();
+            var movement = Player.PlayerMovementController;
+            Press("Jump");
+            Run(0.2f);
+            float y = Position.y;
+            Press("Jump");
+            EngineLoop.Step(1f / 30f);
+            Assert.InRange(Position.y - y, 0.1f, 0.3f);
+
+            movement.InWaterMode = true;
+            Press("Run");
+            Assert.False(movement.IsRunning);
+            movement.InWaterMode = false;
+            Press("Run");
+            Assert.True(movement.IsRunning);
+            Press("StopRun");
+            Assert.False(movement.IsRunning);
+
+            Run(1f);
+            Press("Run");
+            movement.LockState = PlayerLockState.FullLock;
+            Vector3 start = Position;
+            Press("Run");
+            Assert.False(movement.IsRunning);
+            Press("Jump");
+            Touch(200, 400, TouchPhase.Began);
+            Touch(200, 500, TouchPhase.Moved);
+            Run(0.5f);
+            AssertNear(start, Position);
+            Player.PlayerEquipmentController.Equip(new ItemHolder(Item("axe"), 1));
+            Press("Attack");
+            Assert.Null(Player.CurrentPlayerAction);
+        }
+
+        [Fact]
+        public void FireWeaponShootsTheTargetInFrontReloadsFromTheInventoryAndRefusesWhileBusy()
+        {
+            Start();
+            var equipment = Player.PlayerEquipmentController;
+            var pistol = new FireWeaponItemHolder(Item("pistol"), 1, 2);
+            equipment.Equip(pistol);
+            Player.GlobalPlayer.Inventory.AddItem(Item("pistol_ammo"), 10);
+            var terrain = _game.DataManager.MainGameLogic.LevelManager.TerrainResourcesManager;
+            SpawnedHitableProducer deer = terrain.BasicLifeFormsSpawnZonesAgregator.Zones.Single(z => z.Data.ZoneId == "deer").Objects.Single();
+            deer.transform.position = Position + new Vector3(0f, 0f, 10f);
+
+            Press("Attack");
+            Assert.True(equipment.WeaponView.FireEffect.activeSelf);
+            Assert.True(Player.PlayerCameraFxController.BulletTracer.isPlaying);
+            Assert.Equal((1, 55f), (pistol.AmmoAmount, deer.GetCurrentHp()));
+            Press("Reload");
+            Assert.Equal(1, pistol.AmmoAmount);
+            Run(0.35f);
+            Assert.Equal((0, 30f), (pistol.AmmoAmount, deer.GetCurrentHp()));
+            Run(0.35f);
+            Assert.Null(Player.CurrentPlayerAction);
+
+            Press("Reload");
+            Assert.Equal((7, 3), (pistol.AmmoAmount, Player.GlobalPlayer.Inventory.HasItemAmount("pistol_ammo")));
+            Press("Aim");
+            Assert.False(equipment.ManualAim);
+            Run(1.1f);
+            Press("Aim");
+            Assert.True(equipment.ManualAim);
+
+            Press("Attack");
+            Press("StopAttack");
+            Run(1f);
+            Assert.Equal(6, pistol.AmmoAmount);
+            Assert.Null(Player.CurrentPlayerAction);
+        }
+
+        [Fact]
+        public void UseNextToABackpackPicksItUpForGood()
+        {
+            Start();
+            _game.DataManager.MainGameLogic.GlobalWorldController.Backpacks.Add(new GlobalBackpackController(new BackpackSaveModel
+            {
+                SceneName = "Forest", Position = new[] { 13f, 0f, -4f },
+                Items = { new ItemHolder(Item("wood"), 5).GetModel() }
+            }));
+            EngineLoop.Quit();
+            EngineLoop.Reset();
+            Start();
+            Assert.NotNull(Object.FindObjectOfType<BackpackSceneView>());
+
+            Press("Use");
+            EngineLoop.Step(0.1f);
+            Assert.Null(Object.FindObjectOfType<BackpackSceneView>());
+            Assert.Equal(5, Player.GlobalPlayer.Inventory.HasItemAmount("wood"));
+            _game.DataManager.MainGameLogic.SaveLoadManager.SaveGame(false);
+            Assert.Empty(JsonConvert.DeserializeObject<SaveModel>(File.ReadAllText(Path.Combine(DataPath, "save.json"))).GlobalWorld.Backpacks);
+        }
+
+        [Fact]
+        public void PickUpTakesTheNearestGroundItem()
+        {
+            Start();
+            var items = _game.DataManager.MainGameLogic.LevelManager.ItemCreationManager;
+            items.DropItems(new List<ItemHolder> { new ItemHolder(Item("stone"), 3) }, Position);
+            items.DropItems(new List<ItemHolder> { new ItemHolder(Item("wood"), 2) }, Position + new Vector3(30f, 0f, 0f));
+
+            Press("PickUp");
+            Assert.Equal((3, 0), (Player.GlobalPlayer.Inventory.HasItemAmount("stone"), Player.GlobalPlayer.Inventory.HasItemAmount("wood")));
+            Assert.Equal("wood", items.GroundItems.Single().ItemHolder.Item.Names[0]);
+        }
+
+        [Fact]
+        public void PanelsOpenOneAtATimeFromTheGameScreen()
+        {
+            Start();
+            var inventory = Screen.PlayerInventoryInteractionPanel;
+            Press("Craft");
+            Assert.True(Screen.CraftPanel.gameObject.activeSelf);
+            Press("Inventory");
+            Assert.False(Screen.CraftPanel.gameObject.activeSelf);
+            Assert.True(inventory.gameObject.activeSelf);
+            Assert.Same(Player.GlobalPlayer.InboxController.Inventory, inventory.Inbox);
+            Press("Craft");
+            Assert.False(inventory.gameObject.activeSelf);
+
+            Press("Equipment");
+            Assert.Equal(PlayerInventoryRightButtonBlockState.EquipmentPanel, inventory.RightButtonBlockState);
+            Assert.Equal(Localization.Get("ui-equipment"), inventory.CustomPanel.GetComponentInChildren<UILabel>().text);
+            Press("Map");
+            Assert.True(Screen.MapPanel.gameObject.activeSelf);
+
+            Press("CharacterStats");
+            var stats = Object.FindObjectOfType<UiCharacterStatsDialogView>();
+            Assert.True(stats.StatsGridPlacer.gameObject.activeSelf);
+            stats.CloseWindowButton.SendMessage("OnClick");
+            EngineLoop.Step(0.1f);
+            Assert.Null(Object.FindObjectOfType<UiCharacterStatsDialogView>());
+            Press("Shop");
+            Assert.Contains(Object.FindObjectsOfType<UiBasePanelView>(), panel => panel.name == "IngameShopPanel");
+        }
+    }
+}
