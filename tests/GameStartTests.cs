@@ -48,8 +48,7 @@ namespace Game.Tests
             AssertNear(new Vector3(12f, 0f, -4f), level.Player.CachedTransform.position);
             Assert.True(level.TerrainResourcesManager && level.UnderfootResourcesSpawnController && level.LocationsManager &&
                         level.ItemCreationManager && level.PlayerConstructionsManager && level.PrePlacedBuildingsManager &&
-                        level.EnvironmentDirector && level.PlayerBagSpawnController && level.WorldEnvironmentController);
-            Assert.Null(level.VehicleSpawnController);
+                        level.EnvironmentDirector && level.PlayerBagSpawnController && level.WorldEnvironmentController && level.VehicleSpawnController);
             Assert.IsType<GameScreenView>(game.DisplayManager.CurrentScreen);
             Assert.Contains(log, line => line.Contains("GameLevelLoaded:Forest"));
             Run(3.5f);

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Controllers
 {
     /// <summary>
-    /// Holds the game logic and the data-side parts: analytics, settings and utilities.
+    /// Holds the game logic and the data-side parts: analytics, settings, utilities and the shop.
     /// </summary>
     public class DataManager : MonoBehaviour
     {
@@ -12,6 +12,7 @@ namespace Controllers
         public NetworkPart NetworkPart { get; private set; }
         public ResourcesManager ResourcesManager { get; private set; }
         public GameUtilitiesManager Utilities { get; private set; }
+        public ShopManager ShopManager { get; private set; }
 
         /// <summary>
         /// The game logic is only created here; GameManager initializes it once every part exists.
@@ -21,6 +22,7 @@ namespace Controllers
             NetworkPart = new NetworkPart();
             ResourcesManager = new ResourcesManager();
             Utilities = new GameUtilitiesManager();
+            ShopManager = new ShopManager();
             MainGameLogic = gameObject.AddComponent<MainGameLogicManager>();
         }
     }

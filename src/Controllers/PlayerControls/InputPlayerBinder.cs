@@ -7,8 +7,9 @@ namespace Controllers.PlayerControls
   using UnityEngine;
 
   /// <summary>
-  /// Creates the commands and sends each input to the one it belongs to: the left stick to moving, the right
-  /// stick to rotating, and each button of the game screen to the command of the button's name.
+  /// Creates the commands and sends each input to the one it belongs to: the left stick to moving, or in a car
+  /// or boat to its throttle (y) and steering (x) in stick units, the right stick to rotating on foot, and each
+  /// button of the game screen to the command of the button's name.
   /// </summary>
   public class InputPlayerBinder
   {
@@ -17,6 +18,10 @@ namespace Controllers.PlayerControls
     private BaseCommand _moveCommand;
 
     private BaseCommand _rotateCommand;
+
+    private BaseCommand[] _carCommands;
+
+    private BaseCommand[] _boatCommands;
 
     public void Initialize()
     {
@@ -38,16 +43,34 @@ namespace Controllers.PlayerControls
       _buttonCommands["Map"] = new OpenMapCommand(gameManager);
       _buttonCommands["CharacterStats"] = new OpenCharacterStatsCommand(gameManager);
       _buttonCommands["Shop"] = new OpenShopCommand(gameManager);
+      _buttonCommands["CarLights"] = new ChangeCarLightStateCommand(gameManager);
+      _buttonCommands["CarFuel"] = new FuelCarCommand(gameManager);
+      _buttonCommands["ExitCar"] = new ExitCarCommand(gameManager);
+      _buttonCommands["ExitBoat"] = new ExitBoatCommand(gameManager);
+      _buttonCommands["RotateBoat"] = new RotateToNormalBoatCommand(gameManager);
+      _carCommands = new BaseCommand[] { new MoveCarCommand(gameManager), new RotateCarCommand(gameManager) };
+      _boatCommands = new BaseCommand[] { new MoveBoatCommand(gameManager), new RotateBoatCommand(gameManager) };
     }
 
     public void LeftStickChanged(Vector2? value)
     {
-      _moveCommand.Run(value);
+      var interaction = GameManager.Instance.DataManager.MainGameLogic.LevelManager.Player.WorldInteractionController;
+      BaseCommand[] commands = interaction.CarViewController != null ? _carCommands
+        : interaction.SceneBoatViewController != null ? _boatCommands : new[] { _moveCommand };
+      Vector2? stick = commands[0] == _moveCommand ? value : value / (100 / GameManager.Instance.DisplayManager.UIRoot.pixelSizeAdjustment);
+      foreach (var command in commands)
+      {
+        command.Run(stick);
+      }
     }
 
     public void RightStickChanged(Vector2 value)
     {
-      _rotateCommand.Run(value);
+      var interaction = GameManager.Instance.DataManager.MainGameLogic.LevelManager.Player.WorldInteractionController;
+      if (interaction.CarViewController == null && interaction.SceneBoatViewController == null)
+      {
+        _rotateCommand.Run(value);
+      }
     }
 
     public void ButtonPressed(string buttonName)

@@ -4,7 +4,7 @@ namespace Models.SaveModels
 {
     /// <summary>
     /// The global world: the scene the player is in, whether the player sits in a vehicle there, and the player's
-    /// inventory, inbox, equipped weapon and the backpacks left in scenes.
+    /// inventory, inbox, equipped weapon, coins, the backpacks left in scenes, the boat and the scenes' vehicles.
     /// </summary>
     public class GlobalWorldSaveModel
     {
@@ -14,5 +14,8 @@ namespace Models.SaveModels
         public List<ItemHolderSaveModel> Inbox = new List<ItemHolderSaveModel>();
         public ItemHolderSaveModel EquippedWeapon;
         public List<BackpackSaveModel> Backpacks = new List<BackpackSaveModel>();
+        public BoatSaveModel Boat = new BoatSaveModel();
+        public List<VehicleSaveModel> Vehicles = new List<VehicleSaveModel>();
+        public int Coins;
     }
 }

@@ -8,7 +8,8 @@ using UnityEngine;
 namespace Controllers.Characters.PlayerControllers
 {
     /// <summary>
-    /// What the player does with the world within reach: uses objects and picks up items from the ground.
+    /// What the player does with the world within reach: uses objects, gets in and out of vehicles and picks up
+    /// items from the ground.
     /// </summary>
     public class PlayerWorldInteractionController : MonoBehaviour
     {
@@ -31,6 +32,20 @@ namespace Controllers.Characters.PlayerControllers
             {
                 nearest.Use(GetComponent<PlayerViewController>());
             }
+        }
+
+        public void ExitCar()
+        {
+            CarViewController.PlayerExit();
+            CarViewController = null;
+            GetComponent<PlayerViewController>().GlobalPlayer.PlayerStatsController.IsInsideVehicle = false;
+        }
+
+        public void ExitBoat()
+        {
+            SceneBoatViewController.PlayerExit();
+            SceneBoatViewController = null;
+            GetComponent<PlayerViewController>().GlobalPlayer.PlayerStatsController.IsInsideVehicle = false;
         }
 
         /// <summary>

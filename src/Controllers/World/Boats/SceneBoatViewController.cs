@@ -1,17 +1,84 @@
+using Controllers.Characters.PlayerControllers;
+using Controllers.Map;
+using Controllers.World.Technics.TransportCustomization;
+using Models.Interactive.Interfaces;
+using Models.SaveModels;
 using UnityEngine;
 
 namespace Controllers.World.Boats
 {
     /// <summary>
-    /// A boat in the scene.
+    /// The boat in the scene, the view of the global world's boat. With the player in it, it sails every frame
+    /// from its controls and burns a unit of fuel from its tank every DistancePerFuelUnit.
     /// </summary>
-    public class SceneBoatViewController : MonoBehaviour
+    public class SceneBoatViewController : MonoBehaviour, IBaseInteractive
     {
-        public bool PlayerInside { get; private set; }
+        public const float MaxSpeed = 12f;
+        public const float TurnRate = 60f;
+        public const float DistancePerFuelUnit = 50f;
 
+        public BoatDrivingControls DrivingControls { get; } = new BoatDrivingControls();
+
+        public VehicleSaveModel State { get; set; } = new VehicleSaveModel();
+
+        private PlayerViewController _player;
+        private UI.UiBaseControllers.UiBasePanelView _boatPanel;
+        private float _distanceOnFuelUnit;
+
+        private GlobalBoatController Boat => GameManager.Instance.DataManager.MainGameLogic.GlobalWorldController.Boat;
+
+        public bool Use(PlayerViewController pvc = null)
+        {
+            PlayerEnter();
+            return true;
+        }
+
+        /// <summary>
+        /// The player takes the helm and the boat panel opens with the boat.
+        /// </summary>
         public void PlayerEnter()
         {
-            PlayerInside = true;
+            _player = GameManager.Instance.DataManager.MainGameLogic.LevelManager.Player;
+            _player.WorldInteractionController.SceneBoatViewController = this;
+            _player.GlobalPlayer.PlayerStatsController.IsInsideVehicle = true;
+            _player.PlayerUiController.GameScreenView.BoatControlPanel.Show();
+            _boatPanel = GameManager.Instance.DisplayManager.ShowPanelView("BoatPanel", new System.Collections.Generic.Dictionary<string, object> { { "model", Boat } }, true);
+        }
+
+        public void PlayerExit()
+        {
+            _player.PlayerUiController.GameScreenView.BoatControlPanel.Hide();
+            _boatPanel.Close();
+            _player.CachedTransform.position = transform.position + transform.forward * -3f;
+            _player = null;
+            DrivingControls.AccelerationValue = 0f;
+        }
+
+        /// <summary>
+        /// Rights the boat: only its heading is kept.
+        /// </summary>
+        public void RotateToNormalPosition()
+        {
+            transform.localEulerAngles = new Vector3(0f, transform.localEulerAngles.y, 0f);
+        }
+
+        private void Update()
+        {
+            if (_player == null || Boat.GasTank.FuelSlot.HasItemAmount(GlobalBoatController.FuelItemName) <= 0)
+            {
+                return;
+            }
+            float speed = DrivingControls.AccelerationValue * MaxSpeed;
+            Vector3 angles = transform.localEulerAngles;
+            angles.y += DrivingControls.SteeringValue * TurnRate * Time.deltaTime;
+            transform.localEulerAngles = angles;
+            transform.position += transform.forward * speed * Time.deltaTime;
+            _player.CachedTransform.position = transform.position;
+            if ((_distanceOnFuelUnit += Mathf.Abs(speed) * Time.deltaTime) >= DistancePerFuelUnit)
+            {
+                _distanceOnFuelUnit -= DistancePerFuelUnit;
+                Boat.GasTank.FuelSlot.ChangeAmount(-1);
+            }
         }
     }
 }

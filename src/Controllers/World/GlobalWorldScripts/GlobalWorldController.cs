@@ -21,6 +21,10 @@ namespace Controllers.World.GlobalWorldScripts
 
         public List<GlobalBackpackController> Backpacks { get; private set; } = new List<GlobalBackpackController>();
 
+        public GlobalBoatController Boat { get; } = new GlobalBoatController();
+
+        public List<VehicleSaveModel> Vehicles { get; private set; } = new List<VehicleSaveModel>();
+
         private string _playerSceneName;
 
         public void Initialize()
@@ -40,6 +44,9 @@ namespace Controllers.World.GlobalWorldScripts
             PlayerController.InboxController.Inventory.SetModel(saveModel.GlobalWorld.Inbox);
             PlayerController.EquippedWeapon = Inventory.LoadHolder(saveModel.GlobalWorld.EquippedWeapon);
             Backpacks = saveModel.GlobalWorld.Backpacks.Select(model => new GlobalBackpackController(model)).ToList();
+            Boat.SetModel(saveModel.GlobalWorld.Boat);
+            Vehicles = saveModel.GlobalWorld.Vehicles;
+            GameManager.Instance.DataManager.ShopManager.GameMoney.Coins = saveModel.GlobalWorld.Coins;
             GameManager.Instance.DataManager.MainGameLogic.LoadCurrentPlayerScene();
         }
 
@@ -58,7 +65,12 @@ namespace Controllers.World.GlobalWorldScripts
         /// </summary>
         public GlobalWorldSaveModel GetModel()
         {
-            GameSceneData currentScene = GameManager.Instance.DataManager.MainGameLogic.GameScenesManager.CurrentSceneData;
+            var gameLogic = GameManager.Instance.DataManager.MainGameLogic;
+            GameSceneData currentScene = gameLogic.GameScenesManager.CurrentSceneData;
+            if (gameLogic.LevelManager.VehicleSpawnController != null)
+            {
+                gameLogic.LevelManager.VehicleSpawnController.StoreStates();
+            }
             if (currentScene.SceneType != GameSceneType.Loading)
             {
                 _playerSceneName = currentScene.SceneName;
@@ -70,7 +82,10 @@ namespace Controllers.World.GlobalWorldScripts
                 Inventory = PlayerController.Inventory.GetModel(),
                 Inbox = PlayerController.InboxController.Inventory.GetModel(),
                 EquippedWeapon = PlayerController.EquippedWeapon?.GetModel(),
-                Backpacks = Backpacks.Select(backpack => backpack.Model).ToList()
+                Backpacks = Backpacks.Select(backpack => backpack.Model).ToList(),
+                Boat = Boat.GetModel(),
+                Vehicles = Vehicles,
+                Coins = GameManager.Instance.DataManager.ShopManager.GameMoney.Coins
             };
         }
     }

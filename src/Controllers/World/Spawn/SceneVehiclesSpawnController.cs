@@ -1,21 +1,69 @@
 using System.Collections.Generic;
+using System.Linq;
+using Controllers.World.Boats;
+using Controllers.World.Technics;
+using Models.Enums;
+using Models.SaveModels;
 using UnityEngine;
 
 namespace Controllers.World.Spawn
 {
     /// <summary>
-    /// The vehicles of the loaded scene.
+    /// The vehicles of the loaded scene, from the level's Transport content and their states kept with the
+    /// global world.
     /// </summary>
     public class SceneVehiclesSpawnController : MonoBehaviour
     {
-        private readonly List<MonoBehaviour> _vehicles = new List<MonoBehaviour>();
+        private readonly List<(MonoBehaviour view, VehicleSaveModel state)> _vehicles = new List<(MonoBehaviour, VehicleSaveModel)>();
 
         public void Initialize()
         {
         }
 
+        /// <summary>
+        /// A vehicle without a saved state gets a new one at its place in the level's data.
+        /// </summary>
         public void SpawnVehiclesOnSceneLoading()
         {
+            var gameLogic = GameManager.Instance.DataManager.MainGameLogic;
+            string scene = gameLogic.LevelManager.SelectedScene.SceneName;
+            foreach (var data in gameLogic.LevelManager.SelectedScene.GetLevelContent(LevelContentType.Transport).Vehicles)
+            {
+                var states = gameLogic.GlobalWorldController.Vehicles;
+                VehicleSaveModel state = states.FirstOrDefault(s => s.SceneName == scene && s.VehicleId == data.VehicleId);
+                if (state == null)
+                {
+                    state = new VehicleSaveModel { SceneName = scene, VehicleId = data.VehicleId, Position = new[] { data.Position.x, data.Position.y, data.Position.z } };
+                    states.Add(state);
+                }
+                GameObject go = AssetResourcesManager.InstantiateFromReference(data.Prefab, gameObject, false);
+                go.transform.position = new Vector3(state.Position[0], state.Position[1], state.Position[2]);
+                go.transform.localEulerAngles = new Vector3(0f, state.RotationY, 0f);
+                var car = go.GetComponent<SceneCarViewController>();
+                var view = (MonoBehaviour)car ?? go.GetComponent<SceneBoatViewController>();
+                if (car != null)
+                {
+                    car.State = state;
+                }
+                else
+                {
+                    ((SceneBoatViewController)view).State = state;
+                }
+                _vehicles.Add((view, state));
+            }
+        }
+
+        /// <summary>
+        /// Writes where each vehicle stands into its state.
+        /// </summary>
+        public void StoreStates()
+        {
+            foreach (var (view, state) in _vehicles)
+            {
+                Vector3 position = view.transform.position;
+                state.Position = new[] { position.x, position.y, position.z };
+                state.RotationY = view.transform.localEulerAngles.y;
+            }
         }
 
         /// <summary>
@@ -23,20 +71,12 @@ namespace Controllers.World.Spawn
         /// </summary>
         public MonoBehaviour FindNearestToPlayerVehicle(Vector3 playerPosition)
         {
-            MonoBehaviour nearest = null;
-            foreach (var vehicle in _vehicles)
-            {
-                if (nearest == null || Vector3.Distance(vehicle.transform.position, playerPosition) <
-                    Vector3.Distance(nearest.transform.position, playerPosition))
-                {
-                    nearest = vehicle;
-                }
-            }
-            return nearest;
+            return _vehicles.Select(v => v.view).OrderBy(v => Vector3.Distance(v.transform.position, playerPosition)).FirstOrDefault();
         }
 
         public void ManualDestroy()
         {
+            StoreStates();
             Destroy(gameObject);
         }
     }

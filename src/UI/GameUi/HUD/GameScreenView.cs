@@ -6,7 +6,8 @@ namespace UI.GameUi.HUD
 {
     /// <summary>
     /// The game screen (the HUD) shown while the player is in a level: its buttons run the player's commands of
-    /// the same names, and its panels show the player's inventory, crafting and the map.
+    /// the same names, and its panels show the player's inventory, crafting, the map and the
+    /// vehicles' buttons.
     /// </summary>
     public class GameScreenView : UiBaseScreenView
     {
@@ -15,13 +16,21 @@ namespace UI.GameUi.HUD
         public GameScreenPanel CraftPanel;
         public GameScreenPanel MapPanel;
         public PlayerInventoryInteractionPanel PlayerInventoryInteractionPanel;
+        public CarControlPanel CarControlPanel;
+        public GameScreenPanel BoatControlPanel;
 
+        /// <summary>
+        /// The car's and the boat's panels hold their buttons too.
+        /// </summary>
         protected override void OnInitialize()
         {
-            foreach (Transform button in ButtonsRoot.transform)
+            foreach (var root in new[] { ButtonsRoot, CarControlPanel.gameObject, BoatControlPanel.gameObject })
             {
-                UIEventListener.Get(button.gameObject).onClick = go =>
-                    GameManager.DataManager.MainGameLogic.LevelManager.Player.InputController.InputPlayerBinder.ButtonPressed(go.name);
+                foreach (Transform button in root.transform)
+                {
+                    UIEventListener.Get(button.gameObject).onClick = go =>
+                        GameManager.DataManager.MainGameLogic.LevelManager.Player.InputController.InputPlayerBinder.ButtonPressed(go.name);
+                }
             }
         }
 

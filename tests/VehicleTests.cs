@@ -1,0 +1,171 @@
+using System.Linq;
+using Controllers.Characters.PlayerControllers;
+using Controllers.Map;
+using Controllers.World.Base;
+using Controllers.World.Boats;
+using Controllers.World.Technics;
+using Models;
+using UI.GameUi.GameDialogs;
+using UI.GameUi.HUD;
+using UI.GameUi.TransportUiScripts;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class VehicleTests : SceneTest
+    {
+        private Controllers.GameManager _game;
+
+        private PlayerViewController Player => _game.DataManager.MainGameLogic.LevelManager.Player;
+
+        private GameScreenView Screen => (GameScreenView)_game.DisplayManager.CurrentScreen;
+
+        private SceneCarViewController Car => Object.FindObjectOfType<SceneCarViewController>();
+
+        private void Start() => _game = StartGameInLevel();
+
+        private void Press(string button) =>
+            Screen.GetComponentsInChildren<Transform>(true).First(t => t.name == button && t.parent.name.Contains("Panel") | t.parent.name == "Buttons")
+                .gameObject.SendMessage("OnClick");
+
+        private static void Touch(float x, float y, TouchPhase phase)
+        {
+            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(x, y), phase = phase });
+            EngineLoop.Step(1f / 30f);
+        }
+
+        [Fact]
+        public void UseEntersTheCarTheStickDrivesItAndExitLeavesIt()
+        {
+            Start();
+            Press("Use");
+            Assert.Same(Car, Player.WorldInteractionController.CarViewController);
+            Assert.True(Screen.CarControlPanel.gameObject.activeSelf && Player.GlobalPlayer.PlayerStatsController.IsInsideVehicle);
+            Vector3 start = Car.transform.position;
+            Touch(200, 400, TouchPhase.Began);
+            Touch(200, 500, TouchPhase.Moved);
+            Run(1f);
+            Assert.InRange(Car.transform.position.z - start.z, 19f, 21.5f);
+            Assert.InRange(Car.State.Fuel, 9.78f, 9.82f);
+            Touch(300, 500, TouchPhase.Moved);
+            Assert.Equal((1f, 1f), (Car.DrivingControls.AccelModifier, Car.DrivingControls.SteeringModifier));
+            Run(0.5f);
+            Assert.InRange(Car.transform.eulerAngles.y, 40f, 50f);
+            Touch(300, 500, TouchPhase.Ended);
+            Assert.Equal((0f, 0f), (Car.DrivingControls.AccelModifier, Car.DrivingControls.SteeringModifier));
+
+            Press("ExitCar");
+            Assert.Null(Player.WorldInteractionController.CarViewController);
+            Assert.False(Screen.CarControlPanel.gameObject.activeSelf || Player.GlobalPlayer.PlayerStatsController.IsInsideVehicle);
+            Player.CachedTransform.position = new Vector3(100f, 0f, 100f);
+            Player.WorldInteractionController.ChangeUseButtonState(true);
+            Player.InputController.InputPlayerBinder.ButtonPressed("ExitCar");
+            Assert.False(Player.WorldInteractionController.UseButtonState);
+
+            Player.PlayerMovementController.LockState = PlayerLockState.FullLock;
+            Player.CachedTransform.position = Car.transform.position;
+            Press("Use");
+            Assert.Null(Player.WorldInteractionController.CarViewController);
+        }
+
+        [Fact]
+        public void LightButtonTogglesTheHeadlightAndShowsIt()
+        {
+            Start();
+            Press("Use");
+            Press("CarLights");
+            Assert.True(Car.Headlight.enabled && Screen.CarControlPanel.LightsOnState.activeSelf);
+            Press("CarLights");
+            Assert.False(Car.Headlight.enabled || Screen.CarControlPanel.LightsOnState.activeSelf);
+        }
+
+        [Fact]
+        public void FuelDialogSellsTheChosenFuelOnlyForEnoughCoins()
+        {
+            Start();
+            Press("Use");
+            Press("CarFuel");
+            var dialog = Object.FindObjectOfType<FuelCarDialog>();
+            Assert.Equal("10", dialog.NowInTankFuelLabel.text);
+            Assert.Equal("1/30", dialog.AddFuelLabel.text);
+            dialog.ScrollBar.value = 1f;
+            Assert.Equal(("30/30", "90"), (dialog.AddFuelLabel.text, dialog.PriceLabel.text));
+
+            var money = _game.DataManager.ShopManager.GameMoney;
+            money.Coins = 50;
+            dialog.BuyFuelButton.SendMessage("OnClick");
+            Assert.Equal(Localization.Get("ui-not_enough_coins"), Screen.LogLabel.text);
+            Assert.Equal((50, 10f), (money.Coins, Car.State.Fuel));
+
+            money.Coins = 100;
+            dialog.BuyFuelButton.SendMessage("OnClick");
+            Assert.Equal((10, 40f), (money.Coins, Car.State.Fuel));
+            Assert.Equal(Localization.Get("ui-car_fuel_tank_added") + " 30", Screen.LogLabel.text);
+            EngineLoop.Step(0.1f);
+            Assert.Null(Object.FindObjectOfType<FuelCarDialog>());
+        }
+
+        [Fact]
+        public void BoatTakesThrottleAndSteeringRightsItselfAndItsPanelRepairsTheEngine()
+        {
+            Start();
+            var boat = Object.FindObjectOfType<SceneBoatViewController>();
+            boat.transform.position = Player.CachedTransform.position + Vector3.right;
+            Press("Use");
+            EngineLoop.Step(0.1f);
+            var panel = Object.FindObjectOfType<BoatPanel>();
+            Assert.Equal("60", panel.EngineWidget.EngineConditionLabel.text);
+            Assert.Equal(0.6f, panel.EngineWidget.EngineConditionFilledSprite.fillAmount, 3);
+            Assert.Equal(0.25f, panel.GastankWidget.GastankFuelAmountFilledSprite.fillAmount, 3);
+
+            Touch(200, 400, TouchPhase.Began);
+            Touch(0, 650, TouchPhase.Moved);
+            Assert.Equal((1f, -1f), (boat.DrivingControls.AccelerationValue, boat.DrivingControls.SteeringValue));
+            Touch(0, 650, TouchPhase.Ended);
+            Assert.Equal((0f, -1f), (boat.DrivingControls.AccelerationValue, boat.DrivingControls.SteeringValue));
+            boat.transform.localEulerAngles = new Vector3(10f, 30f, 5f);
+            Press("RotateBoat");
+            AssertNear(new Vector3(0f, 30f, 0f), boat.transform.localEulerAngles);
+
+            var engine = _game.DataManager.MainGameLogic.GlobalWorldController.Boat.BoatEngine;
+            engine.RepairPartsSlot.SetItemHolder(new ItemHolder(FactoryManager.ItemBasePool.GetItem("engine_parts"), 2));
+            Assert.Equal("2", panel.EngineWidget.RepairSlotView.AmountLabel.text);
+            panel.EngineWidget.RepairEngineButton.SendMessage("OnClick");
+            EngineLoop.Step(0.1f);
+            Assert.Equal(("85", "1"), (panel.EngineWidget.EngineConditionLabel.text, panel.EngineWidget.RepairSlotView.AmountLabel.text));
+
+            Press("ExitBoat");
+            EngineLoop.Step(0.1f);
+            Assert.Null(Object.FindObjectOfType<BoatPanel>());
+            Assert.Null(Player.WorldInteractionController.SceneBoatViewController);
+        }
+
+        [Fact]
+        public void SavedInsideTheCarTheNextStartIsInIt()
+        {
+            Start();
+            Press("Use");
+            EngineLoop.Quit();
+            EngineLoop.Reset();
+            Start();
+            Assert.Same(Car, Player.WorldInteractionController.CarViewController);
+        }
+
+        [Fact]
+        public void GarageRespawnRunsTheCallbackAndCloseOnlyCloses()
+        {
+            Start();
+            int respawns = 0;
+            var garage = (UiCarGarageDialogView)_game.DisplayManager.ShowDialogView("CarGarageDialog");
+            garage.OnRespawnButtonClicked = () => respawns++;
+            garage.transform.Find("Close").gameObject.SendMessage("OnClick");
+            garage = (UiCarGarageDialogView)_game.DisplayManager.ShowDialogView("CarGarageDialog");
+            garage.OnRespawnButtonClicked = () => respawns++;
+            garage.transform.Find("Respawn").gameObject.SendMessage("OnClick");
+            EngineLoop.Step(0.1f);
+            Assert.Equal(1, respawns);
+            Assert.Null(Object.FindObjectOfType<UiCarGarageDialogView>());
+        }
+    }
+}
