@@ -1,16 +1,22 @@
 using Controllers.World;
+using Controllers.World.Airplanes;
 using Models.SaveModels;
 using UnityEngine;
 
 namespace Controllers.GameSceneEffectors
 {
     /// <summary>
-    /// Directs the level's environment; its save section is the time of day.
+    /// Directs the level's environment: it starts the level's passing aircraft; its save section is the time of day.
     /// </summary>
     public class EnvironmentDirector : MonoBehaviour
     {
         public void Initialize()
         {
+            var airplaneManager = FindObjectOfType<PassingAirplaneManager>();
+            if (airplaneManager != null)
+            {
+                airplaneManager.Init(GameManager.Instance);
+            }
         }
 
         public void ManualUpdate(float deltaTime)
