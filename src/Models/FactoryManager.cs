@@ -1,4 +1,4 @@
-using Controllers.MainManagers.ModelsManager;
+using static Controllers.MainManagers.ModelsManager;
 using Models.Items;
 
 namespace Models

@@ -1,5 +1,5 @@
 using System;
-using Controllers.MainManagers.ModelsManager;
+using static Controllers.MainManagers.ModelsManager;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -40,6 +40,11 @@ namespace Controllers.InventoryData
             return amount;
         }
 
+        public int GetFreeCapacity(ItemBase item)
+        {
+            return Slots.Sum(slot => slot.ItemHolder.GetFreeItemCapacity(item));
+        }
+
         public int HasItemAmount(string itemName)
         {
             return Slots.Sum(slot => slot.HasItemAmount(itemName));

@@ -11,6 +11,8 @@ namespace Controllers.Map
     {
         public PlayerStatsController PlayerStatsController { get; } = new PlayerStatsController();
 
+        public PlayerSkillsController PlayerSkillsController { get; } = new PlayerSkillsController();
+
         public Inventory Inventory { get; } = new Inventory(20);
 
         public InboxController InboxController { get; } = new InboxController();

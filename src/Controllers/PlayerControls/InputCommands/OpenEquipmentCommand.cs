@@ -1,7 +1,7 @@
 namespace Controllers.PlayerControls.InputCommands
 {
   using Controllers.Characters.PlayerControllers;
-  using Controllers.MainManagers.ModelsManager;
+  using static Controllers.MainManagers.ModelsManager;
 
   using UI.GameUi.GameInventory;
   using UnityEngine;

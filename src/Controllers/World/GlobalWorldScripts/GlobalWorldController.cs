@@ -4,7 +4,7 @@ using Controllers.InventoryData;
 using Controllers.GameScenesManagement;
 using Controllers.GlobalMapViewScripts;
 using Controllers.Map;
-using Controllers.MainManagers.ModelsManager;
+using static Controllers.MainManagers.ModelsManager;
 using Models.SaveModels;
 using UnityEngine;
 

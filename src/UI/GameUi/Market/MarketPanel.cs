@@ -54,7 +54,7 @@ namespace UI.GameUi.Market
 		/// </summary>
 		private void InitializeItems(Dictionary<string , MarketItem> marketItems)
 		{
-			var playerLevel = GameManager.Instance.DataManager.MainGameLogic.GlobalWorldController.PlayerController.PlayerSkillsController.PlayerLevel;
+			var playerLevel = GameManager.DataManager.MainGameLogic.GlobalWorldController.PlayerController.PlayerSkillsController.PlayerLevel;
 
 			foreach (var marketTemplate in marketItems)
 			{
