@@ -19,6 +19,7 @@ namespace Controllers
         
         public void Teleport()
         {
+            _gameManager.DataManager.MainGameLogic.LoadNewScene(SceneNamesData.GetSceneName(TargetSceneName));
         }
     }
 }

@@ -4,6 +4,7 @@ namespace UnityEngine
 {
     public class Light : Behaviour
     {
+        public Color color = Color.white;
     }
 
     public class ParticleSystem : Component

@@ -6,14 +6,17 @@ using UnityEngine;
 namespace Controllers.World.Technics
 {
     /// <summary>
-    /// The constructions the player has built in the level.
+    /// The constructions the player has built in the level, and the level's electric network they join.
     /// </summary>
     public class PlayerConstructionsManager : MonoBehaviour
     {
         private List<PlayerConstructionSaveModel> _constructions = new List<PlayerConstructionSaveModel>();
 
+        public ElectricityManager ElectricityManager { get; private set; }
+
         public void Initialize(LevelManager levelManager)
         {
+            ElectricityManager = new ElectricityManager();
         }
 
         public void AddPlayerConstructionsDataToSaveModel(SceneSaveModel sceneSaveModel)

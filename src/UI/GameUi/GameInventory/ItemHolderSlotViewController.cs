@@ -18,9 +18,13 @@ namespace UI.GameUi.GameInventory
             ItemHolderSlot = slot;
         }
 
+        /// <summary>
+        /// Starts empty; UpdateView shows the slot.
+        /// </summary>
         public void Initialize()
         {
-            UpdateView();
+            Icon.spriteName = null;
+            AmountLabel.text = string.Empty;
         }
 
         public void UpdateView()

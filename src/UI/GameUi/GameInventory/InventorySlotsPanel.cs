@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Linq;
+using Controllers.InventoryData;
+using UnityEngine;
+
+namespace UI.GameUi.GameInventory
+{
+    /// <summary>
+    /// Lists an inventory's stacks, kept up to date as its slots change. Initialized with show params, it takes
+    /// the inventory under "inventory".
+    /// </summary>
+    public class InventorySlotsPanel : MonoBehaviour
+    {
+        public UILabel ContentLabel;
+
+        public Inventory Inventory { get; private set; }
+
+        public void Initialize(Dictionary<string, object> showParams)
+        {
+            if (showParams != null && showParams.TryGetValue("inventory", out object inventory))
+            {
+                SetInventory((Inventory)inventory);
+            }
+        }
+
+        public void SetInventory(Inventory inventory)
+        {
+            Inventory = inventory;
+            inventory.Slots.ForEach(slot => slot.OnItemChange += Refresh);
+            Refresh();
+        }
+
+        private void Refresh()
+        {
+            ContentLabel.text = string.Join(", ", Inventory.Slots.Where(s => s.ItemHolder.Amount > 0)
+                .Select(s => s.ItemHolder.Item.Names[0] + " x" + s.ItemHolder.Amount));
+        }
+    }
+}
