@@ -33,12 +33,6 @@ namespace Game.Tests
 
         private void Press(string button) => Screen.ButtonsRoot.transform.Find(button).gameObject.SendMessage("OnClick");
 
-        private static void Touch(float x, float y, TouchPhase phase, int finger = 0)
-        {
-            Input.SetTouches(new Touch { fingerId = finger, position = new Vector2(x, y), phase = phase });
-            EngineLoop.Step(1f / 30f);
-        }
-
         private static ItemBase Item(string name) => FactoryManager.ItemBasePool.GetItem(name);
 
         [Fact]

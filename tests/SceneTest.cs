@@ -22,6 +22,7 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
             EngineLoop.Reset();
+            Controllers.Target.ImTarget.ActiveTargets.Clear();
         }
 
         public void Dispose()
@@ -60,6 +61,15 @@ namespace Game.Tests
             {
                 EngineLoop.Step(frame);
             }
+        }
+
+        /// <summary>
+        /// One frame with one finger's touch.
+        /// </summary>
+        protected static void Touch(float x, float y, TouchPhase phase, int finger = 0)
+        {
+            Input.SetTouches(new Touch { fingerId = finger, position = new Vector2(x, y), phase = phase });
+            EngineLoop.Step(1f / 30f);
         }
 
         protected static T Add<T>(string name, Component parent = null) where T : Component

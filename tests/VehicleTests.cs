@@ -29,12 +29,6 @@ namespace Game.Tests
             Screen.GetComponentsInChildren<Transform>(true).First(t => t.name == button && t.parent.name.Contains("Panel") | t.parent.name == "Buttons")
                 .gameObject.SendMessage("OnClick");
 
-        private static void Touch(float x, float y, TouchPhase phase)
-        {
-            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(x, y), phase = phase });
-            EngineLoop.Step(1f / 30f);
-        }
-
         [Fact]
         public void UseEntersTheCarTheStickDrivesItAndExitLeavesIt()
         {
