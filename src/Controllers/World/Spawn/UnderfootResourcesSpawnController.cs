@@ -1,11 +1,15 @@
+using System.Collections.Generic;
 using Controllers.GameScenesManagement;
+using Controllers.World.Base;
+using Models;
 using Models.SaveModels;
 using UnityEngine;
 
 namespace Controllers.World.Spawn
 {
     /// <summary>
-    /// Counts down to the next time small resources appear around the player, and starts the count again.
+    /// Counts down to the next time a small resource, a stone, appears on the ground next to the player, and
+    /// starts the count again.
     /// </summary>
     public class UnderfootResourcesSpawnController : MonoBehaviour
     {
@@ -23,6 +27,9 @@ namespace Controllers.World.Spawn
             if (_timeToNextSpawn <= 0f)
             {
                 _timeToNextSpawn = SpawnPeriod;
+                var level = GameManager.Instance.DataManager.MainGameLogic.LevelManager;
+                level.ItemCreationManager.DropItems(new List<ItemHolder> { new ItemHolder(FactoryManager.ItemBasePool.GetItem("stone"), 1) },
+                    level.Player.CachedTransform.position + Vector3.right * 2f);
             }
         }
 
