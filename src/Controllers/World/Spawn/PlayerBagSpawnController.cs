@@ -22,6 +22,7 @@ namespace Controllers.World.Spawn
                 float[] position = backpack.Model.Position;
                 view.transform.position = new Vector3(position[0], position[1], position[2]);
                 view.SetModel(backpack);
+                gameLogic.GlobalWorldController.GlobalMapView.LocalViews.Add(view.gameObject);
             }
         }
 
