@@ -16,8 +16,6 @@ namespace Game.Tests
 {
     public class GameDialogsTests : SceneTest
     {
-        private static void Click(Component view, string child) => view.transform.Find(child).gameObject.SendMessage("OnClick");
-
         private static Dictionary<string, object> Params(string key, object value) => new Dictionary<string, object> { { key, value } };
 
         private static Controllers.Map.PlayerController Player(Controllers.GameManager game) =>
@@ -70,21 +68,21 @@ namespace Game.Tests
             Assert.Equal(7, categories.Length);
             Assert.False(help.BackButton.activeSelf);
 
-            categories.First(b => b.ButtonId == "help_cat-car").gameObject.SendMessage("OnClick");
+            Click(categories.First(b => b.ButtonId == "help_cat-car").gameObject);
             var items = help.CategoryItemsGrid.GetComponentsInChildren<ButtonController>();
             Assert.Equal(new[] { "help_car-common", "help_car-gasoline", "help_car-parts" }, items.Select(b => b.ButtonId));
             Assert.True(help.BackButton.activeSelf && !help.CategoryButtonsGrid.gameObject.activeSelf);
-            items[1].gameObject.SendMessage("OnClick");
+            Click(items[1].gameObject);
             Assert.Equal(1, help.ContentPlacer.transform.childCount);
             Assert.False(help.CategoryItemsGrid.gameObject.activeSelf);
 
-            help.BackButton.SendMessage("OnClick");
+            Click(help.BackButton);
             EngineLoop.Step(0.1f);
             Assert.Equal(0, help.ContentPlacer.transform.childCount);
             Assert.True(help.CategoryItemsGrid.gameObject.activeSelf);
-            help.BackButton.SendMessage("OnClick");
+            Click(help.BackButton);
             Assert.True(help.CategoryButtonsGrid.gameObject.activeSelf && !help.BackButton.activeSelf);
-            help.CloseWindowButton.SendMessage("OnClick");
+            Click(help.CloseWindowButton);
             Assert.True(game.DisplayManager.CurrentScreen.gameObject.activeSelf);
         }
 
@@ -126,20 +124,20 @@ namespace Game.Tests
             Assert.Equal(new[] { "4", "2", "3" }, rows.Select(r => r.Price.text));
             Assert.Equal(new[] { true, true, false }, rows.Select(r => r.gameObject.activeSelf));
             Assert.Equal("button_flat_1", panel.BuyCategoryBackground.spriteName);
-            panel.SellCategoryButton.SendMessage("OnClick");
+            Click(panel.SellCategoryButton);
             Assert.Equal(new[] { false, false, true }, rows.Select(r => r.gameObject.activeSelf));
-            panel.BuyCategoryButton.SendMessage("OnClick");
+            Click(panel.BuyCategoryButton);
 
             var money = game.DataManager.ShopManager.GameMoney;
             var inventory = Player(game).Inventory;
             money.Coins = 6;
-            rows[0].gameObject.SendMessage("OnClick");
-            rows[0].gameObject.SendMessage("OnClick");
+            Click(rows[0].gameObject);
+            Click(rows[0].gameObject);
             Assert.Equal((2, 1), (money.Coins, inventory.HasItemAmount("wood")));
 
             inventory.AddItem(FactoryManager.ItemBasePool.GetItem("raw_meat"), 2);
-            panel.SellCategoryButton.SendMessage("OnClick");
-            rows[2].gameObject.SendMessage("OnClick");
+            Click(panel.SellCategoryButton);
+            Click(rows[2].gameObject);
             Assert.Equal((5, 1), (money.Coins, inventory.HasItemAmount("raw_meat")));
         }
     }

@@ -25,8 +25,7 @@ namespace Game.Tests
         [Fact]
         public void StartLoadsTheLevelThroughEveryStateAfterThreeSeconds()
         {
-            var log = new List<string>();
-            Application.logMessageReceived += (message, stack, type) => log.Add(message);
+            var log = CollectLog();
             var game = StartGame();
             var machine = (FiniteStateMachine)typeof(MainGameLogicManager)
                 .GetField("_gameLogicStateMachine", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game.DataManager.MainGameLogic);
@@ -172,23 +171,6 @@ namespace Game.Tests
             Run(0.5f);
             Assert.Equal("SceneLoading", SceneManager.GetActiveScene().name);
             Assert.Equal(GameState.GameLogicLoadingSceneState, logic.GetCurrentGameState());
-        }
-
-        [Fact]
-        public void LoadingStopsOnlyWithinTheFirstThreeSecondsAndContinues()
-        {
-            var game = StartGame();
-            var logic = game.DataManager.MainGameLogic;
-            Run(1f);
-            Assert.True(logic.StopLoading());
-            Run(5f);
-            Assert.Equal("Boot", SceneManager.GetActiveScene().name);
-            Assert.False(logic.StopLoading());
-
-            logic.ContinueLoadingGame();
-            Run(0.5f);
-            Assert.Equal("Forest", SceneManager.GetActiveScene().name);
-            Assert.False(logic.StopLoading());
         }
 
         [Fact]

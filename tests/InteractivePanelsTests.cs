@@ -24,16 +24,12 @@ namespace Game.Tests
 {
     public class InteractivePanelsTests : SceneTest
     {
-        private Controllers.GameManager _game;
-
-        private PlayerViewController Player => _game.DataManager.MainGameLogic.LevelManager.Player;
-
         /// <summary>
         /// Starts the game into the level and places the object where the player stands, as the scene would.
         /// </summary>
         private T Place<T>(string name) where T : Component
         {
-            _game ??= StartGameInLevel();
+            Game ??= StartGameInLevel();
             var go = new GameObject(name);
             go.SetActive(false);
             go.transform.position = Player.CachedTransform.position;
@@ -45,8 +41,6 @@ namespace Game.Tests
             placed.gameObject.SetActive(true);
             Player.WorldInteractionController.ChangeUseButtonState(true);
         }
-
-        private static void Click(Component view, string path) => view.transform.Find(path).gameObject.SendMessage("OnClick");
 
         private static string[] Items(ChooseWidgetController widget) =>
             widget.ItemsGrid.GetComponentsInChildren<ButtonController>().Select(b => b.ButtonId).ToArray();
@@ -97,7 +91,7 @@ namespace Game.Tests
 
             var colours = panel.transform.Find("Colors").GetComponentsInChildren<ButtonController>();
             Assert.Equal(2, colours.Length);
-            colours[1].gameObject.SendMessage("OnClick");
+            Click(colours[1].gameObject);
             Assert.Equal(Color.green, lamp.Light.color);
         }
 
@@ -128,7 +122,7 @@ namespace Game.Tests
             Use(turret);
             var panel = Object.FindObjectOfType<TurretPanel>();
             Assert.Equal("pistol_ammo x5", panel.transform.Find("Ammo").GetComponent<UILabel>().text);
-            var deer = _game.DataManager.MainGameLogic.LevelManager.TerrainResourcesManager.BasicLifeFormsSpawnZonesAgregator.Zones[1].Objects.Single();
+            var deer = Game.DataManager.MainGameLogic.LevelManager.TerrainResourcesManager.BasicLifeFormsSpawnZonesAgregator.Zones[1].Objects.Single();
             deer.transform.position = turret.transform.position + new Vector3(10f, 0f, 0f);
             Run(0.5f);
             Assert.Equal(80f, deer.GetCurrentHp());

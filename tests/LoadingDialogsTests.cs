@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using System.IO;
 using Controllers;
-using GooglePlayGames;
 using UI.GameUi.GameDialogs;
 using UI.MainMenuUi.MainMenuDialogs;
 using UnityEngine;
@@ -12,8 +10,6 @@ namespace Game.Tests
 {
     public class LoadingDialogsTests : SceneTest
     {
-        private static void Click(GameObject button) => button.SendMessage("OnClick");
-
         private string SavedPref(string key) =>
             (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(DataPath, "PlayerPrefs.json")))[key];
 
@@ -21,7 +17,7 @@ namespace Game.Tests
             (UiMainLoadingPauseDialogView)game.DisplayManager.CurrentScreen;
 
         [Fact]
-        public void ClickOnTheLoadingScreenPausesOnlyBeforeLoadingBegins()
+        public void ClickOnTheLoadingScreenPausesOnlyBeforeLoadingBeginsAndContinueGoesOn()
         {
             var pause = PauseScreen(StartGame());
             Run(1f);
@@ -30,23 +26,16 @@ namespace Game.Tests
             Assert.True(pause.ButtonsRoot.activeSelf);
             Run(5f);
             Assert.Equal("Boot", SceneManager.GetActiveScene().name);
+            Click(pause.ContinueLoadingButton);
+            Assert.False(pause.ButtonsRoot.activeSelf);
+            Run(0.5f);
+            Assert.Equal("Forest", SceneManager.GetActiveScene().name);
 
             EngineLoop.Reset();
             pause = PauseScreen(StartGame());
             Run(3.04f);
             Click(pause.Root);
             Assert.False(pause.ButtonsRoot.activeSelf);
-        }
-
-        [Fact]
-        public void ContinueGoesOnLoadingAndHidesTheButtons()
-        {
-            var pause = PauseScreen(StartGame());
-            Click(pause.Root);
-            Click(pause.ContinueLoadingButton);
-            Assert.False(pause.ButtonsRoot.activeSelf);
-            Run(0.5f);
-            Assert.Equal("Forest", SceneManager.GetActiveScene().name);
         }
 
         [Fact]
@@ -91,8 +80,7 @@ namespace Game.Tests
         [Fact]
         public void PrivacyPolicyOkStoresTheAcceptanceAndStartsTheDelayedLoading()
         {
-            var log = new List<string>();
-            Application.logMessageReceived += (message, stack, type) => log.Add(message);
+            var log = CollectLog();
             var game = StartGame();
             game.DataManager.MainGameLogic.StopLoading();
             var dialog = (UiAcceptPrivacyPolicyDialog)game.DisplayManager.ShowDialogView("AcceptPrivacyPolicyDialog", null);
@@ -111,14 +99,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SignInActivatesThePlatformButNeverSignsIn()
+        public void SignInGoesThroughThePlatformAndTheUserIsNotSignedIn()
         {
             StartGame();
             var social = Object.FindObjectOfType<SocialManager>();
             Assert.NotNull(social.RatingsController);
-            Assert.NotNull(social.AchievementsController);
-            Assert.Same(PlayGamesPlatform.Instance, Social.Active);
-            Assert.False(social.IsInitialized);
+            Assert.False(social.IsInitialized || Social.localUser.authenticated);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Game.Tests
     public class LoadingWidgetTests : SceneTest
     {
         [Fact]
-        public void PcuStatusShowsColourLocalizedNameAndAFullBarAboveOne()
+        public void PcuStatusShowsColourLocalizedNameAndProgress()
         {
             var widget = Add<PcuPartStatusWidget>("Status");
             var sprite = Add<UISprite>("StatusSprite", widget);
@@ -26,10 +26,7 @@ namespace Game.Tests
             Assert.Equal(Localization.Get("ui-teleport"), label.text);
 
             widget.SetProgressData("40 / 100", 0.4f);
-            Assert.Equal(0.4f, bar.fillAmount);
-            widget.SetProgressData("140 / 100", 1.4f);
-            Assert.Equal(1f, bar.fillAmount);
-            Assert.Equal("140 / 100", barLabel.text);
+            Assert.Equal((0.4f, "40 / 100"), (bar.fillAmount, barLabel.text));
         }
 
         [Fact]

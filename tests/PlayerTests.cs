@@ -21,17 +21,7 @@ namespace Game.Tests
 {
     public class PlayerTests : SceneTest
     {
-        private Controllers.GameManager _game;
-
-        private PlayerViewController Player => _game.DataManager.MainGameLogic.LevelManager.Player;
-
-        private GameScreenView Screen => (GameScreenView)_game.DisplayManager.CurrentScreen;
-
         private Vector3 Position => Player.CachedTransform.position;
-
-        private void Start() => _game = StartGameInLevel();
-
-        private void Press(string button) => Screen.ButtonsRoot.transform.Find(button).gameObject.SendMessage("OnClick");
 
         private static ItemBase Item(string name) => FactoryManager.ItemBasePool.GetItem(name);
 
@@ -72,6 +62,25 @@ namespace Game.Tests
             Touch(1096, 300, TouchPhase.Moved, 1);
             // 96 px of 3 x 160 dpi is a fifth of a turn.
             Assert.Equal(72f, Player.CachedTransform.eulerAngles.y, 2);
+        }
+
+        [Fact]
+        public void GamePadLeftStickMovesUntilReleasedAndRightStickTurns()
+        {
+            Start();
+            Vector3 start = Position;
+            for (int i = 0; i < 30; i++)
+            {
+                Input.SetAxis("Vertical", 1f);
+                Input.SetAxis("RightHorizontal", 0.25f);
+                EngineLoop.Step(1f / 30f);
+            }
+            // A quarter tilt for a second is a quarter turn; the full push walks on as the turn goes.
+            Assert.Equal(90f, Player.CachedTransform.eulerAngles.y, 2);
+            Assert.InRange(Position.x - start.x, 5f, 5.5f);
+            start = Position;
+            Run(0.5f);
+            AssertNear(start, Position);
         }
 
         [Fact]
@@ -119,7 +128,7 @@ namespace Game.Tests
             var pistol = new FireWeaponItemHolder(Item("pistol"), 1, 2);
             equipment.Equip(pistol);
             Player.GlobalPlayer.Inventory.AddItem(Item("pistol_ammo"), 10);
-            var terrain = _game.DataManager.MainGameLogic.LevelManager.TerrainResourcesManager;
+            var terrain = Game.DataManager.MainGameLogic.LevelManager.TerrainResourcesManager;
             SpawnedHitableProducer deer = terrain.BasicLifeFormsSpawnZonesAgregator.Zones.Single(z => z.Data.ZoneId == "deer").Objects.Single();
             deer.transform.position = Position + new Vector3(0f, 0f, 10f);
 
@@ -153,7 +162,7 @@ namespace Game.Tests
         public void UseNextToABackpackPicksItUpForGood()
         {
             Start();
-            _game.DataManager.MainGameLogic.GlobalWorldController.Backpacks.Add(new GlobalBackpackController(new BackpackSaveModel
+            Game.DataManager.MainGameLogic.GlobalWorldController.Backpacks.Add(new GlobalBackpackController(new BackpackSaveModel
             {
                 SceneName = "Forest", Position = new[] { 13f, 0f, -4f },
                 Items = { new ItemHolder(Item("wood"), 5).GetModel() }
@@ -167,7 +176,7 @@ namespace Game.Tests
             EngineLoop.Step(0.1f);
             Assert.Null(Object.FindObjectOfType<BackpackSceneView>());
             Assert.Equal(5, Player.GlobalPlayer.Inventory.HasItemAmount("wood"));
-            _game.DataManager.MainGameLogic.SaveLoadManager.SaveGame(false);
+            Game.DataManager.MainGameLogic.SaveLoadManager.SaveGame(false);
             Assert.Empty(JsonConvert.DeserializeObject<SaveModel>(File.ReadAllText(Path.Combine(DataPath, "save.json"))).GlobalWorld.Backpacks);
         }
 
@@ -175,7 +184,7 @@ namespace Game.Tests
         public void PickUpTakesTheNearestGroundItem()
         {
             Start();
-            var items = _game.DataManager.MainGameLogic.LevelManager.ItemCreationManager;
+            var items = Game.DataManager.MainGameLogic.LevelManager.ItemCreationManager;
             items.DropItems(new List<ItemHolder> { new ItemHolder(Item("stone"), 3) }, Position);
             items.DropItems(new List<ItemHolder> { new ItemHolder(Item("wood"), 2) }, Position + new Vector3(30f, 0f, 0f));
 
@@ -207,7 +216,7 @@ namespace Game.Tests
             Press("CharacterStats");
             var stats = Object.FindObjectOfType<UiCharacterStatsDialogView>();
             Assert.True(stats.StatsGridPlacer.gameObject.activeSelf);
-            stats.CloseWindowButton.SendMessage("OnClick");
+            Click(stats.CloseWindowButton);
             EngineLoop.Step(0.1f);
             Assert.Null(Object.FindObjectOfType<UiCharacterStatsDialogView>());
             Press("Shop");

@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using Controllers.Characters.PlayerControllers;
+using UI.GameUi.HUD;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +22,14 @@ namespace Game.Tests
         /// </summary>
         protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
 
+        protected Controllers.GameManager Game;
+
+        private Application.LogCallback _logHandler;
+
+        protected PlayerViewController Player => Game.DataManager.MainGameLogic.LevelManager.Player;
+
+        protected GameScreenView Screen => (GameScreenView)Game.DisplayManager.CurrentScreen;
+
         protected SceneTest()
         {
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
@@ -27,6 +39,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            Application.logMessageReceived -= _logHandler;
             EngineLoop.Reset();
             if (Directory.Exists(DataPath))
             {
@@ -50,6 +63,32 @@ namespace Game.Tests
             var game = StartGame();
             Run(3.5f);
             return game;
+        }
+
+        /// <summary>
+        /// Starts the game into the level, as the player finds it.
+        /// </summary>
+        protected void Start() => Game = StartGameInLevel();
+
+        /// <summary>
+        /// Presses a button of the game screen or of its vehicle panels, as the player's finger does.
+        /// </summary>
+        protected void Press(string button) =>
+            Click(Screen.GetComponentsInChildren<Transform>(true).First(t => t.name == button).gameObject);
+
+        protected static void Click(Component view, string path) => Click(view.transform.Find(path).gameObject);
+
+        protected static void Click(GameObject button) => button.SendMessage("OnClick");
+
+        /// <summary>
+        /// Collects the log's lines until the test ends.
+        /// </summary>
+        protected List<string> CollectLog()
+        {
+            var log = new List<string>();
+            _logHandler = (message, stack, type) => log.Add(message);
+            Application.logMessageReceived += _logHandler;
+            return log;
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Controllers;
 using Controllers.AudioControllers;
@@ -6,8 +8,10 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class SoundTests : SceneTest
+    public class SoundTests : SceneTest, IDisposable
     {
+        private readonly List<string> _listed = new List<string>();
+
         private static SoundManager NewSoundManager()
         {
             Add<AudioSourcesManager>("AudioSources");
@@ -19,12 +23,20 @@ namespace Game.Tests
         private static float Volume(Component source) => source.GetComponent<AudioSource>().volume;
 
         /// <summary>
-        /// Extra names go into the game's own table, which SoundManager reads for a name it has not loaded.
+        /// Extra names go into the game's own table, which SoundManager reads for a name it has not loaded; they
+        /// leave it when the test ends.
         /// </summary>
-        private static string Listed(string name)
+        private string Listed(string name)
         {
             AssetResourcesManager.Sounds[name] = "Sounds/" + name;
+            _listed.Add(name);
             return name;
+        }
+
+        public new void Dispose()
+        {
+            _listed.ForEach(name => AssetResourcesManager.Sounds.Remove(name));
+            base.Dispose();
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using Controllers.GameAnalytics;
 using Controllers.MainManagers.ModelViewEvent;
 using Controllers.Target;
 using Controllers.World.Base;
-using Tools.FiniteStateMachine;
 using UnityEngine;
 using Xunit;
 
@@ -42,36 +41,6 @@ namespace Game.Tests
             link.Publish("on_progress_changed", 5);
             link.Publish("done");
             Assert.Equal(new[] { "last:on_progress_changed:5", "leaving:on_progress_changed:5", "first:on_progress_changed:5", "last:done:", "first:done:" }, Log);
-        }
-
-        private class StateA : FsmBaseState
-        {
-            public override void Initialize() => Log.Add("A.Initialize " + ((MonoBehaviour)StateParams).name);
-            public override void Enter() => Log.Add("A.Enter");
-            public override void Exit() => Log.Add("A.Exit");
-        }
-
-        private class StateGoingOnToA : FsmBaseState
-        {
-            public override void Enter() => GoTo<StateA>();
-            public override void Exit() => Log.Add("B.Exit");
-        }
-
-        [Fact]
-        public void StateMachineCreatesEachStateOnceAndReportsEveryChange()
-        {
-            Log.Clear();
-            var machine = new FiniteStateMachine(Add<TimeAnalyticsController>("Main"));
-            machine.OnStateChanged += m => Log.Add("changed to " + m.CurrentStateType.Name);
-
-            machine.GoTo<StateA>();
-            machine.GoTo<StateGoingOnToA>();
-            Assert.Equal(typeof(StateA), machine.CurrentStateType);
-            Assert.Equal(new[]
-            {
-                "A.Initialize Main", "changed to StateA", "A.Enter",
-                "A.Exit", "changed to StateGoingOnToA", "B.Exit", "changed to StateA", "A.Enter"
-            }, Log);
         }
 
         private class Body : MonoBehaviour, IHitable

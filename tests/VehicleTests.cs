@@ -15,19 +15,7 @@ namespace Game.Tests
 {
     public class VehicleTests : SceneTest
     {
-        private Controllers.GameManager _game;
-
-        private PlayerViewController Player => _game.DataManager.MainGameLogic.LevelManager.Player;
-
-        private GameScreenView Screen => (GameScreenView)_game.DisplayManager.CurrentScreen;
-
         private SceneCarViewController Car => Object.FindObjectOfType<SceneCarViewController>();
-
-        private void Start() => _game = StartGameInLevel();
-
-        private void Press(string button) =>
-            Screen.GetComponentsInChildren<Transform>(true).First(t => t.name == button && t.parent.name.Contains("Panel") | t.parent.name == "Buttons")
-                .gameObject.SendMessage("OnClick");
 
         [Fact]
         public void UseEntersTheCarTheStickDrivesItAndExitLeavesIt()
@@ -86,14 +74,14 @@ namespace Game.Tests
             dialog.ScrollBar.value = 1f;
             Assert.Equal(("30/30", "90"), (dialog.AddFuelLabel.text, dialog.PriceLabel.text));
 
-            var money = _game.DataManager.ShopManager.GameMoney;
+            var money = Game.DataManager.ShopManager.GameMoney;
             money.Coins = 50;
-            dialog.BuyFuelButton.SendMessage("OnClick");
+            Click(dialog.BuyFuelButton);
             Assert.Equal(Localization.Get("ui-not_enough_coins"), Screen.LogLabel.text);
             Assert.Equal((50, 10f), (money.Coins, Car.State.Fuel));
 
             money.Coins = 100;
-            dialog.BuyFuelButton.SendMessage("OnClick");
+            Click(dialog.BuyFuelButton);
             Assert.Equal((10, 40f), (money.Coins, Car.State.Fuel));
             Assert.Equal(Localization.Get("ui-car_fuel_tank_added") + " 30", Screen.LogLabel.text);
             EngineLoop.Step(0.1f);
@@ -122,10 +110,10 @@ namespace Game.Tests
             Press("RotateBoat");
             AssertNear(new Vector3(0f, 30f, 0f), boat.transform.localEulerAngles);
 
-            var engine = _game.DataManager.MainGameLogic.GlobalWorldController.Boat.BoatEngine;
+            var engine = Game.DataManager.MainGameLogic.GlobalWorldController.Boat.BoatEngine;
             engine.RepairPartsSlot.SetItemHolder(new ItemHolder(FactoryManager.ItemBasePool.GetItem("engine_parts"), 2));
             Assert.Equal("2", panel.EngineWidget.RepairSlotView.AmountLabel.text);
-            panel.EngineWidget.RepairEngineButton.SendMessage("OnClick");
+            Click(panel.EngineWidget.RepairEngineButton);
             EngineLoop.Step(0.1f);
             Assert.Equal(("85", "1"), (panel.EngineWidget.EngineConditionLabel.text, panel.EngineWidget.RepairSlotView.AmountLabel.text));
 
@@ -151,12 +139,12 @@ namespace Game.Tests
         {
             Start();
             int respawns = 0;
-            var garage = (UiCarGarageDialogView)_game.DisplayManager.ShowDialogView("CarGarageDialog");
+            var garage = (UiCarGarageDialogView)Game.DisplayManager.ShowDialogView("CarGarageDialog");
             garage.OnRespawnButtonClicked = () => respawns++;
-            garage.transform.Find("Close").gameObject.SendMessage("OnClick");
-            garage = (UiCarGarageDialogView)_game.DisplayManager.ShowDialogView("CarGarageDialog");
+            Click(garage, "Close");
+            garage = (UiCarGarageDialogView)Game.DisplayManager.ShowDialogView("CarGarageDialog");
             garage.OnRespawnButtonClicked = () => respawns++;
-            garage.transform.Find("Respawn").gameObject.SendMessage("OnClick");
+            Click(garage, "Respawn");
             EngineLoop.Step(0.1f);
             Assert.Equal(1, respawns);
             Assert.Null(Object.FindObjectOfType<UiCarGarageDialogView>());

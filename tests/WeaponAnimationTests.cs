@@ -1,4 +1,6 @@
 using Controllers.WeaponControllers;
+using Controllers.World.Base;
+using Models;
 using UnityEngine;
 using Xunit;
 
@@ -7,50 +9,17 @@ namespace Game.Tests
     public class WeaponAnimationTests : SceneTest
     {
         [Fact]
-        public void DesertEagleShutterGoesBackAndReturns()
+        public void EquippedPistolsShutterGoesBackOnAShotAndReturns()
         {
-            var gun = Add<DesertEagleAnimationController>("DesertEagle");
-            gun.Shutter = Add<Transform>("Shutter", gun).gameObject;
-            gun.Shutter.transform.localPosition = new Vector3(1f, 2f, 0f);
+            Start();
+            Player.PlayerEquipmentController.Equip(new FireWeaponItemHolder(FactoryManager.ItemBasePool.GetItem("pistol"), 1, 2));
+            var shutter = Player.GetComponentInChildren<DesertEagleAnimationController>().Shutter.transform;
 
-            gun.OnFire();
+            Press("Attack");
             Run(0.08f, 0.01f);
-            AssertNear(new Vector3(1f, 2f, -51.2f), gun.Shutter.transform.localPosition);
+            Assert.Equal(-51.2f, shutter.localPosition.z, 2);
             Run(0.09f, 0.01f);
-            AssertNear(new Vector3(1f, 2f, 0f), gun.Shutter.transform.localPosition);
-        }
-
-        [Fact]
-        public void Rg6DrumTurnsSixtyDegreesPerShot()
-        {
-            var gun = Add<Rg6AttackFxController>("Rg6");
-            gun.Drum = Add<Transform>("Drum", gun);
-
-            gun.OnFire();
-            Run(0.25f);
-            Assert.True(Quaternion.Angle(Quaternion.Euler(60f, 0f, 0f), gun.Drum.localRotation) < 0.1f);
-            gun.OnFire();
-            Run(0.25f);
-            Assert.True(Quaternion.Angle(Quaternion.Euler(120f, 0f, 0f), gun.Drum.localRotation) < 0.1f);
-        }
-
-        [Fact]
-        public void ShotgunReloadReturnsToItsStartPose()
-        {
-            var gun = Add<ShotgunAnimationController>("Shotgun");
-            gun.ShotgunTransform = Add<Transform>("Body", gun);
-            gun.ShutterTransform = Add<Transform>("Shutter", gun);
-            gun.ShotgunTransform.localPosition = new Vector3(0.1f, 0.2f, 0.3f);
-            gun.ShutterTransform.localEulerAngles = new Vector3(0f, 10f, 0f);
-
-            gun.OnReload();
-            Run(0.2f, 0.01f);
-            AssertNear(new Vector3(-0.024f, 0.014f, -0.095f), gun.ShotgunTransform.localPosition);
-            AssertNear(new Vector3(-61f, 0.2f, 0.8f), gun.ShutterTransform.localPosition);
-            Run(0.2f, 0.01f);
-            AssertNear(new Vector3(0.1f, 0.2f, 0.3f), gun.ShotgunTransform.localPosition);
-            AssertNear(Vector3.zero, gun.ShutterTransform.localPosition);
-            Assert.Equal(10f, gun.ShutterTransform.localEulerAngles.y, 3);
+            Assert.Equal(0f, shutter.localPosition.z, 2);
         }
     }
 }

@@ -10,7 +10,6 @@ namespace Models
     {
         public enum RecipeType
         {
-            Campfire,
             Workbench,
             GardenBed
         }

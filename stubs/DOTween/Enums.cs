@@ -5,14 +5,7 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset, Linear,
-        InSine, OutSine, InOutSine,
-        InQuad, OutQuad, InOutQuad,
-        InCubic, OutCubic, InOutCubic,
-        InQuart, OutQuart, InOutQuart,
-        InQuint, OutQuint, InOutQuint,
-        InExpo, OutExpo, InOutExpo,
-        InBack, OutBack, InOutBack
+        Linear, OutQuad, InOutQuad, InOutQuart
     }
 
     public enum LoopType

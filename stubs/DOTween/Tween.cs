@@ -109,37 +109,12 @@ namespace DG.Tweening
 
         internal static float Evaluate(Ease ease, float t)
         {
-            const float c1 = 1.70158f, c2 = c1 * 1.525f, c3 = c1 + 1f;
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-                case Ease.OutSine: return Mathf.Sin(t * Mathf.PI / 2f);
-                case Ease.InOutSine: return (1f - Mathf.Cos(t * Mathf.PI)) / 2f;
-                case Ease.InExpo: return t <= 0f ? 0f : Mathf.Pow(2f, 10f * t - 10f);
-                case Ease.OutExpo: return t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t);
-                case Ease.InOutExpo:
-                    return t <= 0f ? 0f : t >= 1f ? 1f
-                        : t < 0.5f ? Mathf.Pow(2f, 20f * t - 10f) / 2f : (2f - Mathf.Pow(2f, 10f - 20f * t)) / 2f;
-                case Ease.InBack: return c3 * t * t * t - c1 * t * t;
-                case Ease.OutBack: return 1f + c3 * Mathf.Pow(t - 1f, 3f) + c1 * Mathf.Pow(t - 1f, 2f);
-                case Ease.InOutBack:
-                    return t < 0.5f
-                        ? Mathf.Pow(2f * t, 2f) * ((c2 + 1f) * 2f * t - c2) / 2f
-                        : (Mathf.Pow(2f * t - 2f, 2f) * ((c2 + 1f) * (2f * t - 2f) + c2) + 2f) / 2f;
-            }
-            if (ease < Ease.InQuad || ease > Ease.InOutQuint)
-            {
-                ease = Ease.OutQuad;
-            }
-            // Power eases come in In/Out/InOut triples from Quad (power 2) to Quint (power 5).
-            int index = ease - Ease.InQuad;
-            float n = 2 + index / 3;
-            switch (index % 3)
-            {
-                case 0: return Mathf.Pow(t, n);
-                case 1: return 1f - Mathf.Pow(1f - t, n);
-                default: return t < 0.5f ? Mathf.Pow(2f * t, n) / 2f : 1f - Mathf.Pow(2f - 2f * t, n) / 2f;
+                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - Mathf.Pow(2f - 2f * t, 2f) / 2f;
+                case Ease.InOutQuart: return t < 0.5f ? 8f * Mathf.Pow(t, 4f) : 1f - Mathf.Pow(2f - 2f * t, 4f) / 2f;
+                default: return 1f - (1f - t) * (1f - t);
             }
         }
     }

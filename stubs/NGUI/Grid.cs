@@ -4,46 +4,22 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement
-    {
-        Horizontal,
-        Vertical,
-    }
+    private const float CellHeight = 200f;
 
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public float cellWidth = 200f;
-    public float cellHeight = 200f;
-    public int maxPerLine;
-    public bool hideInactive = true;
     public bool repositionNow;
 
-    public List<Transform> GetChildList()
-    {
-        List<Transform> list = new List<Transform>();
-        Transform t = transform;
-        for (int i = 0; i < t.childCount; ++i)
-        {
-            Transform child = t.GetChild(i);
-            if (!hideInactive || child.gameObject.activeSelf)
-            {
-                list.Add(child);
-            }
-        }
-        return list;
-    }
-
+    /// <summary>Lays the active children out in one column, a cell apart.</summary>
     public void Reposition()
     {
         repositionNow = false;
-        List<Transform> list = GetChildList();
-        for (int i = 0; i < list.Count; ++i)
+        int row = 0;
+        for (int i = 0; i < transform.childCount; ++i)
         {
-            int along = maxPerLine > 0 ? i % maxPerLine : i;
-            int across = maxPerLine > 0 ? i / maxPerLine : 0;
-            int col = arrangement == Arrangement.Horizontal ? along : across;
-            int row = arrangement == Arrangement.Horizontal ? across : along;
-            Transform t = list[i];
-            t.localPosition = new Vector3(col * cellWidth, -row * cellHeight, t.localPosition.z);
+            Transform t = transform.GetChild(i);
+            if (t.gameObject.activeSelf)
+            {
+                t.localPosition = new Vector3(0f, -row++ * CellHeight, t.localPosition.z);
+            }
         }
     }
 

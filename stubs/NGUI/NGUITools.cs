@@ -7,16 +7,10 @@ public static class NGUITools
     {
         GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefab);
         go.name = prefab.name;
-        Attach(parent, go);
-        return go;
-    }
-
-    private static void Attach(GameObject parent, GameObject go)
-    {
         if (parent != null)
         {
             go.transform.SetParent(parent.transform, false);
-            go.layer = parent.layer;
         }
+        return go;
     }
 }

@@ -1,18 +1,14 @@
-// Stand-in for the in-app purchase helper: no billing service is reached here, so the purchase flag always answers unpaid.
-using System;
+// Stand-in for the in-app purchase helper: no billing service is reached here, so nothing is ever purchased.
 using UnityEngine;
 
 namespace SimpleJSON
 {
     /// <summary>
-    /// Only a test's own call to <see cref="SetPurchasedForTest"/> can mark the purchase as paid.
+    /// Asked for the purchase flag, it answers unpaid: no purchase can be made here.
     /// </summary>
     public class IAPHelper : MonoBehaviour
     {
-        private static bool _purchased;
-
         public static IAPHelper inst { get; private set; }
-        public event Action<bool> OnIAPFlag;
 
         public static void Create()
         {
@@ -27,12 +23,7 @@ namespace SimpleJSON
 
         public void Request_IAPFlag()
         {
-            OnIAPFlag?.Invoke(_purchased);
-        }
-
-        public static void SetPurchasedForTest(bool purchased)
-        {
-            _purchased = purchased;
+            Debug.Log("IAP: not purchased");
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's light, particle, animation, camera and asset types: plain state, nothing is rendered.
+// Stand-in for Unity's light, particle, animation, camera and text asset types: plain state, nothing is rendered.
 
 namespace UnityEngine
 {
@@ -40,9 +40,5 @@ namespace UnityEngine
         }
 
         public string text { get; }
-    }
-
-    public class Texture2D : Object
-    {
     }
 }

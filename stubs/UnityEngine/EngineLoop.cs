@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// The stand-in's own API. Step runs one frame: Start for new behaviours, Update, coroutines, the scene load,
-    /// LateUpdate, end of frame and the destroys. Reset drops everything without any message.
+    /// end of frame and the destroys. Reset drops everything without any message.
     /// </summary>
     public static class EngineLoop
     {
@@ -44,13 +44,6 @@ namespace UnityEngine
             }
             RunRoutines();
             SceneManager.Advance();
-            foreach (var behaviour in behaviours)
-            {
-                if (IsRunning(behaviour) && behaviour._started)
-                {
-                    Send(behaviour, "LateUpdate");
-                }
-            }
             _inEndOfFrame = true;
             RunRoutines();
             _inEndOfFrame = false;
@@ -392,20 +385,18 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            deltaTime = dt * timeScale;
+            deltaTime = dt;
             time += deltaTime;
         }
 
         internal static void Reset()
         {
             deltaTime = time = 0f;
-            timeScale = 1f;
             frameCount = 0;
         }
     }
@@ -451,7 +442,7 @@ namespace UnityEngine
         {
             bool asset = EngineLoop.BuildingAsset;
             EngineLoop.BuildingAsset = false;
-            var copy = new GameObject(source.name) { _active = source._active, layer = source.layer };
+            var copy = new GameObject(source.name) { _active = source._active };
             EngineLoop.BuildingAsset = asset;
             map[source] = copy;
             map[source.transform] = copy.transform;

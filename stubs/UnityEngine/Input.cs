@@ -28,32 +28,23 @@ namespace UnityEngine
     {
         static Touch[] touchList = new Touch[0];
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         public static int touchCount => touchList.Length;
         public static Touch[] touches => (Touch[])touchList.Clone();
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
 
         public static void SetTouches(params Touch[] touches) => touchList = (Touch[])(touches ?? new Touch[0]).Clone();
 
-        public static void SetKeyDown(KeyCode key)
-        {
-            down.Add(key);
-            held.Add(key);
-        }
-
-        public static void SetKey(KeyCode key) => held.Add(key);
+        public static void SetKeyDown(KeyCode key) => down.Add(key);
         public static void SetAxis(string name, float value) => axes[name] = value;
 
         internal static void EndFrame()
         {
             touchList = new Touch[0];
             down.Clear();
-            held.Clear();
             axes.Clear();
         }
 

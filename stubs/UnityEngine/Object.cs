@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public virtual string name { get => _name; set => _name = value; }
 
-        public int GetInstanceID() => RuntimeHelpers.GetHashCode(this);
-
         private static bool IsNull(Object o) => ReferenceEquals(o, null) || o._destroyed;
 
         public static bool operator ==(Object a, Object b)
@@ -31,7 +29,7 @@ namespace UnityEngine
 
         public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
 
-        public override int GetHashCode() => GetInstanceID();
+        public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
 
         public override string ToString() => name + " (" + GetType().Name + ")";
 
@@ -80,8 +78,6 @@ namespace UnityEngine
         internal bool _active = true;
         internal bool _asset;
         internal bool _keepOnLoad;
-
-        public int layer;
 
         public Transform transform { get; }
 

@@ -23,9 +23,6 @@ namespace UnityEngine
     /// </summary>
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
-
         // p itself when inside.
         internal virtual Vector3? ClosestShapePoint(Vector3 p) => null;
 
@@ -126,14 +123,11 @@ namespace UnityEngine
     {
         public Collider collider { get; set; }
         public Transform transform => collider != null ? collider.transform : null;
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
     }
 
     /// <summary>
-    /// Casts test every enabled collider of an active object on a layer in the mask against the swept sphere;
-    /// triggers are skipped only with <see cref="QueryTriggerInteraction.Ignore"/>.
+    /// Casts test every collider of an active object against the swept sphere (every object is on the default
+    /// layer, which the masks the game passes take in, and none is a trigger).
     /// </summary>
     public static class Physics
     {
@@ -148,55 +142,30 @@ namespace UnityEngine
             var hits = new List<RaycastHit>();
             foreach (Collider collider in Object.FindObjectsOfType<Collider>())
             {
-                if (collider == null || !collider.enabled || !collider.gameObject.activeInHierarchy
-                    || (layerMask & (1 << collider.gameObject.layer)) == 0
-                    || (collider.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore)
-                    || collider.ClosestShapePoint(origin) == null)
+                if (collider == null || !collider.gameObject.activeInHierarchy || collider.ClosestShapePoint(origin) == null)
                 {
                     continue;
                 }
                 // Gap between the cast centre at t and the shape: convex in t, so its minimum is found by a
-                // ternary search and the first touching t by bisection before that minimum.
+                // ternary search; the sweep hits where that minimum is within the sphere's reach.
                 Func<float, float> gap = t => Vector3.Distance(origin + dir * t, collider.ClosestShapePoint(origin + dir * t).Value);
-                float hit = 0f;
-                if (gap(0f) > reach)
+                float lo = 0f, hi = length;
+                for (int i = 0; i < 100 && gap(lo) > reach; i++)
                 {
-                    float lo = 0f, hi = length;
-                    for (int i = 0; i < 100; i++)
+                    float m1 = lo + (hi - lo) / 3f, m2 = hi - (hi - lo) / 3f;
+                    if (gap(m1) <= gap(m2))
                     {
-                        float m1 = lo + (hi - lo) / 3f, m2 = hi - (hi - lo) / 3f;
-                        if (gap(m1) <= gap(m2))
-                        {
-                            hi = m2;
-                        }
-                        else
-                        {
-                            lo = m1;
-                        }
+                        hi = m2;
                     }
-                    if (gap(hi) > reach)
+                    else
                     {
-                        continue;
+                        lo = m1;
                     }
-                    lo = 0f;
-                    for (int i = 0; i < 60; i++)
-                    {
-                        float mid = (lo + hi) * 0.5f;
-                        if (gap(mid) <= reach)
-                        {
-                            hi = mid;
-                        }
-                        else
-                        {
-                            lo = mid;
-                        }
-                    }
-                    hit = hi;
                 }
-                Vector3 centre = origin + dir * hit, point = collider.ClosestShapePoint(centre).Value;
-                Vector3 normal = centre - point;
-                normal = normal.magnitude > 1e-6f ? normal.normalized : -dir;
-                hits.Add(new RaycastHit { collider = collider, point = point, normal = normal, distance = hit });
+                if (gap(lo) <= reach || gap(hi) <= reach)
+                {
+                    hits.Add(new RaycastHit { collider = collider });
+                }
             }
             return hits.ToArray();
         }

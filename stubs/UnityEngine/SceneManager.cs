@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
 
         public event Action<AsyncOperation> completed;
 
@@ -37,7 +36,7 @@ namespace UnityEngine.SceneManagement
     }
 
     /// <summary>
-    /// A load advances its operation by 0.3 a frame up to 0.9; once activation is allowed it destroys the old
+    /// A load advances its operation by 0.3 a frame up to 0.9; there it destroys the old
     /// scene's root objects that are not kept, raises sceneLoaded and sends OnLevelWasLoaded.
     /// </summary>
     public static class SceneManager
@@ -65,7 +64,7 @@ namespace UnityEngine.SceneManagement
                 return;
             }
             _operation.progress = Mathf.Min(0.9f, _operation.progress + 0.3f);
-            if (_operation.progress < 0.9f || !_operation.allowSceneActivation)
+            if (_operation.progress < 0.9f)
             {
                 return;
             }

@@ -7,18 +7,15 @@ using Models.MarketItems;
 using Newtonsoft.Json;
 using UnityEngine;
 
-namespace Controllers.MainManagers
-{
+namespace Controllers.MainManagers {
     /// <summary>
     /// Holds the game's models.
     /// </summary>
-    public static class ModelsManager
-    {
+    public static class ModelsManager {
         /// <summary>
         /// The game's static data, read once from the data files in Resources/Data.
         /// </summary>
-        public static class ModelsData
-        {
+        public static class ModelsData {
             private static Dictionary<string, GameSceneData> _scenesData;
             private static Dictionary<string, ItemBase> _allItems;
             private static Dictionary<string, CustomPanelView> _customPanelViews;
@@ -48,8 +45,7 @@ namespace Controllers.MainManagers
 
             public static Dictionary<string, MarketItem> MarketItems => _marketItems ??= Read<Dictionary<string, MarketItem>>("MarketItems");
 
-            public static T Read<T>(string dataName)
-            {
+            public static T Read<T>(string dataName) {
                 return JsonConvert.DeserializeObject<T>(Resources.Load<TextAsset>("Data/" + dataName).text);
             }
         }
