@@ -1,6 +1,5 @@
 using System.Linq;
 using Assets.resources.Prefabs.UI.Widgets.ChooseWidget;
-using Controllers.Characters.PlayerControllers;
 using Controllers.Mechanics;
 using Controllers.Mechanics.Turret;
 using Controllers.World.Spawn;

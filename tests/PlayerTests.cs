@@ -12,7 +12,6 @@ using Models.SaveModels;
 using Newtonsoft.Json;
 using UI.GameUi.GameDialogs;
 using UI.GameUi.GameInventory;
-using UI.GameUi.HUD;
 using UI.UiBaseControllers;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,3 @@
-using System.Linq;
 using Controllers.Characters.PlayerControllers;
 using Controllers.Map;
 using Controllers.World.Base;
@@ -6,7 +5,6 @@ using Controllers.World.Boats;
 using Controllers.World.Technics;
 using Models;
 using UI.GameUi.GameDialogs;
-using UI.GameUi.HUD;
 using UI.GameUi.TransportUiScripts;
 using UnityEngine;
 using Xunit;

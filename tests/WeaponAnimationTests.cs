@@ -1,7 +1,6 @@
 using Controllers.WeaponControllers;
 using Controllers.World.Base;
 using Models;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
