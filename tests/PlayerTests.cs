@@ -12,7 +12,10 @@ using Models.SaveModels;
 using Newtonsoft.Json;
 using UI.GameUi.GameDialogs;
 using UI.GameUi.GameInventory;
-using UI.UiBaseControllers;
+using UI.GameUi.GameWidgets;
+using UI.GameUi.HUD;
+using UI.GameUi.Market;
+using UI.GameUi.Recipes;
 using UnityEngine;
 using Xunit;
 
@@ -150,31 +153,42 @@ namespace Game.Tests
             Press("Aim");
             Assert.True(equipment.ManualAim);
 
+            deer.transform.position = Position + new Vector3(1.74f, 0f, 9.85f);
             Press("Attack");
             Press("StopAttack");
             Run(1f);
-            Assert.Equal(6, pistol.AmmoAmount);
+            Assert.Equal((6, 30f), (pistol.AmmoAmount, deer.GetCurrentHp()));
             Assert.Null(Player.CurrentPlayerAction);
         }
 
         [Fact]
-        public void UseNextToABackpackPicksItUpForGood()
+        public void BackpackIsOnTheMapAndUseKeepsWhatDoesNotFitThenPicksItUpForGood()
         {
             Start();
             Game.DataManager.MainGameLogic.GlobalWorldController.Backpacks.Add(new GlobalBackpackController(new BackpackSaveModel
             {
                 SceneName = "Forest", Position = new[] { 13f, 0f, -4f },
-                Items = { new ItemHolder(Item("wood"), 5).GetModel() }
+                Items = { new FireWeaponItemHolder(Item("pistol"), 1, 4, 0.5f).GetModel(), new ItemHolder(Item("wood"), 5).GetModel() }
             }));
             EngineLoop.Quit();
             EngineLoop.Reset();
             Start();
-            Assert.NotNull(Object.FindObjectOfType<BackpackSceneView>());
+            Press("Map");
+            var map = (MapPanel)Screen.MapPanel;
+            Assert.Equal(("[Forest]", "(13.00, 0.00, -4.00)"), (map.PlacesLabel.text, map.BackpacksLabel.text));
+            Click(map.CloseButton);
+            Assert.False(map.gameObject.activeSelf);
 
+            var inventory = Player.GlobalPlayer.Inventory;
+            inventory.AddItem(Item("stone"), 19 * 20);
+            Press("Use");
+            var pistol = (FireWeaponItemHolder)inventory.Slots[19].ItemHolder;
+            Assert.Equal((4, 0.5f, 0), (pistol.AmmoAmount, pistol.Condition, inventory.HasItemAmount("wood")));
+            inventory.RemoveItem("stone", 20);
             Press("Use");
             EngineLoop.Step(0.1f);
             Assert.Null(Object.FindObjectOfType<BackpackSceneView>());
-            Assert.Equal(5, Player.GlobalPlayer.Inventory.HasItemAmount("wood"));
+            Assert.Equal(5, inventory.HasItemAmount("wood"));
             Game.DataManager.MainGameLogic.SaveLoadManager.SaveGame(false);
             Assert.Empty(JsonConvert.DeserializeObject<SaveModel>(File.ReadAllText(Path.Combine(DataPath, "save.json"))).GlobalWorld.Backpacks);
         }
@@ -212,14 +226,64 @@ namespace Game.Tests
             Press("Map");
             Assert.True(Screen.MapPanel.gameObject.activeSelf);
 
+            Player.GlobalPlayer.PlayerSkillsController.PlayerLevel = 2;
             Press("CharacterStats");
             var stats = Object.FindObjectOfType<UiCharacterStatsDialogView>();
-            Assert.True(stats.StatsGridPlacer.gameObject.activeSelf);
+            Assert.Equal("2", stats.StatsGridPlacer.GetComponentInChildren<UpgradableStatView>().ValueLabel.text);
             Click(stats.CloseWindowButton);
             EngineLoop.Step(0.1f);
             Assert.Null(Object.FindObjectOfType<UiCharacterStatsDialogView>());
+            Game.DataManager.ShopManager.GameMoney.Coins = 5;
             Press("Shop");
-            Assert.Contains(Object.FindObjectsOfType<UiBasePanelView>(), panel => panel.name == "IngameShopPanel");
+            Press("Shop");
+            var shop = Object.FindObjectsOfType<MarketPanel>().Single();
+            Click(shop.MainGrid.transform.GetChild(0).gameObject);
+            Click(shop.MainGrid.transform.GetChild(0).gameObject);
+            Assert.Equal((1, 1), (Game.DataManager.ShopManager.GameMoney.Coins, Player.GlobalPlayer.Inventory.HasItemAmount("wood")));
+            Click(shop.CloseControl);
+            EngineLoop.Step(0.1f);
+            Assert.Null(Object.FindObjectOfType<MarketPanel>());
+        }
+
+        [Fact]
+        public void InventoryWearsItemsTakesFromTheInboxWhatFitsAndEquipmentTakesAToolInHand()
+        {
+            Start();
+            var inventory = Player.GlobalPlayer.Inventory;
+            inventory.Slots[0].SetItemHolder(new ItemHolder(new ItemHolderSaveModel
+                { ItemName = "axe", Amount = 1, Condition = 1f, LastShowingTime = System.DateTime.Now.AddHours(-10).ToString() }));
+            inventory.AddItem(Item("stone"), 18 * 20);
+            Player.GlobalPlayer.InboxController.Inventory.AddItem(Item("wood"), 30);
+            Press("Inventory");
+            var panel = Screen.PlayerInventoryInteractionPanel;
+            Assert.Equal(0.8f, inventory.Slots[0].ItemHolder.Condition, 3);
+            Click(panel, "Inbox/0");
+            Click(panel, "Inbox/1");
+            Assert.Equal((20, "wood x10"), (inventory.HasItemAmount("wood"), panel.InboxSlots.ContentLabel.text));
+            Click(panel.CloseButton);
+            Assert.False(panel.gameObject.activeSelf);
+
+            Press("Equipment");
+            var axe = inventory.Slots[0].ItemHolder;
+            Click(panel, "Slots/0");
+            Assert.Same(axe, Player.PlayerEquipmentController.EquippedWeapon);
+            Assert.Equal((0, "item-axe"), (inventory.HasItemAmount("axe"), panel.CustomPanel.transform.Find("Weapon").GetComponent<UILabel>().text));
+        }
+
+        [Fact]
+        public void CraftMakesARecipeFromTheInventoryOrSaysThereIsTooLittle()
+        {
+            Start();
+            var inventory = Player.GlobalPlayer.Inventory;
+            inventory.AddItem(Item("stone"), 4);
+            inventory.AddItem(Item("wood"), 1);
+            Press("Craft");
+            GameObject engineParts = Screen.CraftPanel.GetComponentsInChildren<RecipeItemController>()[0].gameObject;
+            Click(engineParts);
+            Assert.Equal(("Not enough resources", 4), (Screen.LogLabel.text, inventory.HasItemAmount("stone")));
+            inventory.AddItem(Item("wood"), 1);
+            Click(engineParts);
+            Assert.Equal((1, 0, 0), (inventory.HasItemAmount("engine_parts"), inventory.HasItemAmount("stone"), inventory.HasItemAmount("wood")));
         }
     }
 }

@@ -36,9 +36,10 @@ namespace Controllers
         }
 
         /// <summary>
-        /// With single, a panel of that name that is already open is given back instead of a second one.
+        /// A panel is single unless told not to be: one of that name that is already open is given back instead of
+        /// a second one.
         /// </summary>
-        public UiBasePanelView ShowPanelView(string name, Dictionary<string, object> showParams = null, bool single = false)
+        public UiBasePanelView ShowPanelView(string name, Dictionary<string, object> showParams = null, bool single = true)
         {
             UiBaseView open = _openViews.FirstOrDefault(v => v.name == name);
             return single && open != null ? (UiBasePanelView)open : (UiBasePanelView)ShowView(name, showParams);

@@ -71,6 +71,24 @@ namespace Controllers.InventoryData
             return true;
         }
 
+        /// <summary>
+        /// Moves what fits of the slot's stack here; the rest stays in the slot. An item that fills a slot alone
+        /// moves with its holder, so its condition and loaded ammo come along.
+        /// </summary>
+        public void TakeFrom(ItemHolderSlot slot)
+        {
+            ItemHolderSlot empty = Slots.FirstOrDefault(s => s.ItemHolder.Item == ItemBase.ItemBaseNull);
+            if (slot.ItemHolder.Item.BaseProperties.MaxInSlot == 1 && empty != null)
+            {
+                empty.SetItemHolder(slot.ItemHolder);
+                slot.SetItemHolder(ItemHolder.ItemHolderNull);
+            }
+            else
+            {
+                slot.ChangeAmount(AddItem(slot.ItemHolder.Item, slot.ItemHolder.Amount) - slot.ItemHolder.Amount);
+            }
+        }
+
         public List<ItemHolderSaveModel> GetModel()
         {
             return Slots.Select(slot => slot.ItemHolder.GetModel()).ToList();

@@ -1,3 +1,4 @@
+using System.Linq;
 using Controllers.InventoryData;
 using Controllers.MainManagers.ModelViewEvent;
 using Models.SaveModels;
@@ -19,18 +20,24 @@ namespace Controllers.Map
         }
 
         /// <summary>
-        /// Its items go to the player's inventory, it leaves the global world and its view goes.
+        /// Its items go to the player's inventory, with their condition and ammo; what does not fit stays in it.
+        /// An emptied backpack leaves the global world and its view goes.
         /// </summary>
         public void PickUp()
         {
             var globalWorld = GameManager.Instance.DataManager.MainGameLogic.GlobalWorldController;
-            foreach (var item in Model.Items)
+            var slot = new ItemHolderSlot();
+            Model.Items = Model.Items.Select(item =>
             {
-                var holder = Inventory.LoadHolder(item);
-                globalWorld.PlayerController.Inventory.AddItem(holder.Item, holder.Amount);
+                slot.SetItemHolder(Inventory.LoadHolder(item));
+                globalWorld.PlayerController.Inventory.TakeFrom(slot);
+                return slot.ItemHolder.GetModel();
+            }).Where(item => item.Amount > 0).ToList();
+            if (Model.Items.Count == 0)
+            {
+                globalWorld.Backpacks.Remove(this);
+                ModelViewEventLink.Publish("on_manual_destroy");
             }
-            globalWorld.Backpacks.Remove(this);
-            ModelViewEventLink.Publish("on_manual_destroy");
         }
     }
 }

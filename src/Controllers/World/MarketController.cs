@@ -10,17 +10,22 @@ using UnityEngine;
 namespace Controllers.World
 {
     /// <summary>
-    /// The market of a level: used, it opens the market panel with its items; an item clicked there is bought
-    /// with coins into the inventory, or sold from the inventory for coins.
+    /// The market of a level: used, it opens the market panel. The panel holds one too, which gives it its items;
+    /// an item clicked there is bought with coins into the inventory, or sold from the inventory for coins.
     /// </summary>
     public class MarketController : MonoBehaviour, IBaseInteractive
     {
         private MarketPanel _panel;
 
+        private void Awake()
+        {
+            _panel = GetComponent<MarketPanel>();
+            _panel?.SetMarketItems(this, ModelsData.MarketItems);
+        }
+
         public bool Use(PlayerViewController pvc = null)
         {
-            _panel = (MarketPanel)GameManager.Instance.DisplayManager.ShowPanelView("MarketPanel");
-            _panel.SetMarketItems(this, ModelsData.MarketItems);
+            GameManager.Instance.DisplayManager.ShowPanelView("MarketPanel");
             return true;
         }
 

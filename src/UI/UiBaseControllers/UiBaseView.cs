@@ -11,6 +11,11 @@ namespace UI.UiBaseControllers
     {
         public GameObject Root;
 
+        /// <summary>
+        /// Where the view has one, a click on it closes the view.
+        /// </summary>
+        public GameObject CloseControl;
+
         public Dictionary<string, object> ShowParams { get; private set; }
 
         public Controllers.GameManager GameManager => Controllers.GameManager.Instance;
@@ -22,6 +27,10 @@ namespace UI.UiBaseControllers
             ShowParams = showParams;
             OnInitialize();
             OnShow();
+            if (CloseControl != null)
+            {
+                UIEventListener.Get(CloseControl).onClick = go => Close();
+            }
         }
 
         public void Close()

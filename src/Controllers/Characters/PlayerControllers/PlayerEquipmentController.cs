@@ -9,8 +9,8 @@ namespace Controllers.Characters.PlayerControllers
 {
     /// <summary>
     /// The equipped weapon, kept with the global player. An attack lasts until it is stopped: a fire weapon
-    /// shoots while it has ammo, hitting the first live target in front within its range; a melee weapon hits
-    /// what is within its reach.
+    /// shoots while it has ammo, hitting the nearest live target in front within its range (with manual aim, only
+    /// one straight along the facing); a melee weapon hits what is within its reach.
     /// </summary>
     public class PlayerEquipmentController : MonoBehaviour
     {
@@ -128,7 +128,7 @@ namespace Controllers.Characters.PlayerControllers
                 WeaponView.MakeShotEffect(true);
                 ImTarget target = ImTarget.ActiveTargets
                     .Where(t => t.IsAlive() && Vector3.Distance(position, t.CachedTransform.position) <= range &&
-                                Vector3.Angle(transform.forward, t.CachedTransform.position - position) < 15f)
+                                Vector3.Angle(transform.forward, t.CachedTransform.position - position) < (ManualAim ? 1f : 15f))
                     .OrderBy(t => Vector3.Distance(position, t.CachedTransform.position)).FirstOrDefault();
                 target?.Hitable.Hit(HitMessage.Create(null, weapon.Item));
                 return true;

@@ -54,9 +54,10 @@ namespace UI.GameUi.GameDialogs
         /// </summary>
         private void InitStats()
         {
-            // The list starts empty. The grid is laid out with whatever children it already holds.
-            _statViews = new List<UpgradableStatView>();
+            // The stat views are the children that the grid already holds.
+            _statViews = new List<UpgradableStatView>(StatsGridPlacer.GetComponentsInChildren<UpgradableStatView>(true));
             StatsGridPlacer.Reposition();
+            UpdateStats();
         }
 
         /// <summary>
@@ -64,7 +65,7 @@ namespace UI.GameUi.GameDialogs
         /// </summary>
         private void UpdateStats()
         {
-            // Refreshes every view in _statViews. With an empty list it does nothing.
+            // Refreshes every view in _statViews.
             foreach (UpgradableStatView view in _statViews)
             {
                 view.UpdateView();

@@ -7,13 +7,15 @@ namespace UI.GameUi.GameInventory
 {
     /// <summary>
     /// Lists an inventory's stacks, kept up to date as its slots change. Initialized with show params, it takes
-    /// the inventory under "inventory".
+    /// the inventory under "inventory". Each slot has a child named by its index that the player clicks.
     /// </summary>
     public class InventorySlotsPanel : MonoBehaviour
     {
         public UILabel ContentLabel;
 
         public Inventory Inventory { get; private set; }
+
+        public System.Action<ItemHolderSlot> OnSlotClicked;
 
         public void Initialize(Dictionary<string, object> showParams)
         {
@@ -25,7 +27,14 @@ namespace UI.GameUi.GameInventory
 
         public void SetInventory(Inventory inventory)
         {
+            Inventory?.Slots.ForEach(slot => slot.OnItemChange -= Refresh);
             Inventory = inventory;
+            for (int i = transform.childCount; i < inventory.Slots.Count; i++)
+            {
+                int index = i;
+                UIEventListener.Get(Controllers.AssetResourcesManager.CreateEmptyGameObject(i.ToString(), transform)).onClick =
+                    go => OnSlotClicked?.Invoke(Inventory.Slots[index]);
+            }
             inventory.Slots.ForEach(slot => slot.OnItemChange += Refresh);
             Refresh();
         }

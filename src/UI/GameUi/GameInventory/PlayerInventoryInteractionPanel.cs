@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Controllers.InventoryData;
+using Controllers.World.Base;
 using Models;
 using UI.GameUi.HUD;
 using UnityEngine;
@@ -7,11 +8,16 @@ using UnityEngine;
 namespace UI.GameUi.GameInventory
 {
     /// <summary>
-    /// The player's inventory beside the inbox, or beside a custom panel such as the equipment.
+    /// The player's inventory beside the inbox, or beside a custom panel such as the equipment. A click on an
+    /// inbox slot takes its items into the inventory; with the equipment beside it, a click on a weapon or a tool
+    /// takes it in hand and puts the held one in its slot.
     /// </summary>
     public class PlayerInventoryInteractionPanel : GameScreenPanel
     {
         public GameObject CustomPanelRoot;
+        public InventorySlotsPanel InventorySlots;
+        public InventorySlotsPanel InboxSlots;
+        public GameObject CloseButton;
 
         public Inventory Inventory { get; private set; }
 
@@ -21,10 +27,19 @@ namespace UI.GameUi.GameInventory
 
         public PlayerInventoryRightButtonBlockState RightButtonBlockState { get; private set; }
 
+        private void Awake()
+        {
+            InventorySlots.OnSlotClicked = OnInventorySlotClicked;
+            InboxSlots.OnSlotClicked = slot => Inventory.TakeFrom(slot);
+            UIEventListener.Get(CloseButton).onClick = go => Hide();
+        }
+
         public void ShowWithInbox()
         {
             ShowInventory(PlayerInventoryRightButtonBlockState.Inbox);
             Inbox = Player.InboxController.Inventory;
+            Inbox.Slots.ForEach(slot => slot.ItemHolder.UpdateConditionByTimeDiff());
+            InboxSlots.SetInventory(Inbox);
         }
 
         /// <summary>
@@ -35,11 +50,15 @@ namespace UI.GameUi.GameInventory
             ShowInventory((PlayerInventoryRightButtonBlockState)showParams["panel_buttons_state"]);
             CustomPanel = Controllers.AssetResourcesManager.AddChildFromReference(CustomPanelRoot, (string)showParams["custom_panel"]);
             CustomPanel.GetComponentInChildren<UILabel>().text = Localization.Get(((CustomPanelView)showParams["custom_view_data"]).Title);
+            ShowEquipped();
         }
 
         private Controllers.Map.PlayerController Player =>
             Controllers.GameManager.Instance.DataManager.MainGameLogic.GlobalWorldController.PlayerController;
 
+        /// <summary>
+        /// Showing the items wears them for the time since they were last shown.
+        /// </summary>
         private void ShowInventory(PlayerInventoryRightButtonBlockState state)
         {
             if (CustomPanel != null)
@@ -49,7 +68,27 @@ namespace UI.GameUi.GameInventory
             Inventory = Player.Inventory;
             Inbox = null;
             RightButtonBlockState = state;
+            InboxSlots.gameObject.SetActive(state == PlayerInventoryRightButtonBlockState.Inbox);
+            Inventory.Slots.ForEach(slot => slot.ItemHolder.UpdateConditionByTimeDiff());
+            InventorySlots.SetInventory(Inventory);
             Show();
+        }
+
+        private void OnInventorySlotClicked(ItemHolderSlot slot)
+        {
+            if (RightButtonBlockState == PlayerInventoryRightButtonBlockState.EquipmentPanel && slot.ItemHolder.Item.WeaponProperties != null)
+            {
+                ItemHolder held = Player.EquippedWeapon;
+                Controllers.GameManager.Instance.DataManager.MainGameLogic.LevelManager.Player.PlayerEquipmentController.Equip(slot.ItemHolder);
+                slot.SetItemHolder(held ?? ItemHolder.ItemHolderNull);
+                ShowEquipped();
+            }
+        }
+
+        private void ShowEquipped()
+        {
+            CustomPanel.transform.Find("Weapon").GetComponent<UILabel>().text =
+                Player.EquippedWeapon == null ? string.Empty : Localization.Get(Player.EquippedWeapon.Item.BaseProperties.LocalizedName);
         }
     }
 }

@@ -3,16 +3,22 @@ using UnityEngine;
 namespace UI.GameUi.GameWidgets
 {
     /// <summary>
-    /// One of the character's stats in the stats dialog, with its level in a label.
+    /// One of the character's stats in the stats dialog: the global player's current value of its StatName.
     /// </summary>
     public class UpgradableStatView : MonoBehaviour
     {
         public UILabel ValueLabel;
-        public int Value;
+        public string StatName;
 
         public void UpdateView()
         {
-            ValueLabel.text = Value.ToString();
+            var player = Controllers.GameManager.Instance.DataManager.MainGameLogic.GlobalWorldController.PlayerController;
+            switch (StatName)
+            {
+                case "level":
+                    ValueLabel.text = player.PlayerSkillsController.PlayerLevel.ToString();
+                    break;
+            }
         }
     }
 }
