@@ -37,6 +37,8 @@ namespace Game.Tests
             Run(0.2f);
             var loader = Object.FindObjectOfType<LoaderScreen>();
             Assert.Equal(Localization.Get("connection_to_server"), loader.LoadingBar.Label.text);
+            // The bar followed the load to 0.6 before it completed.
+            Assert.Equal(0.6f, loader.LoadingBar.FillSprite.fillAmount);
             Run(0.5f);
 
             Assert.Equal(new[] { "GameLogicInitializationState", "GameLogicWaitForLoadingSceneState", "GameLogicOnLevelLoadState",
@@ -95,7 +97,8 @@ namespace Game.Tests
                 },
                 UnderfootResourcesSpawnSaveModel = new UnderfootResourcesSpawnSaveModel { TimeToNextSpawn = 7f },
                 EnvironmentDirectorSaveModel = new EnvironmentDirectorSaveModel { DayTime = 1000f },
-                LocationSaveModels = { new LocationSaveModel { LocationId = "lake", IsVisited = true } }
+                LocationSaveModels = { new LocationSaveModel { LocationId = "lake", IsVisited = true } },
+                PlayerPosition = new[] { 20f, 0f, 5f }
             };
             var save = new SaveModel { IsEmpty = false };
             save.AllScenesSaveModel.ScenesData["Forest"] = saved;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Controllers.AudioControllers;
+using Controllers.MainManagers;
 using Controllers.ScriptedScenesControllers;
 using Controllers.ScriptedScenesControllers.CameraControllers;
 using Controllers.ScriptedScenesControllers.IntroSceneEvents;
@@ -148,6 +149,33 @@ namespace Game.Tests
             EngineLoop.Step(0.1f);
             EngineLoop.Step(0.1f);
             Assert.Null(Object.FindObjectOfType<SkipSceneSignController>());
+        }
+
+        [Fact]
+        public void InsideShotsHandOverToTheOutsideShotAndThenToTheGame()
+        {
+            var game = StartGameInLevel();
+            Started.Clear();
+            var terminal = Event<PlayerCameraInsideTerminalEvent>("PlayerCameraInsideTerminalEvent");
+            var camera = Add<ScriptedCameraController>("Camera", terminal).gameObject.AddComponent<Camera>();
+            Event<RecordedEvent>("PlayerCameraOutsideTerminalEvent");
+            var aircraft = Event<PlayerCameraInsideAircraftEvent>("PlayerCameraInsideAircraftEvent");
+            Add<ScriptedCameraController>("Camera", aircraft).gameObject.AddComponent<Camera>();
+            var controller = Add<ScriptedSceneController>("Intro");
+            Run(9.9f);
+            Assert.True(camera.enabled);
+            Assert.Empty(Started);
+            Run(0.2f);
+            Assert.Equal(new[] { "PlayerCameraOutsideTerminalEvent" }, Started);
+            Assert.False(camera.enabled);
+
+            controller.StartEventById("PlayerCameraInsideAircraftEvent");
+            Input.SetKeyDown(KeyCode.Space);
+            EngineLoop.Step(0.1f);
+            Assert.Equal(GameState.GameLogicLoadingSceneState, game.DataManager.MainGameLogic.GetCurrentGameState());
+            Run(0.5f);
+            Assert.Null(Object.FindObjectOfType<ScriptedSceneController>());
+            Assert.Equal(GameState.GameLogicLocalLevelState, game.DataManager.MainGameLogic.GetCurrentGameState());
         }
 
         [Fact]

@@ -104,6 +104,9 @@ namespace Game.Tests
             Assert.Equal((1f, -1f), (boat.DrivingControls.AccelerationValue, boat.DrivingControls.SteeringValue));
             Touch(0, 650, TouchPhase.Ended);
             Assert.Equal((0f, -1f), (boat.DrivingControls.AccelerationValue, boat.DrivingControls.SteeringValue));
+            float heading = boat.transform.eulerAngles.y;
+            Run(0.5f);
+            Assert.Equal(heading, boat.transform.eulerAngles.y);
             boat.transform.localEulerAngles = new Vector3(10f, 30f, 5f);
             Press("RotateBoat");
             AssertNear(new Vector3(0f, 30f, 0f), boat.transform.localEulerAngles);
@@ -122,7 +125,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SavedInsideTheCarTheNextStartIsInIt()
+        public void SavedInsideTheCarOrInTheBoatFarAwayTheNextStartIsInIt()
         {
             Start();
             Press("Use");
@@ -130,6 +133,17 @@ namespace Game.Tests
             EngineLoop.Reset();
             Start();
             Assert.Same(Car, Player.WorldInteractionController.CarViewController);
+
+            Press("ExitCar");
+            var boat = Object.FindObjectOfType<SceneBoatViewController>();
+            Player.CachedTransform.position = boat.transform.position + Vector3.right;
+            Press("Use");
+            EngineLoop.Quit();
+            EngineLoop.Reset();
+            Start();
+            boat = Object.FindObjectOfType<SceneBoatViewController>();
+            Assert.Same(boat, Player.WorldInteractionController.SceneBoatViewController);
+            AssertNear(boat.transform.position, Player.CachedTransform.position);
         }
 
         [Fact]

@@ -6,8 +6,13 @@ using Xunit;
 
 namespace Game.Tests
 {
+    /// <summary>
+    /// Movers placed as a scene would, in the started level, whose waypoint controller moves them.
+    /// </summary>
     public class WayPointTests : SceneTest
     {
+        public WayPointTests() => StartGameInLevel();
+
         private static WayPoint Point(string name, Vector3 position, WayPointController.WayPointCompleteAction action, WayPoint next)
         {
             var point = Add<WayPoint>(name);
@@ -22,7 +27,6 @@ namespace Game.Tests
             var mover = go.AddComponent<WayPointMovingObject>();
             mover.Speed = 10f;
             mover.FirstWayPoint = first;
-            mover.WayPointController = Add<WayPointController>("Level");
             return mover;
         }
 

@@ -59,11 +59,13 @@ namespace Controllers
         }
 
         /// <summary>
-        /// Shows the loader screen if it is not open, with the progress and the localized text.
+        /// Shows the loader screen, again if it is open so that it follows the load in progress, with the progress
+        /// and the localized text.
         /// </summary>
         public void SetLoaderContents(float progress, string textKey)
         {
-            var loader = (LoaderScreen)ShowPanelView("LoaderScreen", null, true);
+            var loader = (LoaderScreen)ShowPanelView("LoaderScreen");
+            loader.Show(null);
             loader.SetProgressBarFillAmount(progress, Localization.Get(textKey));
         }
 

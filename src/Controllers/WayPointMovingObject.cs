@@ -6,14 +6,13 @@ using UnityEngine;
 namespace Controllers
 {
     /// <summary>
-    /// An object that travels along a waypoint chain from FirstWayPoint at Speed units a second.
+    /// An object that travels along a waypoint chain from FirstWayPoint at Speed units a second, moved by the
+    /// level's waypoint controller.
     /// </summary>
     public class WayPointMovingObject : MonoBehaviour
     {
         public float Speed;
         public WayPoint FirstWayPoint;
-        // The level's controller (LevelManager creates it in a later issue); until then a test gives it.
-        public WayPointController WayPointController;
         public Action<WayPoint> OnArriveWayPoint;
 
         public Rigidbody CachedRigidbody { get; private set; }
@@ -28,11 +27,11 @@ namespace Controllers
 
         private void Start()
         {
-            if (FirstWayPoint != null && WayPointController != null)
+            if (FirstWayPoint != null)
             {
                 var moveProperties = new MoveProperties { MovingObject = this };
                 moveProperties.SetData(FirstWayPoint, CachedTransform.position, Ease.InOutQuad);
-                WayPointController.MoveTo(moveProperties);
+                GameManager.Instance.DataManager.MainGameLogic.LevelManager.WayPointController.MoveTo(moveProperties);
             }
         }
 

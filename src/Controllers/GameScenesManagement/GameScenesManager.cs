@@ -6,7 +6,8 @@ using UnityEngine.SceneManagement;
 namespace Controllers.GameScenesManagement
 {
     /// <summary>
-    /// Loads scenes by name and tells when a load is complete, with the loaded scene's data.
+    /// Loads scenes by name, with the loader following each load, and tells when a load is complete, with the
+    /// loaded scene's data.
     /// </summary>
     public class GameScenesManager : MonoBehaviour
     {
@@ -24,6 +25,7 @@ namespace Controllers.GameScenesManagement
         public void LoadLevelOnAsync(string sceneName)
         {
             LoadingAsyncOperation = SceneManager.LoadSceneAsync(sceneName);
+            GameManager.Instance.DisplayManager.SetLoaderContents(0f, "connection_to_server");
             LoadingAsyncOperation.completed += operation =>
             {
                 CurrentSceneData = ModelsData.ScenesData[sceneName];

@@ -41,8 +41,8 @@ namespace Controllers.Save
         }
 
         /// <summary>
-        /// Takes the global world and, in a game level, the level into the model and writes the file at once;
-        /// no caller asks for a background write.
+        /// Takes the global world and, in a game level, the level with the player's place into the model and writes
+        /// the file at once; no caller asks for a background write.
         /// </summary>
         public void SaveGame(bool isAsync)
         {
@@ -51,6 +51,8 @@ namespace Controllers.Save
             if (gameLogic.LevelManager.SelectedScene.SceneType == GameSceneType.GameLevel)
             {
                 SceneSaveModel sceneSaveModel = gameLogic.LevelManager.GetModel();
+                Vector3 place = gameLogic.LevelManager.Player.CachedTransform.position;
+                sceneSaveModel.PlayerPosition = new[] { place.x, place.y, place.z };
                 _saveModel.AllScenesSaveModel.ScenesData[sceneSaveModel.SceneName] = sceneSaveModel;
             }
             _saveModel.IsEmpty = false;

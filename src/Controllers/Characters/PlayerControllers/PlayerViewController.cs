@@ -31,15 +31,17 @@ namespace Controllers.Characters.PlayerControllers
         public PlayerAction? CurrentPlayerAction { get; set; }
 
         /// <summary>
-        /// The player appears at the respawn position of the scene being loaded. The input comes last: its
-        /// commands read the level's Player, which is set by then.
+        /// The player appears where the save has him in the scene being loaded, else at its respawn position. The
+        /// input comes last: its commands read the level's Player, which is set by then.
         /// </summary>
         public void Initialize()
         {
             var gameLogic = GameManager.Instance.DataManager.MainGameLogic;
             CachedTransform = transform;
             GlobalPlayer = gameLogic.GlobalWorldController.PlayerController;
-            CachedTransform.position = gameLogic.GameScenesManager.CurrentSceneData.RespawnPosition;
+            float[] place = gameLogic.SaveLoadManager.GetCurrentSaveModel().AllScenesSaveModel.ScenesData
+                .TryGetValue(gameLogic.GameScenesManager.CurrentSceneData.SceneName, out var scene) ? scene.PlayerPosition : null;
+            CachedTransform.position = place != null ? new Vector3(place[0], place[1], place[2]) : gameLogic.GameScenesManager.CurrentSceneData.RespawnPosition;
 
             PlayerMovementController = GetComponent<PlayerMovementController>();
             WorldInteractionController = GetComponent<PlayerWorldInteractionController>();

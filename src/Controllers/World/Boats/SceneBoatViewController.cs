@@ -70,7 +70,7 @@ namespace Controllers.World.Boats
             }
             float speed = DrivingControls.AccelerationValue * MaxSpeed;
             Vector3 angles = transform.localEulerAngles;
-            angles.y += DrivingControls.SteeringValue * TurnRate * Time.deltaTime;
+            angles.y += DrivingControls.SteeringValue * DrivingControls.AccelerationValue * TurnRate * Time.deltaTime;
             transform.localEulerAngles = angles;
             transform.position += transform.forward * speed * Time.deltaTime;
             _player.CachedTransform.position = transform.position;
