@@ -41,17 +41,49 @@ namespace Game.Tests
             Player.WorldInteractionController.ChangeUseButtonState(true);
         }
 
+        /// <summary>
+        /// A second Use gives no second panel; Close removes it, and the inventory beside it goes with it.
+        /// </summary>
+        private void UseAgainAndClose<T>(Component placed) where T : Component
+        {
+            Use(placed);
+            Click(Object.FindObjectsOfType<T>().Single(), "Close");
+            Run(0.1f);
+            Assert.Null(Object.FindObjectOfType<T>());
+            Assert.False(Screen.PlayerInventoryInteractionPanel.gameObject.activeSelf);
+        }
+
+        /// <summary>
+        /// Gives the player the items, then clicks their slots in his inventory beside the object's panel.
+        /// </summary>
+        private void PutIn(params (string item, int amount)[] items)
+        {
+            foreach (var (item, amount) in items)
+            {
+                Player.GlobalPlayer.Inventory.AddItem(FactoryManager.ItemBasePool.GetItem(item), amount);
+            }
+            for (int i = 0; i < items.Length; i++)
+            {
+                Click(Screen.PlayerInventoryInteractionPanel, "Slots/" + i);
+            }
+        }
+
         private static string[] Items(ChooseWidgetController widget) =>
             widget.ItemsGrid.GetComponentsInChildren<ButtonController>().Select(b => b.ButtonId).ToArray();
 
-        private void Nodes(bool switches, params string[] ids)
+        /// <summary>
+        /// The nodes come with the scene: they are enabled before the level starts.
+        /// </summary>
+        private static void Nodes(bool switches, params string[] ids)
         {
-            foreach (var id in ids)
+            SceneManager.sceneLoaded += (scene, mode) =>
             {
-                var node = Place<ElectricityNode>(id);
-                (node.Id, node.IsSwitch) = (id, switches);
-                node.gameObject.SetActive(true);
-            }
+                foreach (var id in ids)
+                {
+                    var node = new GameObject(id).AddComponent<ElectricityNode>();
+                    (node.Id, node.IsSwitch) = (id, switches);
+                }
+            };
         }
 
         [Fact]
@@ -68,6 +100,7 @@ namespace Game.Tests
             Assert.Equal("pcu-2", widget.SelectedItem);
             Click(widget.ItemsGrid, "ChooseWidgetItem");
             Assert.Equal("pcu-1", generator.GetParentPcuId());
+            UseAgainAndClose<GeneratorPanel>(generator);
         }
 
         [Fact]
@@ -92,17 +125,19 @@ namespace Game.Tests
             Assert.Equal(2, colours.Length);
             Click(colours[1].gameObject);
             Assert.Equal(Color.green, lamp.Light.color);
+            UseAgainAndClose<RgbLampPanel>(lamp);
         }
 
         [Fact]
-        public void GardenBedPanelStartsTheWorkAndShowsTheHarvest()
+        public void GardenBedTakesTheSeedsStartsTheWorkAndGivesTheHarvest()
         {
             var bed = Place<GardenBed>("GardenBed");
             bed.GrowTime = 10f;
-            bed.InputInventory.AddItem(FactoryManager.ItemBasePool.GetItem("seeds"), 2);
             Use(bed);
+            PutIn(("wood", 1), ("axe", 1), ("seeds", 2));
             var panel = Object.FindObjectOfType<GardenBedPanel>();
             Assert.Equal(("seeds x2", ""), (panel.SourceInventoryPanel.ContentLabel.text, panel.OutputInventoryPanel.ContentLabel.text));
+            Assert.Equal((1, 1), (Player.GlobalPlayer.Inventory.HasItemAmount("wood"), Player.GlobalPlayer.Inventory.HasItemAmount("axe")));
             Click(panel, "Start");
             Assert.Equal("seeds x1", panel.SourceInventoryPanel.ContentLabel.text);
             Assert.False(panel.StartConvertButton.activeSelf);
@@ -111,14 +146,17 @@ namespace Game.Tests
             Run(5.5f);
             Assert.Equal("vegetables x3", panel.OutputInventoryPanel.ContentLabel.text);
             Assert.True(panel.StartConvertButton.activeSelf);
+            Click(panel, "Output/0");
+            Assert.Equal(("", 3), (panel.OutputInventoryPanel.ContentLabel.text, Player.GlobalPlayer.Inventory.HasItemAmount("vegetables")));
+            UseAgainAndClose<GardenBedPanel>(bed);
         }
 
         [Fact]
         public void TurretPanelTogglesTheTargetsAndUpgradesAndTheTurretShootsTheChosenKind()
         {
             var turret = Place<TurretController>("Turret");
-            turret.AmmoInventory.AddItem(FactoryManager.ItemBasePool.GetItem("pistol_ammo"), 5);
             Use(turret);
+            PutIn(("pistol_ammo", 5));
             var panel = Object.FindObjectOfType<TurretPanel>();
             Assert.Equal("pistol_ammo x5", panel.transform.Find("Ammo").GetComponent<UILabel>().text);
             var deer = Game.DataManager.MainGameLogic.LevelManager.TerrainResourcesManager.BasicLifeFormsSpawnZonesAgregator.Zones[1].Objects.Single();
@@ -139,6 +177,7 @@ namespace Game.Tests
             Assert.True(panel.transform.Find("Upgrade").gameObject.activeSelf);
             Click(panel, "Upgrade");
             Assert.False(panel.transform.Find("Upgrade").gameObject.activeSelf);
+            UseAgainAndClose<TurretPanel>(turret);
         }
 
         [Fact]
@@ -148,8 +187,8 @@ namespace Game.Tests
             var there = Place<SafeHouseTerminalController>("There");
             (there.Code, there.transform.position) = (9, new Vector3(200f, 0f, 50f));
             there.gameObject.SetActive(true);
-            here.FuelSlot.SetItemHolder(new Controllers.World.Base.ItemHolder(FactoryManager.ItemBasePool.GetItem("gasoline_cell"), 6));
             Use(here);
+            PutIn(("gasoline_cell", 6));
             var panel = Object.FindObjectOfType<SafehouseTerminalPanel>();
             Assert.Equal(Localization.Get("ui-teleport"), panel.transform.Find("Teleport/Label").GetComponent<UILabel>().text);
 
@@ -164,6 +203,9 @@ namespace Game.Tests
             AssertNear(there.transform.position, Player.CachedTransform.position);
             Assert.Equal(1, here.FuelSlot.HasItemAmount("gasoline_cell"));
             Assert.Equal(Localization.Get("ui-ecu_state_not_enough_fuel"), panel.transform.Find("Teleport/Label").GetComponent<UILabel>().text);
+            Click(panel, "FuelSlot");
+            Assert.Equal((0, 1), (here.FuelSlot.HasItemAmount("gasoline_cell"), Player.GlobalPlayer.Inventory.HasItemAmount("gasoline_cell")));
+            UseAgainAndClose<SafehouseTerminalPanel>(here);
         }
 
         [Fact]

@@ -1,6 +1,6 @@
 using Controllers.Characters.PlayerControllers;
 using Controllers.Map;
-using Controllers.World.Base;
+using Controllers.World;
 using Controllers.World.Boats;
 using Controllers.World.Technics;
 using Models;
@@ -111,17 +111,23 @@ namespace Game.Tests
             Press("RotateBoat");
             AssertNear(new Vector3(0f, 30f, 0f), boat.transform.localEulerAngles);
 
-            var engine = Game.DataManager.MainGameLogic.GlobalWorldController.Boat.BoatEngine;
-            engine.RepairPartsSlot.SetItemHolder(new ItemHolder(FactoryManager.ItemBasePool.GetItem("engine_parts"), 2));
-            Assert.Equal("2", panel.EngineWidget.RepairSlotView.AmountLabel.text);
+            var inventory = Player.GlobalPlayer.Inventory;
+            inventory.AddItem(FactoryManager.ItemBasePool.GetItem("engine_parts"), 3);
+            inventory.AddItem(FactoryManager.ItemBasePool.GetItem("gasoline_cell"), 5);
+            Click(Screen.PlayerInventoryInteractionPanel, "Slots/0");
+            Click(Screen.PlayerInventoryInteractionPanel, "Slots/1");
+            Assert.Equal(("3", "15"), (panel.EngineWidget.RepairSlotView.AmountLabel.text, panel.GastankWidget.FuelSlotView.AmountLabel.text));
             Click(panel.EngineWidget.RepairEngineButton);
             EngineLoop.Step(0.1f);
-            Assert.Equal(("85", "1"), (panel.EngineWidget.EngineConditionLabel.text, panel.EngineWidget.RepairSlotView.AmountLabel.text));
+            Assert.Equal(("85", "2"), (panel.EngineWidget.EngineConditionLabel.text, panel.EngineWidget.RepairSlotView.AmountLabel.text));
+            Click(panel.EngineWidget.RepairSlotView.gameObject);
+            Assert.Equal((2, "", 0.375f), (inventory.HasItemAmount("engine_parts"), panel.EngineWidget.RepairSlotView.AmountLabel.text, panel.GastankWidget.GastankFuelAmountFilledSprite.fillAmount));
 
             Press("ExitBoat");
-            EngineLoop.Step(0.1f);
+            Run(0.1f);
             Assert.Null(Object.FindObjectOfType<BoatPanel>());
             Assert.Null(Player.WorldInteractionController.SceneBoatViewController);
+            Assert.False(Screen.PlayerInventoryInteractionPanel.gameObject.activeSelf);
         }
 
         [Fact]
@@ -147,18 +153,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GarageRespawnRunsTheCallbackAndCloseOnlyCloses()
+        public void GarageRespawnBringsTheCarBackAndCloseOnlyCloses()
         {
             Start();
-            int respawns = 0;
-            var garage = (UiCarGarageDialogView)Game.DisplayManager.ShowDialogView("CarGarageDialog");
-            garage.OnRespawnButtonClicked = () => respawns++;
-            Click(garage, "Close");
-            garage = (UiCarGarageDialogView)Game.DisplayManager.ShowDialogView("CarGarageDialog");
-            garage.OnRespawnButtonClicked = () => respawns++;
-            Click(garage, "Respawn");
+            Car.transform.position = new Vector3(80f, 0f, 80f);
+            Add<CarGarageController>("Garage").transform.position = Player.CachedTransform.position;
+            Player.WorldInteractionController.ChangeUseButtonState(true);
+            Click(Object.FindObjectOfType<UiCarGarageDialogView>(), "Close");
             EngineLoop.Step(0.1f);
-            Assert.Equal(1, respawns);
+            AssertNear(new Vector3(80f, 0f, 80f), Car.transform.position);
+            Player.WorldInteractionController.ChangeUseButtonState(true);
+            Click(Object.FindObjectOfType<UiCarGarageDialogView>(), "Respawn");
+            EngineLoop.Step(0.1f);
+            AssertNear(new Vector3(14f, 0f, -4f), Car.transform.position);
             Assert.Null(Object.FindObjectOfType<UiCarGarageDialogView>());
         }
     }

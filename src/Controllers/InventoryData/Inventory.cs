@@ -8,15 +8,21 @@ using Models.SaveModels;
 namespace Controllers.InventoryData
 {
     /// <summary>
-    /// A number of item slots. Items added fill the stacks of the same item up to MaxInSlot before empty slots.
+    /// A number of item slots. Items added fill the stacks of the same item up to MaxInSlot before the empty slots
+    /// that take the item.
     /// </summary>
     public class Inventory
     {
         public List<ItemHolderSlot> Slots { get; }
 
-        public Inventory(int size)
+        public Inventory(int size, params string[] acceptedItems)
         {
-            Slots = Enumerable.Range(0, size).Select(i => new ItemHolderSlot()).ToList();
+            Slots = Enumerable.Range(0, size).Select(i => new ItemHolderSlot(acceptedItems)).ToList();
+        }
+
+        public Inventory(params ItemHolderSlot[] slots)
+        {
+            Slots = slots.ToList();
         }
 
         /// <summary>
@@ -24,7 +30,7 @@ namespace Controllers.InventoryData
         /// </summary>
         public int AddItem(ItemBase item, int amount)
         {
-            foreach (var slot in Slots.Where(s => s.ItemHolder.Item == item).Concat(Slots.Where(s => s.ItemHolder.Item == ItemBase.ItemBaseNull)))
+            foreach (var slot in Slots.Where(s => s.ItemHolder.Item == item).Concat(Slots.Where(s => s.ItemHolder.Item == ItemBase.ItemBaseNull && s.Accepts(item))))
             {
                 int added = System.Math.Min(amount, slot.ItemHolder.GetFreeItemCapacity(item));
                 if (added > 0 && slot.ItemHolder.Item == item)
@@ -77,7 +83,7 @@ namespace Controllers.InventoryData
         /// </summary>
         public void TakeFrom(ItemHolderSlot slot)
         {
-            ItemHolderSlot empty = Slots.FirstOrDefault(s => s.ItemHolder.Item == ItemBase.ItemBaseNull);
+            ItemHolderSlot empty = Slots.FirstOrDefault(s => s.ItemHolder.Item == ItemBase.ItemBaseNull && s.Accepts(slot.ItemHolder.Item));
             if (slot.ItemHolder.Item.BaseProperties.MaxInSlot == 1 && empty != null)
             {
                 empty.SetItemHolder(slot.ItemHolder);

@@ -1,14 +1,28 @@
 using System;
+using System.Linq;
 using Controllers.World.Base;
 
 namespace Controllers.InventoryData
 {
     /// <summary>
-    /// One slot that holds a stack of an item, or the empty holder; it tells when its stack changes.
+    /// One slot that holds a stack of an item, or the empty holder; it tells when its stack changes. An object's
+    /// slot takes only the items it is made for; with none named, it takes any.
     /// </summary>
     public class ItemHolderSlot
     {
+        private readonly string[] _acceptedItems;
+
+        public ItemHolderSlot(params string[] acceptedItems)
+        {
+            _acceptedItems = acceptedItems;
+        }
+
         public ItemHolder ItemHolder { get; private set; } = ItemHolder.ItemHolderNull;
+
+        public bool Accepts(Models.Items.ItemBase item)
+        {
+            return _acceptedItems.Length == 0 || item.Names.Intersect(_acceptedItems).Any();
+        }
 
         public event Action OnItemChange;
 

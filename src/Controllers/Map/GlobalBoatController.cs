@@ -43,7 +43,7 @@ namespace Controllers.Map
     /// </summary>
     public class BoatEngine
     {
-        public ItemHolderSlot RepairPartsSlot { get; } = new ItemHolderSlot();
+        public ItemHolderSlot RepairPartsSlot { get; } = new ItemHolderSlot(GlobalBoatController.RepairItemName);
 
         public float EngineCondition { get; set; } = 100f;
 
@@ -62,7 +62,7 @@ namespace Controllers.Map
     /// </summary>
     public class GasTank
     {
-        public ItemHolderSlot FuelSlot { get; } = new ItemHolderSlot();
+        public ItemHolderSlot FuelSlot { get; } = new ItemHolderSlot(GlobalBoatController.FuelItemName);
 
         /// <summary>
         /// The part of a full stack in the tank, 0..1.

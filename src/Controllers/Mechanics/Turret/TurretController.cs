@@ -25,7 +25,7 @@ namespace Controllers.Mechanics.Turret
 
         public LifeFormTargetFinder TargetFinder { get; } = new LifeFormTargetFinder();
 
-        public Inventory AmmoInventory { get; } = new Inventory(2);
+        public Inventory AmmoInventory { get; } = new Inventory(2, AmmoItemName);
 
         public int Level { get; private set; } = 1;
 
@@ -56,8 +56,9 @@ namespace Controllers.Mechanics.Turret
 
         public bool Use(PlayerViewController pvc = null)
         {
-            GameManager.Instance.DisplayManager.ShowPanelView("TurretPanel",
+            var panel = GameManager.Instance.DisplayManager.ShowPanelView("TurretPanel",
                 new Dictionary<string, object> { { "controller", this }, { "inventory", AmmoInventory } });
+            pvc.PlayerUiController.GameScreenView.PlayerInventoryInteractionPanel.ShowWithObject(panel, AmmoInventory);
             return true;
         }
 

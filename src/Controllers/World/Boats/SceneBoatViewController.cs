@@ -34,7 +34,7 @@ namespace Controllers.World.Boats
         }
 
         /// <summary>
-        /// The player takes the helm and the boat panel opens with the boat.
+        /// The player takes the helm and the boat panel opens with the boat, his inventory beside it.
         /// </summary>
         public void PlayerEnter()
         {
@@ -43,12 +43,17 @@ namespace Controllers.World.Boats
             _player.GlobalPlayer.PlayerStatsController.IsInsideVehicle = true;
             _player.PlayerUiController.GameScreenView.BoatControlPanel.Show();
             _boatPanel = GameManager.Instance.DisplayManager.ShowPanelView("BoatPanel", new System.Collections.Generic.Dictionary<string, object> { { "model", Boat } }, true);
+            _player.PlayerUiController.GameScreenView.PlayerInventoryInteractionPanel.ShowWithObject(_boatPanel,
+                new InventoryData.Inventory(Boat.GasTank.FuelSlot, Boat.BoatEngine.RepairPartsSlot));
         }
 
         public void PlayerExit()
         {
             _player.PlayerUiController.GameScreenView.BoatControlPanel.Hide();
-            _boatPanel.Close();
+            if (_boatPanel != null)
+            {
+                _boatPanel.Close();
+            }
             _player.CachedTransform.position = transform.position + transform.forward * -3f;
             _player = null;
             DrivingControls.AccelerationValue = 0f;

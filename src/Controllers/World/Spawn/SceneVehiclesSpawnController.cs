@@ -67,6 +67,22 @@ namespace Controllers.World.Spawn
         }
 
         /// <summary>
+        /// The level's car goes back to its place in the level's data, empty: the use button, which brings the
+        /// player to the garage, is ignored in a car.
+        /// </summary>
+        public void RespawnCar()
+        {
+            var scene = GameManager.Instance.DataManager.MainGameLogic.LevelManager.SelectedScene;
+            foreach (var data in scene.GetLevelContent(LevelContentType.Transport).Vehicles)
+            {
+                if (_vehicles.First(v => v.state.VehicleId == data.VehicleId).view is SceneCarViewController car)
+                {
+                    car.transform.position = data.Position;
+                }
+            }
+        }
+
+        /// <summary>
         /// Null when the scene has no vehicle.
         /// </summary>
         public MonoBehaviour FindNearestToPlayerVehicle(Vector3 playerPosition)

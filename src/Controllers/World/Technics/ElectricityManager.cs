@@ -4,14 +4,14 @@ using System.Linq;
 namespace Controllers.World.Technics
 {
     /// <summary>
-    /// The level's electric network: the power control units and switches that register with it. The level's
-    /// constructions manager owns it.
+    /// The level's electric network: the active power control units and switches of the scene, those that come
+    /// with it too. The level's constructions manager owns it.
     /// </summary>
     public class ElectricityManager
     {
         public static ElectricityManager Instance { get; private set; }
 
-        public readonly List<ElectricityNode> Nodes = new List<ElectricityNode>();
+        private static ElectricityNode[] Nodes => UnityEngine.Object.FindObjectsOfType<ElectricityNode>();
 
         public ElectricityManager()
         {

@@ -19,7 +19,8 @@ namespace Controllers.World.Technics
     {
         public float GrowTime = 60f;
 
-        public Inventory InputInventory { get; } = new Inventory(4);
+        public Inventory InputInventory { get; } = new Inventory(4, ModelsData.ConversionRecipe.Values
+            .Where(recipe => recipe.Types.Contains(ConversionRecipe.RecipeType.GardenBed)).SelectMany(recipe => recipe.Ingredients.Keys).ToArray());
 
         public Inventory OutputInventory { get; } = new Inventory(4);
 
@@ -56,6 +57,7 @@ namespace Controllers.World.Technics
             var panel = (ItemConvertPanel)GameManager.Instance.DisplayManager.ShowPanelView("GardenBedPanel");
             panel.SetConverterObject(this);
             panel.SetInventories(null, InputInventory, OutputInventory);
+            pvc.PlayerUiController.GameScreenView.PlayerInventoryInteractionPanel.ShowWithObject(panel, InputInventory);
             return true;
         }
 

@@ -7,7 +7,8 @@ namespace UI.GameUi.GameInventory
 {
     /// <summary>
     /// Lists an inventory's stacks, kept up to date as its slots change. Initialized with show params, it takes
-    /// the inventory under "inventory". Each slot has a child named by its index that the player clicks.
+    /// the inventory under "inventory". Each slot has a child named by its index that the player clicks; unless
+    /// told otherwise, a click takes the slot's stack into the player's inventory.
     /// </summary>
     public class InventorySlotsPanel : MonoBehaviour
     {
@@ -15,7 +16,7 @@ namespace UI.GameUi.GameInventory
 
         public Inventory Inventory { get; private set; }
 
-        public System.Action<ItemHolderSlot> OnSlotClicked;
+        public System.Action<ItemHolderSlot> OnSlotClicked = ItemHolderSlotViewController.TakeToPlayer;
 
         public void Initialize(Dictionary<string, object> showParams)
         {

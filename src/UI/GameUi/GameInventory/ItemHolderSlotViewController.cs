@@ -4,7 +4,8 @@ using UnityEngine;
 namespace UI.GameUi.GameInventory
 {
     /// <summary>
-    /// Shows one item slot: the item's icon and the amount.
+    /// Shows one item slot: the item's icon and the amount. A click takes the slot's stack into the player's
+    /// inventory.
     /// </summary>
     public class ItemHolderSlotViewController : MonoBehaviour
     {
@@ -16,6 +17,12 @@ namespace UI.GameUi.GameInventory
         public void SetItemHolderSlot(ItemHolderSlot slot)
         {
             ItemHolderSlot = slot;
+            UIEventListener.Get(gameObject).onClick = go => TakeToPlayer(ItemHolderSlot);
+        }
+
+        public static void TakeToPlayer(ItemHolderSlot slot)
+        {
+            Controllers.GameManager.Instance.DataManager.MainGameLogic.GlobalWorldController.PlayerController.Inventory.TakeFrom(slot);
         }
 
         /// <summary>

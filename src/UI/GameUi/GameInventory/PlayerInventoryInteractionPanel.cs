@@ -3,6 +3,7 @@ using Controllers.InventoryData;
 using Controllers.World.Base;
 using Models;
 using UI.GameUi.HUD;
+using UI.UiBaseControllers;
 using UnityEngine;
 
 namespace UI.GameUi.GameInventory
@@ -10,7 +11,8 @@ namespace UI.GameUi.GameInventory
     /// <summary>
     /// The player's inventory beside the inbox, or beside a custom panel such as the equipment. A click on an
     /// inbox slot takes its items into the inventory; with the equipment beside it, a click on a weapon or a tool
-    /// takes it in hand and puts the held one in its slot.
+    /// takes it in hand and puts the held one in its slot; beside an object's panel, a click puts the stack into
+    /// the object's slots that take it, and the inventory closes with that panel.
     /// </summary>
     public class PlayerInventoryInteractionPanel : GameScreenPanel
     {
@@ -24,6 +26,9 @@ namespace UI.GameUi.GameInventory
         public Inventory Inbox { get; private set; }
 
         public GameObject CustomPanel { get; private set; }
+
+        private UiBaseView _objectPanel;
+        private Inventory _objectInventory;
 
         public PlayerInventoryRightButtonBlockState RightButtonBlockState { get; private set; }
 
@@ -53,6 +58,20 @@ namespace UI.GameUi.GameInventory
             ShowEquipped();
         }
 
+        public void ShowWithObject(UiBaseView objectPanel, Inventory objectInventory)
+        {
+            ShowInventory(PlayerInventoryRightButtonBlockState.ObjectPanel);
+            (_objectPanel, _objectInventory) = (objectPanel, objectInventory);
+        }
+
+        private void Update()
+        {
+            if (RightButtonBlockState == PlayerInventoryRightButtonBlockState.ObjectPanel && _objectPanel == null)
+            {
+                Hide();
+            }
+        }
+
         private Controllers.Map.PlayerController Player =>
             Controllers.GameManager.Instance.DataManager.MainGameLogic.GlobalWorldController.PlayerController;
 
@@ -76,7 +95,11 @@ namespace UI.GameUi.GameInventory
 
         private void OnInventorySlotClicked(ItemHolderSlot slot)
         {
-            if (RightButtonBlockState == PlayerInventoryRightButtonBlockState.EquipmentPanel && slot.ItemHolder.Item.WeaponProperties != null)
+            if (RightButtonBlockState == PlayerInventoryRightButtonBlockState.ObjectPanel)
+            {
+                _objectInventory.TakeFrom(slot);
+            }
+            else if (RightButtonBlockState == PlayerInventoryRightButtonBlockState.EquipmentPanel && slot.ItemHolder.Item.WeaponProperties != null)
             {
                 ItemHolder held = Player.EquippedWeapon;
                 Controllers.GameManager.Instance.DataManager.MainGameLogic.LevelManager.Player.PlayerEquipmentController.Equip(slot.ItemHolder);

@@ -1,11 +1,13 @@
 namespace UI.GameUi.GameInventory
 {
     /// <summary>
-    /// Which block the inventory panel shows on its right: the inbox, or the custom panel it was opened with.
+    /// Which block the inventory panel shows on its right: the inbox, the custom panel it was opened with, or an
+    /// object's panel.
     /// </summary>
     public enum PlayerInventoryRightButtonBlockState
     {
         Inbox,
-        EquipmentPanel
+        EquipmentPanel,
+        ObjectPanel
     }
 }

@@ -16,9 +16,11 @@ namespace Controllers.World.Technics.SafeHouse
         public int Code;
         public int TeleportPrice = 5;
 
-        public string FuelItemName => "gasoline_cell";
+        private const string Fuel = "gasoline_cell";
 
-        public ItemHolderSlot FuelSlot { get; } = new ItemHolderSlot();
+        public string FuelItemName => Fuel;
+
+        public ItemHolderSlot FuelSlot { get; } = new ItemHolderSlot(Fuel);
 
         /// <summary>
         /// False, and nothing taken, for a code no other terminal has or too little fuel.
@@ -37,7 +39,8 @@ namespace Controllers.World.Technics.SafeHouse
 
         public bool Use(PlayerViewController pvc = null)
         {
-            GameManager.Instance.DisplayManager.ShowPanelView("SafehouseTerminalPanel", new Dictionary<string, object> { { "model", this } });
+            var panel = GameManager.Instance.DisplayManager.ShowPanelView("SafehouseTerminalPanel", new Dictionary<string, object> { { "model", this } });
+            pvc.PlayerUiController.GameScreenView.PlayerInventoryInteractionPanel.ShowWithObject(panel, new Inventory(FuelSlot));
             return true;
         }
     }
