@@ -59,13 +59,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HelpGoesDownToAnItemAndBackAndClosingRestoresTheScreen()
+        public void HelpButtonOpensTheHelpThatGoesDownToAnItemAndBackAndClosingRestoresTheScreen()
         {
-            var game = StartGameInLevel();
-            game.DisplayManager.HideCurrentScreenView();
-            var help = (UiGameHelpView)game.DisplayManager.ShowDialogView("GameHelpDialog");
+            Start();
+            Press("Help");
+            var help = Object.FindObjectOfType<UiGameHelpView>();
             var categories = help.CategoryButtonsGrid.GetComponentsInChildren<ButtonController>();
-            Assert.Equal(7, categories.Length);
+            Assert.Equal((7, "Resource mining", false), (categories.Length, categories[0].Label.text, Screen.gameObject.activeSelf));
             Assert.False(help.BackButton.activeSelf);
 
             Click(categories.First(b => b.ButtonId == "help_cat-car").gameObject);
@@ -83,16 +83,7 @@ namespace Game.Tests
             Click(help.BackButton);
             Assert.True(help.CategoryButtonsGrid.gameObject.activeSelf && !help.BackButton.activeSelf);
             Click(help.CloseWindowButton);
-            Assert.True(game.DisplayManager.CurrentScreen.gameObject.activeSelf);
-        }
-
-        [Fact]
-        public void AfterDeathOkCloses()
-        {
-            var game = StartGameInLevel();
-            Click(game.DisplayManager.ShowDialogView("AfterDeathDialog"), "Ok");
-            EngineLoop.Step(0.1f);
-            Assert.Null(Object.FindObjectOfType<UiAfterDeathDialog>());
+            Assert.True(Screen.gameObject.activeSelf);
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using Models;
 using Models.Items;
 using Models.SaveModels;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 namespace Game.Tests
@@ -135,6 +136,58 @@ namespace Game.Tests
             player = Restart().DataManager.MainGameLogic.GlobalWorldController.PlayerController;
             Assert.Equal((3, 2), (player.InboxController.Inventory.HasItemAmount("wood"), player.InboxController.Inventory.HasItemAmount("stone")));
             Assert.Equal(35, player.Inventory.HasItemAmount("wood"));
+        }
+
+        [Fact]
+        public void ATreeAndAWolfBroughtDownGiveExperienceWhoseThresholdRaisesTheLevelWithItsRewardsAndAllIsSaved()
+        {
+            Start();
+            var player = Player.GlobalPlayer;
+            player.Inventory.AddItem(Item("stone"), 19 * 20);
+            Player.PlayerEquipmentController.Equip(new ItemHolder(Item("axe"), 1));
+            Zone(Game, "pines").Objects.First().transform.position = Player.CachedTransform.position + new Vector3(0f, 0f, 1.5f);
+            Press("Attack");
+            Run(1.3f);
+            Assert.Equal((1, 10), (player.PlayerSkillsController.PlayerLevel, player.PlayerSkillsController.Experience));
+            Player.PlayerEquipmentController.Equip(new FireWeaponItemHolder(Item("pistol"), 1, 3));
+            Zone(Game, "wolves").Objects.Single().transform.position = Player.CachedTransform.position + new Vector3(0f, 0f, 10f);
+            Press("Attack");
+            Run(1f);
+            Assert.Equal("2", Object.FindObjectOfType<UI.GameUi.GameDialogs.LevelUpDialogView>().transform.Find("Level").GetComponent<UILabel>().text);
+            Assert.Equal((10, 20), (player.Inventory.HasItemAmount("wood"), player.InboxController.Inventory.HasItemAmount("pistol_ammo")));
+
+            Game = Restart();
+            var skills = Player.GlobalPlayer.PlayerSkillsController;
+            Assert.Equal((2, 40, 200), (skills.PlayerLevel, skills.Experience, skills.Points));
+        }
+
+        [Fact]
+        public void AWolfBitesThePlayerAtItsPaceAndAtNoHealthHisThingsStayInABackpackAndHeComesBackWhole()
+        {
+            Start();
+            var turret = Add<Controllers.Mechanics.Turret.TurretController>("Turret");
+            (turret.transform.position, turret.Range) = (new Vector3(12f, 0f, -4f), 5f);
+            turret.AmmoInventory.AddItem(Item("pistol_ammo"), 5);
+            Enumerable.Range(0, 4).ToList().ForEach(turret.OnTargetSettingsChangedAction);
+            Player.GlobalPlayer.Inventory.AddItem(Item("wood"), 5);
+            Player.CachedTransform.position = Zone(Game, "wolves").Objects.Single().transform.position + Vector3.right;
+            Run(1.5f);
+            Assert.Equal(60f, Player.GlobalPlayer.PlayerStatsController.Health);
+            Player.CachedTransform.position += new Vector3(10f, 0f, 0f);
+            Game = Restart();
+            Assert.Equal(60f, Player.GlobalPlayer.PlayerStatsController.Health);
+
+            Vector3 place = Zone(Game, "wolves").Objects.Single().transform.position + Vector3.right;
+            Player.CachedTransform.position = place;
+            Run(3f);
+            AssertNear(new Vector3(12f, 0f, -4f), Player.CachedTransform.position);
+            Assert.Equal((100f, 0), (Player.GlobalPlayer.PlayerStatsController.Health, Player.GlobalPlayer.Inventory.HasItemAmount("wood")));
+            AssertNear(place, Object.FindObjectOfType<Controllers.World.BackpackSceneView>().transform.position);
+            Assert.Equal(5, Game.DataManager.MainGameLogic.GlobalWorldController.Backpacks.Single().Model.Items.Single().Amount);
+            Click(Object.FindObjectOfType<UI.GameUi.GameDialogs.UiAfterDeathDialog>(), "Ok");
+            Run(0.5f);
+            Assert.Null(Object.FindObjectOfType<UI.GameUi.GameDialogs.UiAfterDeathDialog>());
+            Assert.Equal(5, turret.AmmoInventory.HasItemAmount("pistol_ammo"));
         }
     }
 }

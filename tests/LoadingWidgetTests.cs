@@ -40,6 +40,7 @@ namespace Game.Tests
             go.SetActive(true);
             var tips = Enumerable.Range(0, 11).Select(i => Localization.Get("tip_text_" + i));
             Assert.Contains(tip.TipText.text, tips);
+            Assert.DoesNotContain("tip_text", tip.TipText.text);
         }
 
         [Fact]

@@ -267,7 +267,7 @@ namespace Game.Tests
             var axe = inventory.Slots[0].ItemHolder;
             Click(panel, "Slots/0");
             Assert.Same(axe, Player.PlayerEquipmentController.EquippedWeapon);
-            Assert.Equal((0, "item-axe"), (inventory.HasItemAmount("axe"), panel.CustomPanel.transform.Find("Weapon").GetComponent<UILabel>().text));
+            Assert.Equal((0, "Axe"), (inventory.HasItemAmount("axe"), panel.CustomPanel.transform.Find("Weapon").GetComponent<UILabel>().text));
         }
 
         [Fact]

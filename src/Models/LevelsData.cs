@@ -18,10 +18,12 @@ namespace Models
     }
 
     /// <summary>
-    /// What reaching a level rewards: skill points and items by name.
+    /// What reaching a level takes, the player's experience in all, and what it rewards: skill points and items
+    /// by name.
     /// </summary>
     public class LevelData
     {
+        public int Experience;
         public int PointsReward;
         public Dictionary<string, int> Items = new Dictionary<string, int>();
 

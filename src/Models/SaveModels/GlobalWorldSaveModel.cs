@@ -4,12 +4,17 @@ namespace Models.SaveModels
 {
     /// <summary>
     /// The global world: the scene the player is in, whether the player sits in a vehicle there, and the player's
-    /// inventory, inbox, equipped weapon, coins, the backpacks left in scenes, the boat and the scenes' vehicles.
+    /// health, level, experience, points, inventory, inbox, equipped weapon, coins, the backpacks left in scenes,
+    /// the boat and the scenes' vehicles.
     /// </summary>
     public class GlobalWorldSaveModel
     {
         public string PlayerSceneName;
         public bool IsInsideVehicle;
+        public float Health = Controllers.Characters.PlayerControllers.PlayerStatsController.MaxHealth;
+        public int PlayerLevel = 1;
+        public int Experience;
+        public int Points;
         public List<ItemHolderSaveModel> Inventory = new List<ItemHolderSaveModel>();
         public List<ItemHolderSaveModel> Inbox = new List<ItemHolderSaveModel>();
         public ItemHolderSaveModel EquippedWeapon;

@@ -127,15 +127,15 @@ namespace Controllers.Characters.PlayerControllers
                 weapon.AmmoAmount--;
                 WeaponView.MakeShotEffect(true);
                 ImTarget target = ImTarget.ActiveTargets
-                    .Where(t => t.IsAlive() && Vector3.Distance(position, t.CachedTransform.position) <= range &&
+                    .Where(t => !t.Player && t.IsAlive() && Vector3.Distance(position, t.CachedTransform.position) <= range &&
                                 Vector3.Angle(transform.forward, t.CachedTransform.position - position) < (ManualAim ? 1f : 15f))
                     .OrderBy(t => Vector3.Distance(position, t.CachedTransform.position)).FirstOrDefault();
-                target?.Hitable.Hit(HitMessage.Create(null, weapon.Item));
+                target?.Hitable.Hit(HitMessage.Create(GetComponent<ImTarget>(), weapon.Item));
                 return true;
             }
             IHitable hit = Physics.SphereCastAll(position, 0.5f, transform.forward, range)
-                .Select(h => h.transform.GetComponent<IHitable>()).FirstOrDefault(h => h != null && h.IsAlive());
-            hit?.Hit(HitMessage.Create(null, EquippedWeapon.Item));
+                .Select(h => h.transform.GetComponent<IHitable>()).FirstOrDefault(h => h != null && h != (IHitable)_player && h.IsAlive());
+            hit?.Hit(HitMessage.Create(GetComponent<ImTarget>(), EquippedWeapon.Item));
             return true;
         }
     }

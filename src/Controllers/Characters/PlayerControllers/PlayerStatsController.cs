@@ -5,6 +5,10 @@ namespace Controllers.Characters.PlayerControllers
     /// </summary>
     public class PlayerStatsController
     {
+        public const float MaxHealth = 100f;
+
         public bool IsInsideVehicle { get; set; }
+
+        public float Health { get; set; } = MaxHealth;
     }
 }

@@ -40,6 +40,10 @@ namespace Controllers.World.GlobalWorldScripts
         {
             _playerSceneName = saveModel.GlobalWorld.PlayerSceneName;
             PlayerController.PlayerStatsController.IsInsideVehicle = saveModel.GlobalWorld.IsInsideVehicle;
+            PlayerController.PlayerStatsController.Health = saveModel.GlobalWorld.Health;
+            PlayerController.PlayerSkillsController.PlayerLevel = saveModel.GlobalWorld.PlayerLevel;
+            PlayerController.PlayerSkillsController.Experience = saveModel.GlobalWorld.Experience;
+            PlayerController.PlayerSkillsController.Points = saveModel.GlobalWorld.Points;
             PlayerController.Inventory.SetModel(saveModel.GlobalWorld.Inventory);
             PlayerController.InboxController.Inventory.SetModel(saveModel.GlobalWorld.Inbox);
             PlayerController.EquippedWeapon = Inventory.LoadHolder(saveModel.GlobalWorld.EquippedWeapon);
@@ -79,6 +83,10 @@ namespace Controllers.World.GlobalWorldScripts
             {
                 PlayerSceneName = _playerSceneName,
                 IsInsideVehicle = PlayerController.PlayerStatsController.IsInsideVehicle,
+                Health = PlayerController.PlayerStatsController.Health,
+                PlayerLevel = PlayerController.PlayerSkillsController.PlayerLevel,
+                Experience = PlayerController.PlayerSkillsController.Experience,
+                Points = PlayerController.PlayerSkillsController.Points,
                 Inventory = PlayerController.Inventory.GetModel(),
                 Inbox = PlayerController.InboxController.Inventory.GetModel(),
                 EquippedWeapon = PlayerController.EquippedWeapon?.GetModel(),

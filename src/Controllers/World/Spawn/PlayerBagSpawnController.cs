@@ -18,12 +18,17 @@ namespace Controllers.World.Spawn
             string scene = gameLogic.LevelManager.SelectedScene.SceneName;
             foreach (var backpack in gameLogic.GlobalWorldController.Backpacks.Where(b => b.Model.SceneName == scene))
             {
-                var view = AssetResourcesManager.InstantiateFromReference("Backpack", gameObject, false).GetComponent<BackpackSceneView>();
-                float[] position = backpack.Model.Position;
-                view.transform.position = new Vector3(position[0], position[1], position[2]);
-                view.SetModel(backpack);
-                gameLogic.GlobalWorldController.GlobalMapView.LocalViews.Add(view.gameObject);
+                SpawnBagView(backpack);
             }
+        }
+
+        public void SpawnBagView(Map.GlobalBackpackController backpack)
+        {
+            var view = AssetResourcesManager.InstantiateFromReference("Backpack", gameObject, false).GetComponent<BackpackSceneView>();
+            float[] position = backpack.Model.Position;
+            view.transform.position = new Vector3(position[0], position[1], position[2]);
+            view.SetModel(backpack);
+            GameManager.Instance.DataManager.MainGameLogic.GlobalWorldController.GlobalMapView.LocalViews.Add(view.gameObject);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Controllers.Target;
 using Controllers.World.Base;
 using Models;
 using Models.Items;
@@ -10,18 +11,27 @@ namespace Controllers.World.Spawn
 {
     /// <summary>
     /// A tree, a stone or an animal's body in a spawn zone. Hits take its hit points; with none left it drops its
-    /// products on the ground and tells its zone, which gives it back to the pool.
+    /// products on the ground, gives its Experience to the player who brought it down and tells its zone, which
+    /// gives it back to the pool. A live predator animal bites the player on foot within BiteReach every
+    /// BiteInterval.
     /// </summary>
     public class SpawnedHitableProducer : HitableProducer
     {
+        public const float BiteReach = 2f;
+
         public float MaxHp = 100f;
         public MaterialType Material;
         public List<string> ProductNames = new List<string>();
         public List<int> ProductAmounts = new List<int>();
+        public int Experience;
+        public float BiteDamage;
+        public float BiteInterval = 1f;
 
         public Action OnDepleted;
 
         private float _currentHp;
+        private float _biteCooldown;
+        private ImTarget _target;
 
         public override List<KeyValuePair<ItemBase, int>> Products { get; set; }
 
@@ -31,6 +41,18 @@ namespace Controllers.World.Spawn
         {
             Products = ProductNames.Select((name, i) => new KeyValuePair<ItemBase, int>(FactoryManager.ItemBasePool.GetItem(name), ProductAmounts[i])).ToList();
             _currentHp = MaxHp;
+            _target = GetComponent<ImTarget>();
+        }
+
+        private void Update()
+        {
+            var player = GameManager.Instance.DataManager.MainGameLogic.LevelManager.Player;
+            if (_target != null && _target.PredatorAnimal && IsAlive() && player != null && !player.GlobalPlayer.PlayerStatsController.IsInsideVehicle &&
+                Vector3.Distance(transform.position, player.CachedTransform.position) <= BiteReach && (_biteCooldown -= Time.deltaTime) <= 0f)
+            {
+                _biteCooldown = BiteInterval;
+                player.Hit(HitMessage.Create(_target, ItemBase.ItemBaseNull, BiteDamage));
+            }
         }
 
         /// <summary>
@@ -47,6 +69,10 @@ namespace Controllers.World.Spawn
             {
                 var items = Products.Select((product, i) => Produce(product, i, product.Value * ProductSize)).ToList();
                 GameManager.Instance.DataManager.MainGameLogic.LevelManager.ItemCreationManager.DropItems(items, transform.position);
+                if (message.Source != null && message.Source.Player)
+                {
+                    GameManager.Instance.DataManager.MainGameLogic.GlobalWorldController.PlayerController.PlayerSkillsController.AddExperience(Experience);
+                }
                 OnDepleted?.Invoke();
             }
         }

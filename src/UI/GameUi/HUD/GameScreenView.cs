@@ -7,7 +7,7 @@ namespace UI.GameUi.HUD
     /// <summary>
     /// The game screen (the HUD) shown while the player is in a level: its buttons run the player's commands of
     /// the same names, and its panels show the player's inventory, crafting, the map and the
-    /// vehicles' buttons.
+    /// vehicles' buttons. The help button opens the help in place of the screen.
     /// </summary>
     public class GameScreenView : UiBaseScreenView
     {
@@ -18,6 +18,7 @@ namespace UI.GameUi.HUD
         public PlayerInventoryInteractionPanel PlayerInventoryInteractionPanel;
         public CarControlPanel CarControlPanel;
         public GameScreenPanel BoatControlPanel;
+        public GameObject HelpButton;
 
         /// <summary>
         /// The car's and the boat's panels hold their buttons too.
@@ -32,6 +33,11 @@ namespace UI.GameUi.HUD
                         GameManager.DataManager.MainGameLogic.LevelManager.Player.InputController.InputPlayerBinder.ButtonPressed(go.name);
                 }
             }
+            UIEventListener.Get(HelpButton).onClick = go =>
+            {
+                GameManager.DisplayManager.HideCurrentScreenView();
+                GameManager.DisplayManager.ShowDialogView("GameHelpDialog");
+            };
         }
 
         public void ClosePlayerInventoryIfShowing()
