@@ -67,8 +67,7 @@ namespace Controllers.World.Spawn
         }
 
         /// <summary>
-        /// The level's car goes back to its place in the level's data, empty: the use button, which brings the
-        /// player to the garage, is ignored in a car.
+        /// The level's car goes back to its place in the level's data.
         /// </summary>
         public void RespawnCar()
         {
