@@ -112,11 +112,11 @@ namespace Game.Tests
             game.DataManager.MainGameLogic.LevelManager.Player.WorldInteractionController.ChangeUseButtonState(true);
             var panel = Object.FindObjectOfType<MarketPanel>();
             var rows = panel.MainGrid.GetComponentsInChildren<MarketItemController>(true);
-            Assert.Equal(new[] { "4", "2", "3" }, rows.Select(r => r.Price.text));
-            Assert.Equal(new[] { true, true, false }, rows.Select(r => r.gameObject.activeSelf));
+            Assert.Equal(new[] { "4", "2", "3", "3" }, rows.Select(r => r.Price.text));
+            Assert.Equal(new[] { true, true, true, false }, rows.Select(r => r.gameObject.activeSelf));
             Assert.Equal("button_flat_1", panel.BuyCategoryBackground.spriteName);
             Click(panel.SellCategoryButton);
-            Assert.Equal(new[] { false, false, true }, rows.Select(r => r.gameObject.activeSelf));
+            Assert.Equal(new[] { false, false, false, true }, rows.Select(r => r.gameObject.activeSelf));
             Click(panel.BuyCategoryButton);
 
             var money = game.DataManager.ShopManager.GameMoney;
@@ -128,7 +128,7 @@ namespace Game.Tests
 
             inventory.AddItem(FactoryManager.ItemBasePool.GetItem("raw_meat"), 2);
             Click(panel.SellCategoryButton);
-            Click(rows[2].gameObject);
+            Click(rows[3].gameObject);
             Assert.Equal((5, 1), (money.Coins, inventory.HasItemAmount("raw_meat")));
         }
     }

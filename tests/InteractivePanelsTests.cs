@@ -205,7 +205,11 @@ namespace Game.Tests
             Assert.Equal(Localization.Get("ui-ecu_state_not_enough_fuel"), panel.transform.Find("Teleport/Label").GetComponent<UILabel>().text);
             Click(panel, "FuelSlot");
             Assert.Equal((0, 1), (here.FuelSlot.HasItemAmount("gasoline_cell"), Player.GlobalPlayer.Inventory.HasItemAmount("gasoline_cell")));
-            UseAgainAndClose<SafehouseTerminalPanel>(here);
+            Use(there);
+            Run(0.1f);
+            PutIn(("gasoline_cell", 0));
+            Assert.Equal("1", Object.FindObjectOfType<SafehouseTerminalPanel>().transform.Find("FuelSlot/Amount").GetComponent<UILabel>().text);
+            UseAgainAndClose<SafehouseTerminalPanel>(there);
         }
 
         [Fact]
@@ -215,7 +219,8 @@ namespace Game.Tests
             door.Password = "1234";
             door.gameObject.AddComponent<Controllers.TeleportToScene>();
             Use(door);
-            var dialog = Object.FindObjectOfType<DoorWithCodeDialogView>();
+            Use(door);
+            var dialog = Object.FindObjectsOfType<DoorWithCodeDialogView>().Single();
             void Key(string key) => Click(dialog, "Keypad/" + key);
             foreach (var key in new[] { "1", "2", "3", "9" })
             {

@@ -144,7 +144,6 @@ namespace Game.Tests
             Start();
             var player = Player.GlobalPlayer;
             player.Inventory.AddItem(Item("stone"), 19 * 20);
-            Player.PlayerEquipmentController.Equip(new ItemHolder(Item("axe"), 1));
             Zone(Game, "pines").Objects.First().transform.position = Player.CachedTransform.position + new Vector3(0f, 0f, 1.5f);
             Press("Attack");
             Run(1.3f);
@@ -183,11 +182,13 @@ namespace Game.Tests
             AssertNear(new Vector3(12f, 0f, -4f), Player.CachedTransform.position);
             Assert.Equal((100f, 0), (Player.GlobalPlayer.PlayerStatsController.Health, Player.GlobalPlayer.Inventory.HasItemAmount("wood")));
             AssertNear(place, Object.FindObjectOfType<Controllers.World.BackpackSceneView>().transform.position);
-            Assert.Equal(5, Game.DataManager.MainGameLogic.GlobalWorldController.Backpacks.Single().Model.Items.Single().Amount);
+            Assert.Equal(new[] { 5, 1 }, Game.DataManager.MainGameLogic.GlobalWorldController.Backpacks.Single().Model.Items.Select(i => i.Amount));
             Click(Object.FindObjectOfType<UI.GameUi.GameDialogs.UiAfterDeathDialog>(), "Ok");
             Run(0.5f);
             Assert.Null(Object.FindObjectOfType<UI.GameUi.GameDialogs.UiAfterDeathDialog>());
             Assert.Equal(5, turret.AmmoInventory.HasItemAmount("pistol_ammo"));
+            Game = Restart();
+            Assert.Null(Player.PlayerEquipmentController.EquippedWeapon);
         }
     }
 }

@@ -188,6 +188,8 @@ namespace Game.Tests
             Press("Use");
             EngineLoop.Step(0.1f);
             Assert.Null(Object.FindObjectOfType<BackpackSceneView>());
+            Press("Map");
+            Assert.Equal("", map.BackpacksLabel.text);
             Assert.Equal(5, inventory.HasItemAmount("wood"));
             Game.DataManager.MainGameLogic.SaveLoadManager.SaveGame(false);
             Assert.Empty(JsonConvert.DeserializeObject<SaveModel>(File.ReadAllText(Path.Combine(DataPath, "save.json"))).GlobalWorld.Backpacks);
@@ -228,6 +230,7 @@ namespace Game.Tests
 
             Player.GlobalPlayer.PlayerSkillsController.PlayerLevel = 2;
             Press("CharacterStats");
+            Press("CharacterStats");
             var stats = Object.FindObjectOfType<UiCharacterStatsDialogView>();
             Assert.Equal("2", stats.StatsGridPlacer.GetComponentInChildren<UpgradableStatView>().ValueLabel.text);
             Click(stats.CloseWindowButton);
@@ -267,7 +270,7 @@ namespace Game.Tests
             var axe = inventory.Slots[0].ItemHolder;
             Click(panel, "Slots/0");
             Assert.Same(axe, Player.PlayerEquipmentController.EquippedWeapon);
-            Assert.Equal((0, "Axe"), (inventory.HasItemAmount("axe"), panel.CustomPanel.transform.Find("Weapon").GetComponent<UILabel>().text));
+            Assert.Equal((1, "Axe"), (inventory.HasItemAmount("axe"), panel.CustomPanel.transform.Find("Weapon").GetComponent<UILabel>().text));
         }
 
         [Fact]

@@ -35,9 +35,13 @@ namespace Game.Tests
             Touch(300, 500, TouchPhase.Ended);
             Assert.Equal((0f, 0f), (Car.DrivingControls.AccelModifier, Car.DrivingControls.SteeringModifier));
 
+            Car.transform.eulerAngles = new Vector3(0f, 298f, 0f);
             Press("ExitCar");
             Assert.Null(Player.WorldInteractionController.CarViewController);
             Assert.False(Screen.CarControlPanel.gameObject.activeSelf || Player.GlobalPlayer.PlayerStatsController.IsInsideVehicle);
+            Press("Use");
+            Assert.Same(Car, Player.WorldInteractionController.CarViewController);
+            Press("ExitCar");
             Player.CachedTransform.position = new Vector3(100f, 0f, 100f);
             Player.WorldInteractionController.ChangeUseButtonState(true);
             Player.InputController.InputPlayerBinder.ButtonPressed("ExitCar");
@@ -107,9 +111,9 @@ namespace Game.Tests
             float heading = boat.transform.eulerAngles.y;
             Run(0.5f);
             Assert.Equal(heading, boat.transform.eulerAngles.y);
-            boat.transform.localEulerAngles = new Vector3(10f, 30f, 5f);
+            boat.transform.localEulerAngles = new Vector3(10f, 36f, 5f);
             Press("RotateBoat");
-            AssertNear(new Vector3(0f, 30f, 0f), boat.transform.localEulerAngles);
+            AssertNear(new Vector3(0f, 36f, 0f), boat.transform.localEulerAngles);
 
             var inventory = Player.GlobalPlayer.Inventory;
             inventory.AddItem(FactoryManager.ItemBasePool.GetItem("engine_parts"), 3);
@@ -128,6 +132,8 @@ namespace Game.Tests
             Assert.Null(Object.FindObjectOfType<BoatPanel>());
             Assert.Null(Player.WorldInteractionController.SceneBoatViewController);
             Assert.False(Screen.PlayerInventoryInteractionPanel.gameObject.activeSelf);
+            Press("Use");
+            Assert.Same(boat, Player.WorldInteractionController.SceneBoatViewController);
         }
 
         [Fact]

@@ -35,14 +35,9 @@ namespace Controllers
             return (UiBaseDialogView)ShowView(name, showParams);
         }
 
-        /// <summary>
-        /// A panel is single unless told not to be: one of that name that is already open is given back instead of
-        /// a second one.
-        /// </summary>
         public UiBasePanelView ShowPanelView(string name, Dictionary<string, object> showParams = null, bool single = true)
         {
-            UiBaseView open = _openViews.FirstOrDefault(v => v.name == name);
-            return single && open != null ? (UiBasePanelView)open : (UiBasePanelView)ShowView(name, showParams);
+            return (UiBasePanelView)ShowView(name, showParams, single);
         }
 
         /// <summary>
@@ -87,8 +82,22 @@ namespace Controllers
             _openViews.Remove(view);
         }
 
-        private UiBaseView ShowView(string name, Dictionary<string, object> showParams)
+        /// <summary>
+        /// A view is single unless told not to be: one of that name that is already open is given back instead of
+        /// a second one when it shows the same params, and closed for the new one when not.
+        /// </summary>
+        private UiBaseView ShowView(string name, Dictionary<string, object> showParams, bool single = true)
         {
+            var none = new Dictionary<string, object>();
+            UiBaseView open = _openViews.FirstOrDefault(v => single && v.name == name);
+            if (open != null)
+            {
+                if ((open.ShowParams ?? none).SequenceEqual(showParams ?? none))
+                {
+                    return open;
+                }
+                open.Close();
+            }
             GameObject go = AssetResourcesManager.AddChildFromReference(UIRoot.gameObject, name);
             go.name = name;
             var view = go.GetComponent<UiBaseView>();

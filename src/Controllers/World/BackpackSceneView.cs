@@ -40,6 +40,7 @@ namespace Controllers.World
         public void ManualDestroy()
         {
             _model.ModelViewEventLink.Unsubscribe(this);
+            GameManager.Instance.DataManager.MainGameLogic.GlobalWorldController.GlobalMapView.LocalViews.Remove(gameObject);
             Destroy(gameObject);
         }
 

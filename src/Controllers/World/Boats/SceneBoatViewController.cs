@@ -54,7 +54,7 @@ namespace Controllers.World.Boats
             {
                 _boatPanel.Close();
             }
-            _player.CachedTransform.position = transform.position + transform.forward * -3f;
+            _player.CachedTransform.position = transform.position + transform.forward * -2.5f;
             _player = null;
             DrivingControls.AccelerationValue = 0f;
         }

@@ -48,7 +48,7 @@ namespace Controllers.World.Technics
         public void PlayerExit()
         {
             _player.PlayerUiController.GameScreenView.CarControlPanel.Hide();
-            _player.CachedTransform.position = transform.position + transform.forward * -3f;
+            _player.CachedTransform.position = transform.position + transform.forward * -2.5f;
             _player = null;
             DrivingControls.AccelModifier = DrivingControls.SteeringModifier = 0f;
         }
