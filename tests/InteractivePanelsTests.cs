@@ -207,7 +207,7 @@ namespace Game.Tests
             Assert.Equal((0, 1), (here.FuelSlot.HasItemAmount("gasoline_cell"), Player.GlobalPlayer.Inventory.HasItemAmount("gasoline_cell")));
             Use(there);
             Run(0.1f);
-            PutIn(("gasoline_cell", 0));
+            Click(Screen.PlayerInventoryInteractionPanel, "Slots/0");
             Assert.Equal("1", Object.FindObjectOfType<SafehouseTerminalPanel>().transform.Find("FuelSlot/Amount").GetComponent<UILabel>().text);
             UseAgainAndClose<SafehouseTerminalPanel>(there);
         }
