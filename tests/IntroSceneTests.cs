@@ -35,7 +35,9 @@ namespace Game.Tests
         /// </summary>
         private static JetAirplaneController NewJet(string name)
         {
-            var jet = Add<JetAirplaneController>(name);
+            var root = new GameObject(name);
+            root.SetActive(false);
+            var jet = root.AddComponent<JetAirplaneController>();
             jet.LightController = Add<AirplaneLightsControllerAdvanced>("Lights", jet);
             foreach (var field in typeof(AirplaneLightsControllerAdvanced).GetFields())
             {
@@ -53,6 +55,7 @@ namespace Game.Tests
             jet.RightDoorController.OpenedAngle = 90f;
             jet.ChassisMoveControllers = new List<MovingPartController> { Add<MovingPartController>("Gear", jet) };
             jet.ChassisMoveControllers[0].OpenedAngle = 100f;
+            root.SetActive(true);
             return jet;
         }
 
@@ -98,6 +101,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "StartBackgroundJetPlaneTakeOff", "PlayerCameraInsideTerminalEvent", "DeparturesBoardIntroEvent" }, Started);
             Assert.Equal("PlayerCameraInsideTerminalEvent", intro.Controller.CurrentMainEvent.EventId);
             Assert.Equal(100f, intro.PlayerJet.ChassisMoveControllers[0].transform.localEulerAngles.x, 1);
+            Assert.False(intro.DayJet.LightController.LandingLeft.LightSource.enabled);
             Assert.False(intro.Controller.StartEventById("NoSuchEvent"));
 
             Assert.True(intro.Controller.StartEventById("PlayerCameraOutsideTerminalEvent"));

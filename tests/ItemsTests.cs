@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Controllers.MainManagers;
 using Controllers.World.Base;
@@ -49,8 +50,9 @@ namespace Game.Tests
 
             ItemHolderSaveModel model = holder.GetModel();
             Assert.Equal(("wood", 15, 1f), (model.ItemName, model.Amount, model.Condition));
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             var loaded = new ItemHolder(new ItemHolderSaveModel { ItemName = "log", Amount = 3, Condition = 0.4f, LastShowingTime = model.LastShowingTime });
-            Assert.Equal((wood, 3, 0.4f), (loaded.Item, loaded.Amount, loaded.Condition));
+            Assert.Equal((wood, 3, 0.4f, holder.LastShowingTime), (loaded.Item, loaded.Amount, loaded.Condition, loaded.LastShowingTime));
             Assert.InRange((DateTime.Now - new ItemHolder(new ItemHolderSaveModel { ItemName = "wood" }).LastShowingTime).TotalSeconds, -2, 2);
 
             Assert.Equal(5, holder.GetFreeItemCapacity(wood));

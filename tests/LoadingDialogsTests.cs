@@ -81,14 +81,12 @@ namespace Game.Tests
         public void PrivacyPolicyOkStoresTheAcceptanceAndStartsTheDelayedLoading()
         {
             var log = CollectLog();
-            var game = StartGame();
-            game.DataManager.MainGameLogic.StopLoading();
-            var dialog = (UiAcceptPrivacyPolicyDialog)game.DisplayManager.ShowDialogView("AcceptPrivacyPolicyDialog", null);
+            StartGame("");
+            var dialog = Object.FindObjectOfType<UiAcceptPrivacyPolicyDialog>();
 
             Click(dialog.OpenPrivacyPolicyButton);
             Click(dialog.OpenTermsAndConditionsButton);
             Assert.Equal(2, log.FindAll(line => line.Contains("OpenURL: http://www.game-maker.example")).Count);
-            PlayerPrefs.DeleteAll();
             Click(dialog.OkButton);
             Assert.Equal("1.0", SavedPref("AcceptedPrivacyPolicy"));
             Run(2.9f);

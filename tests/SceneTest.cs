@@ -48,10 +48,11 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Starts the game as the host does: the boot scene's one object.
+        /// Starts the game as the host does: the boot scene's one object, the privacy policy accepted before.
         /// </summary>
-        protected static Controllers.GameManager StartGame()
+        protected static Controllers.GameManager StartGame(string acceptedPrivacyPolicy = "1.0")
         {
+            PlayerPrefs.SetString("AcceptedPrivacyPolicy", acceptedPrivacyPolicy);
             return new GameObject("GameManager").AddComponent<Controllers.GameManager>();
         }
 

@@ -40,7 +40,7 @@ namespace Game.Tests
 
             link.Publish("on_progress_changed", 5);
             link.Publish("done");
-            Assert.Equal(new[] { "last:on_progress_changed:5", "leaving:on_progress_changed:5", "first:on_progress_changed:5", "last:done:", "first:done:" }, Log);
+            Assert.Equal(new[] { "first:on_progress_changed:5", "leaving:on_progress_changed:5", "last:on_progress_changed:5", "first:done:", "last:done:" }, Log);
         }
 
         private class Body : MonoBehaviour, IHitable

@@ -84,7 +84,7 @@ namespace Game.Tests
 
             money.Coins = 100;
             Click(dialog.BuyFuelButton);
-            Assert.Equal((10, 40f), (money.Coins, Car.State.Fuel));
+            Assert.Equal((10, 40f, "0/0"), (money.Coins, Car.State.Fuel, dialog.AddFuelLabel.text));
             Assert.Equal(Localization.Get("ui-car_fuel_tank_added") + " 30", Screen.LogLabel.text);
             EngineLoop.Step(0.1f);
             Assert.Null(Object.FindObjectOfType<FuelCarDialog>());
@@ -156,6 +156,15 @@ namespace Game.Tests
             boat = Object.FindObjectOfType<SceneBoatViewController>();
             Assert.Same(boat, Player.WorldInteractionController.SceneBoatViewController);
             AssertNear(boat.transform.position, Player.CachedTransform.position);
+
+            // A level without constructions and transport loads and saves.
+            var forest = Game.DataManager.MainGameLogic.LevelManager.SelectedScene;
+            var contents = forest.LevelContents;
+            forest.LevelContents = new();
+            EngineLoop.Reset();
+            Start();
+            Game.DataManager.MainGameLogic.SaveLoadManager.SaveGame(false);
+            forest.LevelContents = contents;
         }
 
         [Fact]

@@ -297,8 +297,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => _children[index];
 
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
-
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             bool wasActive = gameObject.activeInHierarchy;

@@ -168,7 +168,7 @@ namespace Controllers.MainManagers {
         /// neither, the player stays outside.
         /// </summary>
         public void RestorePlayerVehicleOwner() {
-            if (Player.GlobalPlayer.PlayerStatsController.IsInsideVehicle) {
+            if (Player.GlobalPlayer.PlayerStatsController.IsInsideVehicle && VehicleSpawnController != null) {
                 MonoBehaviour nearestVehicle = VehicleSpawnController.FindNearestToPlayerVehicle(Player.CachedTransform.position);
                 if (nearestVehicle != null) {
 
@@ -194,7 +194,9 @@ namespace Controllers.MainManagers {
         public SceneSaveModel GetModel() {
             SceneSaveModel sceneSaveModel = new SceneSaveModel();
             sceneSaveModel.SceneName = SelectedScene.SceneName;
-            PlayerConstructionsManager.AddPlayerConstructionsDataToSaveModel(sceneSaveModel);
+            if (PlayerConstructionsManager != null) {
+                PlayerConstructionsManager.AddPlayerConstructionsDataToSaveModel(sceneSaveModel);
+            }
             if (SelectedScene.GetLevelContent(LevelContentType.PrePlacedBuilding) != null) {
                 sceneSaveModel.PrePlacedBuildings = PrePlacedBuildingsManager.GetItemsToSerialize();
             }
@@ -227,7 +229,9 @@ namespace Controllers.MainManagers {
             } else {
                 if (gameWorldSaveModel.AllScenesSaveModel.ScenesData.ContainsKey(SelectedScene.SceneName)) {
                     SceneSaveModel sceneSaveModel = gameWorldSaveModel.AllScenesSaveModel.ScenesData[SelectedScene.SceneName];
-                    PlayerConstructionsManager.RestoreFromModel(sceneSaveModel);
+                    if (PlayerConstructionsManager != null) {
+                        PlayerConstructionsManager.RestoreFromModel(sceneSaveModel);
+                    }
                     if (PrePlacedBuildingsManager != null) {
                         PrePlacedBuildingsManager.RestoreFromSaveModel(sceneSaveModel);
                     }

@@ -41,8 +41,6 @@ namespace Controllers.MainManagers {
             SimpleJSON.IAPHelper.Create();
             SimpleJSON.IAPHelper.inst.Request_IAPFlag();
             MyAdsManager.Instance.IsAdsAvailable(eMyAdsTypes.VIDEO);
-            PlayerPrefs.SetString("AcceptedPrivacyPolicy", "1.0");
-            PlayerPrefs.Save();
             if (PlayerPrefs.HasKey("AcceptedPrivacyPolicy") &&PlayerPrefs.GetString("AcceptedPrivacyPolicy")=="1.0")
             {
                 StartLoadingCoroutine();

@@ -21,13 +21,13 @@ namespace Controllers.MainManagers.ModelViewEvent {
         
         //message - msgType for subscribers with type for identifying message target
         public void Publish(string type, object body = null) {
-            // Iterating backwards lets RemoveAt prune null entries without skipping any. It also
-            // tolerates a subscriber removing itself during OnNewMessage.
-            for (int i = _subscribers.Count - 1; i >= 0; i--) {
-                if (_subscribers[i] == null) {
-                    _subscribers.RemoveAt(i);
+            // Walking a copy in order lets null entries be pruned and a subscriber remove itself
+            // during OnNewMessage without skipping any.
+            foreach (IModelViewSubscriber subscriber in _subscribers.ToArray()) {
+                if (subscriber == null) {
+                    _subscribers.Remove(subscriber);
                 } else {
-                    _subscribers[i].OnNewMessage(type, body);   
+                    subscriber.OnNewMessage(type, body);   
                 }
             }
         }

@@ -15,7 +15,7 @@ namespace Controllers.World.Airplanes
         public MovingPartController LeftDoorController;
         public MovingPartController RightDoorController;
 
-        void OnAwake()
+        void Awake()
         {
             EnginesController.Initialize();
             LightController.Initialize();

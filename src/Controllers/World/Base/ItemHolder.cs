@@ -79,9 +79,9 @@ namespace Controllers.World.Base
             model.Amount = Amount;
             // Items that cannot break always save with full condition.
             model.Condition = !Item.ConditionProperties.IsBreakable ? 1 : Condition;
-            // Written in the current culture's format, which Convert.ToDateTime reads back when
-            // loading.
-            model.LastShowingTime = LastShowingTime.ToString();
+            // Written in the round-trip format, which Convert.ToDateTime reads back under any
+            // locale.
+            model.LastShowingTime = LastShowingTime.ToString("o");
 
             return model;
         }

@@ -79,9 +79,8 @@ namespace UI.GameUi.GameDialogs
         private int GetFuelToAddFromSlider()
         {
             // Maps the slider's 0..1 onto 1..room. With room 70: 0 gives 1, 0.5 gives
-            // floor(34.5)+1 = 35, and 1 gives floor(69)+1 = 70. The lowest result at value 0 is
-            // always 1.
-            return Mathf.FloorToInt(ScrollBar.value * (_maxToAddFuel - 1f)) + 1;
+            // floor(34.5)+1 = 35, and 1 gives floor(69)+1 = 70. A full tank gives 0.
+            return Mathf.FloorToInt(Mathf.Min(ScrollBar.value * (_maxToAddFuel - 1f) + 1, _maxToAddFuel));
         }
 
         /// <summary>
