@@ -81,7 +81,7 @@ namespace Game.Tests
         public void PrivacyPolicyOkStoresTheAcceptanceAndStartsTheDelayedLoading()
         {
             var log = CollectLog();
-            StartGame("");
+            new GameObject("GameManager").AddComponent<Controllers.GameManager>();
             var dialog = Object.FindObjectOfType<UiAcceptPrivacyPolicyDialog>();
 
             Click(dialog.OpenPrivacyPolicyButton);

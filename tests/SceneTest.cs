@@ -50,9 +50,9 @@ namespace Game.Tests
         /// <summary>
         /// Starts the game as the host does: the boot scene's one object, the privacy policy accepted before.
         /// </summary>
-        protected static Controllers.GameManager StartGame(string acceptedPrivacyPolicy = "1.0")
+        protected static Controllers.GameManager StartGame()
         {
-            PlayerPrefs.SetString("AcceptedPrivacyPolicy", acceptedPrivacyPolicy);
+            PlayerPrefs.SetString("AcceptedPrivacyPolicy", "1.0");
             return new GameObject("GameManager").AddComponent<Controllers.GameManager>();
         }
 
