@@ -440,10 +440,10 @@ namespace UnityEngine
 
         private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
         {
-            bool asset = EngineLoop.BuildingAsset;
+            bool wasBuildingAsset = EngineLoop.BuildingAsset;
             EngineLoop.BuildingAsset = false;
             var copy = new GameObject(source.name) { _active = source._active };
-            EngineLoop.BuildingAsset = asset;
+            EngineLoop.BuildingAsset = wasBuildingAsset;
             map[source] = copy;
             map[source.transform] = copy.transform;
             copy.transform.localPosition = source.transform.localPosition;

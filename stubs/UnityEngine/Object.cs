@@ -106,9 +106,9 @@ namespace UnityEngine
             {
                 return;
             }
-            bool was = activeInHierarchy;
+            bool wasActive = activeInHierarchy;
             _active = value;
-            EngineLoop.HierarchyChanged(this, was);
+            EngineLoop.HierarchyChanged(this, wasActive);
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));

@@ -45,8 +45,8 @@ namespace UnityEngine
             }
             if (type == typeof(TextAsset) || type == typeof(Object))
             {
-                string text = new[] { ".json", ".txt" }.Select(ext => file + ext).FirstOrDefault(File.Exists);
-                return text == null ? null : new TextAsset(File.ReadAllText(text)) { name = Path.GetFileName(path) };
+                string textPath = new[] { ".json", ".txt" }.Select(ext => file + ext).FirstOrDefault(File.Exists);
+                return textPath == null ? null : new TextAsset(File.ReadAllText(textPath)) { name = Path.GetFileName(path) };
             }
             var placeholder = (Object)Activator.CreateInstance(type, true);
             placeholder.name = Path.GetFileName(path);

@@ -9,7 +9,7 @@ namespace Controllers.ScriptedScenesControllers
     {
         public string EventId;
         
-        protected ScriptedSceneController _scritedEventsController;
+        protected ScriptedSceneController _scriptedSceneController;
         
         public System.Action OnEventFinished;
         
@@ -18,7 +18,7 @@ namespace Controllers.ScriptedScenesControllers
         /// </summary>
         public void Initialize(ScriptedSceneController scriptedSceneController)
         {
-            _scritedEventsController = scriptedSceneController;
+            _scriptedSceneController = scriptedSceneController;
         }
 
         public virtual void StartEvent()

@@ -26,13 +26,13 @@ namespace Controllers.World
                 : AssetResourcesManager.InstantiateFromReference(referenceName, null, false);
             go.transform.SetParent(parent, false);
             go.SetActive(true);
-            go.GetComponent<IPoolObject>()?.OnObjectGetFromPull();
+            go.GetComponent<IPoolObject>()?.OnObjectGetFromPool();
             return go;
         }
 
         public void Push(string referenceName, GameObject go)
         {
-            go.GetComponent<IPoolObject>()?.OnObjectPulled();
+            go.GetComponent<IPoolObject>()?.OnObjectPooled();
             go.SetActive(false);
             go.transform.SetParent(transform, false);
             if (!_pool.ContainsKey(referenceName))

@@ -35,17 +35,17 @@ namespace Controllers.PlayerControls.InputCommands
         // to unit length.
         var velocity = value.Value / _maxThumbDelta;
 
-        var maxVelocity = velocity.sqrMagnitude;
-        if (maxVelocity > 1f)
+        var sqrMagnitude = velocity.sqrMagnitude;
+        if (sqrMagnitude > 1f)
         {
           velocity = velocity.normalized;
         }
 
         // Running needs a push at or beyond full length, pointing mostly forward. The squared
         // length is checked before normalising, and y must be >= 0.9 after it.
-        _playerMovementController.SetRunMode(velocity.y >= MinYToRun && maxVelocity >= 1f);
+        _playerMovementController.SetRunMode(velocity.y >= MinYToRun && sqrMagnitude >= 1f);
 
-        if (maxVelocity > 0)
+        if (sqrMagnitude > 0)
         {
           // Sideways input is quartered, so a full push to the side, (1,0), moves at 0.25.
           velocity.x *= 0.25f;

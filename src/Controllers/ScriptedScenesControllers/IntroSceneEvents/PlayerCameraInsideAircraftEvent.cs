@@ -14,7 +14,7 @@ namespace Controllers.ScriptedScenesControllers.IntroSceneEvents
 
         public override void StartEvent()
         {
-            _scritedEventsController.CurrentMainEvent = this;
+            _scriptedSceneController.CurrentMainEvent = this;
             _eventCoroutine = StartCoroutine(EventCoroutine());
         }
 
@@ -23,7 +23,7 @@ namespace Controllers.ScriptedScenesControllers.IntroSceneEvents
             ScriptedCameraController cameraController = GetComponentInChildren<ScriptedCameraController>();
             cameraController.TurnOn();
             cameraController.FadeIn(1f);
-            _scritedEventsController.SkipWidget.EnableSkipButton();
+            _scriptedSceneController.SkipWidget.EnableSkipButton();
             yield return new WaitForSeconds(9f);
             cameraController.FadeOut(1f);
             yield return new WaitForSeconds(1f);
@@ -43,7 +43,7 @@ namespace Controllers.ScriptedScenesControllers.IntroSceneEvents
         private void HandOver()
         {
             GetComponentInChildren<ScriptedCameraController>().TurnOff();
-            _scritedEventsController.SkipWidget.DisableSkipButton();
+            _scriptedSceneController.SkipWidget.DisableSkipButton();
             GameManager.Instance.DataManager.MainGameLogic.LoadCurrentPlayerScene();
         }
     }

@@ -16,30 +16,30 @@ namespace Controllers.ScriptedScenesControllers.IntroSceneEvents
         {
             // Becoming the current main event makes the skip button and the Space key call
             // SkipEvent here.
-            _scritedEventsController.CurrentMainEvent = this;
+            _scriptedSceneController.CurrentMainEvent = this;
             _eventCoroutine = StartCoroutine(EventCoroutine());
         }
         
         private IEnumerator EventCoroutine()
         {
-            _scritedEventsController.StartEventById("PreparePlayerPlaneEvent");
-            _scritedEventsController.StartEventById("PreparePlayerDayPlaneEvent");
+            _scriptedSceneController.StartEventById("PreparePlayerPlaneEvent");
+            _scriptedSceneController.StartEventById("PreparePlayerDayPlaneEvent");
             ScriptedCameraController cameraController = GetComponentInChildren<ScriptedCameraController>();
             cameraController.TurnOn();
             cameraController.FadeIn(1f);
             GetComponent<Animation>().Play("AirportIntroOutsidePlayerCameraAnimation");
             yield return new WaitForSeconds(3f);
             // The skip button appears only 3 s into the shot.
-            _scritedEventsController.SkipWidget.EnableSkipButton();
+            _scriptedSceneController.SkipWidget.EnableSkipButton();
             yield return new WaitForSeconds(33f);
             cameraController.FadeOut(1f);
             // Waits for the 1 s fade-out to finish before the camera is turned off.
             yield return new WaitForSeconds(1f);
             
             cameraController.TurnOff();
-            _scritedEventsController.SkipWidget.DisableSkipButton();
-            _scritedEventsController.StartEventById("StartTakeoffPlayerPlaneEvent");
-            _scritedEventsController.StartEventById("PlayerCameraInsideAircraftEvent");
+            _scriptedSceneController.SkipWidget.DisableSkipButton();
+            _scriptedSceneController.StartEventById("StartTakeoffPlayerPlaneEvent");
+            _scriptedSceneController.StartEventById("PlayerCameraInsideAircraftEvent");
             OnEventFinished?.Invoke();
         }
 
@@ -52,9 +52,9 @@ namespace Controllers.ScriptedScenesControllers.IntroSceneEvents
                 StopCoroutine(_eventCoroutine);
                 ScriptedCameraController cameraController = GetComponentInChildren<ScriptedCameraController>();
                 cameraController.TurnOff();
-                _scritedEventsController.SkipWidget.DisableSkipButton();
-                _scritedEventsController.StartEventById("StartTakeoffPlayerPlaneEvent");
-                _scritedEventsController.StartEventById("PlayerCameraInsideAircraftEvent");
+                _scriptedSceneController.SkipWidget.DisableSkipButton();
+                _scriptedSceneController.StartEventById("StartTakeoffPlayerPlaneEvent");
+                _scriptedSceneController.StartEventById("PlayerCameraInsideAircraftEvent");
             }
         }
     }

@@ -11,13 +11,13 @@ namespace Controllers.ScriptedScenesControllers.IntroSceneEvents
         {
             // JetAirplaneController must sit on the same GameObject as this event.
             _airplaneController = GetComponent<JetAirplaneController>();
-            StartCoroutine(TestPlane());
+            StartCoroutine(InitializePlane());
         }
 
         /// <summary>
         /// Both calls run on the first step, and the coroutine never waits.
         /// </summary>
-        private IEnumerator TestPlane()
+        private IEnumerator InitializePlane()
         {
             _airplaneController.ChassisInstantDown();
             _airplaneController.LightController.TurnOnAllLights(false);

@@ -51,8 +51,8 @@ namespace Controllers.World.Base
         public abstract List<KeyValuePair<ItemBase, int>> Products { get; set; }
         public abstract int ProductSize { get; set; }
         public abstract ItemHolder Produce(KeyValuePair<ItemBase, int> item, int idx, int count);
-        public abstract void OnObjectPulled();
-        public abstract void OnObjectGetFromPull();
+        public abstract void OnObjectPooled();
+        public abstract void OnObjectGetFromPool();
         public abstract Transform GetCachedTransform();
 
         public virtual void SetMaxHp(float newHp)

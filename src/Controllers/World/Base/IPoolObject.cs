@@ -7,9 +7,9 @@ namespace Controllers.World.Base
     /// </summary>
     public interface IPoolObject
     {
-        void OnObjectPulled();
+        void OnObjectPooled();
 
-        void OnObjectGetFromPull();
+        void OnObjectGetFromPool();
 
         Transform GetCachedTransform();
     }

@@ -90,12 +90,12 @@ namespace Controllers.World.Spawn
 
         public override bool IsAlive() => _currentHp > 0f;
 
-        public override void OnObjectPulled()
+        public override void OnObjectPooled()
         {
             OnDepleted = null;
         }
 
-        public override void OnObjectGetFromPull()
+        public override void OnObjectGetFromPool()
         {
             _currentHp = MaxHp;
         }
