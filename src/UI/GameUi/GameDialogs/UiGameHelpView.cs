@@ -219,9 +219,7 @@ namespace UI.GameUi.GameDialogs
 
             // Ids were set from _categoryList in SpawnButtons, so the index matches that list and
             // _categoryItems.
-            int catInd = _categoryList.IndexOf(categoryName);
-
-            _selectedCategory = catInd;
+            _selectedCategory = _categoryList.IndexOf(categoryName);
 
             ShowCategoryItems(_selectedCategory);
 

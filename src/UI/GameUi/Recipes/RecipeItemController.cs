@@ -33,8 +33,7 @@ namespace UI.GameUi.Recipes
 		private RecipeItemIngredientView CreateIngredientItem()
 		{
 			var go = AssetResourcesManager.AddChildFromReference(_recipeItemsGrid.gameObject, "RecipeItemIngredientView");
-			var itemUi = go.GetComponent<RecipeItemIngredientView>();
-			return itemUi;
+			return go.GetComponent<RecipeItemIngredientView>();
 		}
 
 		/// <summary>
