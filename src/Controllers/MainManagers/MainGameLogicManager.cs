@@ -41,7 +41,7 @@ namespace Controllers.MainManagers {
             SimpleJSON.IAPHelper.Create();
             SimpleJSON.IAPHelper.inst.Request_IAPFlag();
             MyAdsManager.Instance.IsAdsAvailable(eMyAdsTypes.VIDEO);
-            if (PlayerPrefs.HasKey("AcceptedPrivacyPolicy") &&PlayerPrefs.GetString("AcceptedPrivacyPolicy")=="1.0")
+            if (PlayerPrefs.HasKey("AcceptedPrivacyPolicy") &&PlayerPrefs.GetString("AcceptedPrivacyPolicy")==UI.GameUi.GameDialogs.UiAcceptPrivacyPolicyDialog.PrivacyPolicyVersion)
             {
                 StartLoadingCoroutine();
             }

@@ -7,7 +7,7 @@ namespace Models.SaveModels
     public class BoatSaveModel
     {
         public float EngineCondition = 60f;
-        public ItemHolderSaveModel Fuel = new ItemHolderSaveModel { ItemName = "gasoline_cell", Amount = 10, Condition = 1f };
+        public ItemHolderSaveModel Fuel = new ItemHolderSaveModel { ItemName = Controllers.Map.GlobalBoatController.FuelItemName, Amount = 10, Condition = 1f };
         public ItemHolderSaveModel RepairParts;
     }
 }
